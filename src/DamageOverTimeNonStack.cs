@@ -1,0 +1,94 @@
+using UnityEngine;
+
+/// <summary>
+/// Damage over time that never stacks within a type and never takes hp below minHpLeft.
+/// </summary>
+public class DamageOverTimeNonStack : Buff {
+
+	private float damageOverTimePerSecond;
+    private float minHpLeft;
+
+	public DamageOverTimeNonStack(){
+
+	}
+
+	public static bool TryAdd(DamageOverTimeNonStack prefab, float damagePerSecond, float minHpLeft, float duration, Attackable owner, BuffType type, PlayerClass attacker )
+	{
+
+
+        // A repeat of the same type only sets expiry to now plus the new duration and keeps the
+        // higher rate. It returns false because no new buff was made.
+        if (owner.buffs.HasBuff(type))
+        {
+            Buff original = owner.buffs.GetFirstBuff(type);
+            original.expireTime = Time.time + duration;
+            DamageOverTimeNonStack originalHot = ( DamageOverTimeNonStack )original;
+            if(originalHot != null && originalHot.damageOverTimePerSecond < damagePerSecond)
+                originalHot.damageOverTimePerSecond = damagePerSecond;
+            return false;
+        }
+        Transform origin = NetworkLogic.NetworkInstantiate(prefab.transform);
+        DamageOverTimeNonStack buff = origin.GetComponent<DamageOverTimeNonStack>();
+        if (buff.ManualStart(damagePerSecond, minHpLeft, duration, owner, type, attacker))
+        {
+            // Peers attach their copy first, then the local copy follows the owner and joins its
+            // buffs.
+            buff.NetworkStart(owner, duration);
+            buff.FollowOwner(buff.transform, owner);
+            owner.AddBuff(buff);
+            return true;
+        }
+        else
+        {
+            NetworkLogic.NetworkDestroy(buff.gameObject);
+            return false;
+        }
+    }
+    
+    public override void DestroyBuff()
+    {
+        NetworkLogic.NetworkDestroy(gameObject);
+    }
+    public bool ManualStart(float damagePerSecond, float minHpLeft, float duration, Attackable owner, BuffType type, PlayerClass anEnemy)
+    {
+        ManualStart(owner, anEnemy);
+
+        this.type = type;
+        expireTime = duration + Time.time;
+        damageOverTimePerSecond = damagePerSecond;
+
+        this.owner = owner;
+
+        this.minHpLeft = minHpLeft;
+        return true;
+    }
+
+    internal override void ManualUpdate()
+    {
+
+        if (owner.IsAlive())
+        {
+            // Damage is scaled by frame time, so 10 per second over a 0.02 s frame is 0.2. It is
+            // capped so HpWithAccumulator stops at minHpLeft, and skipped when already at or below
+            // it.
+            float damage = damageOverTimePerSecond*Time.deltaTime;
+            if(owner.HpWithAccumulator - damage < minHpLeft)
+            {
+                damage = owner.HpWithAccumulator - minHpLeft;
+            }
+            if(damage > 0)
+            {
+                owner.Hit(damage, DamageEffect.None, null, enemy);
+            }
+
+        }
+    }
+
+    /// <summary>
+    /// Unlike the base, removal on death skips OnExpired.
+    /// </summary>
+    internal override void OnOwnerDied()
+    {
+        owner.buffs.RemoveBuff(this);
+    }
+}

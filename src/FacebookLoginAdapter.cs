@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Boomlagoon.JSON;
+using Core;
+using UnityEngine;
+
+public class FacebookLoginAdapter : Script
+{
+	public void OnFacebookLogin(IPaymentService paymentService, string uid, string data, Action<string> callback)
+	{
+		try
+		{
+			if (string.IsNullOrEmpty(data))
+			{
+				callback(uid);
+				return;
+			}
+			string[] array = data.Split('|');
+			if (array.Length != 3)
+			{
+				callback(uid);
+				return;
+			}
+			string userId = array[0];
+			Dictionary<string, string> dictionary = new Dictionary<string, string>();
+			dictionary.Add("accessToken", array[0]);
+			dictionary.Add("auth", "FACEBOOK");
+			dictionary.Add("name", array[2]);
+			data = Convert.ToBase64String(Encoding.ASCII.GetBytes(JsonObject.Serialize(dictionary)));
+			Debug.Log("Facebook auth data prepared");
+			if (Session.IntegrationService.CurrentAuth == null)
+			{
+				Debug.Log("Attempting facebook login");
+				uid = userId;
+				StartCoroutine(paymentService.RequestAuthCoroutine(new AuthRequestWithData(uid, "fba", data)));
+				callback(uid);
+			}
+			else
+			{
+				Debug.Log("Changing current uid");
+				Session.IntegrationService.ChangeUid(userId, data, delegate(ChangeUidResponse response)
+				{
+					if (response.success)
+					{
+						uid = userId;
+						Session.SaveToServer(localSave: false, cloudSave: true, updateDate: true);
+						callback(uid);
+					}
+				});
+			}
+		}
+		catch (Exception ex)
+		{
+			Debug.LogError("Exception caught while logging through facebook: " + ex);
+		}
+	}
+}

@@ -1,0 +1,258 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using Boomlagoon.JSON;
+using CodeStage.AntiCheat.ObscuredTypes;
+using Core;
+using Facebook.Unity;
+using UnityEngine;
+
+internal class FacebookPlugin : ProxyPaymentService
+{
+	public SessionPlayer localProgress;
+
+	public string localDescription;
+
+	public string localHash;
+
+	protected string uid;
+
+	protected string data;
+
+	protected string textData;
+
+	public override string GetPartnerShareIcon()
+	{
+		return PartnerSetup.Partners[PartnerKind.Facebook].PartnerShareIcon;
+	}
+
+	public override bool CanShare()
+	{
+		return true;
+	}
+
+	public override void Init(PurchaseCallback anPurchaseCallback, IntegrationCallback aCallback, string userid)
+	{
+		base.Init(anPurchaseCallback, aCallback, userid);
+		FB.Init(delegate
+		{
+			FbInit();
+		});
+	}
+
+	public override AuthRequest GetAuthRequest()
+	{
+		return new FbAuthRequest(uid, "fba", data);
+	}
+
+	public override bool IsFriendsSupported()
+	{
+		return true;
+	}
+
+	public override void InviteFriends()
+	{
+		string text = Localization.Get("InvitationMessagesCount");
+		int result = 0;
+		int.TryParse(text, out result);
+		int num = UnityEngine.Random.Range(1, result + 1);
+		string text2 = Localization.Get("InviteRequestTextMessage" + num);
+		string title = Localization.Get("InviteRequestTextTitle" + num);
+		FB.AppRequest(text2, null, null, null, null, string.Empty, title, AppRequestCallback);
+	}
+
+	public static void AppRequestCallback(IResult result)
+	{
+		Debug.Log("appRequestCallback");
+		if (result != null)
+		{
+			if (result.Cancelled)
+			{
+				Debug.Log("Request cancelled");
+			}
+			else if (!string.IsNullOrEmpty(result.RawResult))
+			{
+				Debug.Log("Request sent");
+			}
+		}
+	}
+
+	public override void ReportHeroLevelUp(MonsterKind hero, int level)
+	{
+		base.ReportHeroLevelUp(hero, level);
+	}
+
+	public override void ReportCampaignCompleted(Campaign campaign)
+	{
+		base.ReportCampaignCompleted(campaign);
+	}
+
+	public override void NotifyWhenLivesFull(bool onlyWhenEmpty)
+	{
+		base.NotifyWhenLivesFull(onlyWhenEmpty);
+	}
+
+	private void FbInit()
+	{
+		Debug.Log("FB id:" + FB.AppId);
+		List<string> list = new List<string>();
+		list.Add("email");
+		list.Add("public_profile");
+		list.Add("user_friends");
+		list.Add("user_games_activity");
+		List<string> permissions = list;
+		FB.LogInWithReadPermissions(permissions, FacebookLoginCallback);
+	}
+
+	private void FacebookLoginCallback(IResult result)
+	{
+		Debug.Log("FACEBOOK: Debug.Login callback");
+		if (!FB.IsLoggedIn)
+		{
+			FB.LogOut();
+			return;
+		}
+		AccessToken currentAccessToken = AccessToken.CurrentAccessToken;
+		uid = currentAccessToken.UserId;
+		Debug.Log("FACEBOOK: info, userId:" + currentAccessToken.UserId);
+		FB.API("/me?fields=id,first_name,gender,locale,email", HttpMethod.GET, delegate(IGraphResult aResult)
+		{
+			textData = aResult.RawResult;
+			Debug.Log("FACEBOOK: me data:" + textData);
+			data = Convert.ToBase64String(Encoding.UTF8.GetBytes(textData));
+			AuthRequest authRequest = GetAuthRequest();
+			Debug.Log("IsAuthEnabled()");
+			Session.IntegrationService.WrapRequest(authRequest);
+			StartCoroutine(RequestAuthCoroutine(authRequest));
+		});
+	}
+
+	public override void Auth(string userID)
+	{
+	}
+
+	public override void OnAuthorized()
+	{
+		base.OnAuthorized();
+		if (!HasBeenLoggedIn())
+		{
+			Debug.Log("First login with facebook");
+			StartCoroutine(SendPostRequest(Session.IntegrationService.SaveInfoRequest(), delegate(WWWRequest request)
+			{
+				try
+				{
+					SaveLogInfo response = WWWRequestEncoder.DecodeResponse<SaveLogInfo>(request);
+					if (!string.IsNullOrEmpty(localDescription) && localProgress != null)
+					{
+						Session.IntegrationService.ShowMergeDialog(localProgress, localDescription, response);
+					}
+					Debug.Log("Local save hash: " + localHash + ", remote: " + response.saveHash);
+				}
+				catch (Error error)
+				{
+					Debug.LogError("Error caught: " + error.error);
+				}
+				catch (Exception exception)
+				{
+					Debug.LogError("Exception:" + exception);
+					throw;
+				}
+			}));
+			SetAuthorizationInfo(new AuthorizationInfo(uid, "FACEBOOK").Serialize());
+		}
+		Debug.Log("----------- userData:" + textData);
+		Hashtable hashtable = (Hashtable)JSON.JsonDecode(textData);
+		Debug.Log("----------- userData hashtable:" + hashtable);
+		Session.TrySetLanguage((string)hashtable["locale"], GetDefaultLanguage());
+		StartCoroutine(SendPostRequest(Session.IntegrationService.SyncMyInfoRequest((string)hashtable["name"], "https://graph.facebook.com/" + (string)hashtable["id"] + "/picture", (string)hashtable["gender"], 0, Session.CurrentLanguage.ToString()), delegate
+		{
+			Debug.Log("Sync my info done");
+		}));
+		Debug.Log("Requesting friends...");
+		FB.API("/me/friends?fields=id,name,installed", HttpMethod.GET, delegate(IGraphResult result)
+		{
+			Debug.Log("Friends received:" + result.RawResult);
+			Hashtable hashtable2 = (Hashtable)JSON.JsonDecode(result.RawResult);
+			List<AbstractRequest> list = new List<AbstractRequest>();
+			ArrayList arrayList = (ArrayList)hashtable2["data"];
+			foreach (Hashtable item in arrayList)
+			{
+				if (item.ContainsKey("installed"))
+				{
+					list.Add(new SyncFriend((string)item["id"], (string)item["name"], "https://graph.facebook.com/" + (string)item["id"] + "/picture", string.Empty));
+				}
+			}
+			Debug.Log("Will sync " + list.Count + " friends");
+			StartCoroutine(Session.IntegrationService.SendPostRequestArray(Session.IntegrationService.SyncFriendsRequest(null), list, delegate(WWWRequest request)
+			{
+				Debug.Log("Sync my friends done");
+				GetFriendsResponse getFriendsResponse = WWWRequestEncoder.DecodeResponse<GetFriendsResponse>(request);
+				Session.IntegrationService.UpdateFriends(getFriendsResponse.friends);
+			}, delegate(WWWRequest request)
+			{
+				Debug.Log("SyncFriendsRequest Failed");
+			}));
+			if (Session.IntegrationService.CurrentAuth == null)
+			{
+				List<FriendInfo> list2 = new List<FriendInfo>();
+				foreach (SyncFriend item2 in list)
+				{
+					FriendInfo friendInfo = new FriendInfo();
+					friendInfo.uid = item2.uid;
+					friendInfo.name = item2.name;
+					friendInfo.lastName = item2.lastName;
+					friendInfo.photo = item2.photo;
+					list2.Add(friendInfo);
+				}
+				Session.IntegrationService.UpdateFriends(list2);
+			}
+		});
+	}
+
+	public override void CallStreamPublish(ShareObject shareObject, bool automatic)
+	{
+		AccessToken currentAccessToken = AccessToken.CurrentAccessToken;
+		uid = currentAccessToken.UserId;
+		Debug.Log("User: " + uid + " isLoggedIn: " + FB.IsLoggedIn);
+		string actionApi = "me/" + shareObject.GetOgType();
+		FB.API(actionApi, HttpMethod.POST, delegate(IGraphResult response)
+		{
+			Debug.Log("Result from actionAPI:" + actionApi);
+			Debug.Log(shareObject.GetOgObject() + ":" + shareObject.GetOgUrl());
+		}, new Dictionary<string, string> { 
+		{
+			shareObject.GetOgObject(),
+			shareObject.GetOgUrl()
+		} });
+		if (!automatic)
+		{
+			FB.FeedShare(uid, new Uri(shareObject.imageHref), shareObject.title, shareObject.title, shareObject.message, new Uri(shareObject.imageUrl), string.Empty);
+		}
+	}
+
+	protected void SetAuthorizationInfo(string data)
+	{
+		PlayerPrefs.SetString("auth_info", data);
+	}
+
+	protected string GetAuthorizationInfo()
+	{
+		return PlayerPrefs.GetString("auth_info");
+	}
+
+	protected bool HasBeenLoggedIn()
+	{
+		return !string.IsNullOrEmpty(GetAuthorizationInfo());
+	}
+
+	public override bool CanLoginWithFacebook()
+	{
+		return false;
+	}
+
+	public override bool CanLoginWithOk()
+	{
+		return false;
+	}
+}
