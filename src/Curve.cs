@@ -1,5 +1,3 @@
-using UI.Game_UI;
-
 /// <summary>
 /// Bonus that applies only for levels from..to inclusive, and only at difficultyLevel when one is
 /// set.
