@@ -1,4 +1,3 @@
-using CoreLib;
 using UnityEngine;
 using System.Collections.Generic;
 

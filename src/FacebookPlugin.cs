@@ -24,7 +24,7 @@ internal class FacebookPlugin : ProxyPaymentService
 
 	public override string GetPartnerShareIcon()
 	{
-		return PartnerSetup.Partners[PartnerKind.Facebook].PartnerShareIcon;
+		return PartnerSetup.Partners[PartnerKind.Fb].PartnerShareIcon;
 	}
 
 	public override bool CanShare()

@@ -7,7 +7,7 @@ public static class ShareFunctions {
         var imageSize = PartnerSetup.CurrentPartnerConfig.ShareImageSize;
         var currentLang = Session.CurrentLanguage;
         var imageFolder = "wallImages50x50/";
-        if (imageSize == ShareImageSize.default720x480) {
+        if (imageSize == ShareImageSize.Standart) {
             switch (currentLang) {
                 case Language.English:
                 case Language.Russian:
