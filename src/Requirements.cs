@@ -6,10 +6,15 @@ using System.Collections.Generic;
 /// </summary>
 public class Requirements : List<Requirement>
 {
+    public bool IsMet(PlayerClass player)
+    {
+        return TrueForAll(r => r.IsMet(player));
+    }
 }
 
 public abstract class Requirement
 {
+    public abstract bool IsMet(PlayerClass player);
 }
 
 /// <summary>
@@ -22,6 +27,11 @@ public class AnyRequirements : Requirement
     public AnyRequirements(Requirements any)
     {
         Any = any;
+    }
+
+    public override bool IsMet(PlayerClass player)
+    {
+        return Any.Exists(r => r.IsMet(player));
     }
 }
 
@@ -37,6 +47,11 @@ public class MonsterRequirement : Requirement
     {
         Monster = monster;
         Level = level;
+    }
+
+    public override bool IsMet(PlayerClass player)
+    {
+        return player.GetMonsterLevel(Monster) >= Level;
     }
 }
 
@@ -56,6 +71,11 @@ public class SpellRequirement : Requirement
     {
         Spell = spell;
         Level = level;
+    }
+
+    public override bool IsMet(PlayerClass player)
+    {
+        return player.GetSpellLevel(Spell) >= Level;
     }
 }
 

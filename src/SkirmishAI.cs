@@ -134,6 +134,7 @@ public class SkirmishAI : Script
             goalPriority.Add(Goal.WoodUnits, 0.5f);
             foreach (Goal goal in System.Enum.GetValues(typeof(Goal)))
             {
+                this.failedGoals.Add(goal, 0);
                 reservedResources.Add(goal, new GameResources());
             }
 
@@ -738,7 +739,7 @@ public class SkirmishAI : Script
                     // rally point stops more being built.
                     if (GetFriendBuildingCount(BuildingRole.RallyPoint) == 0)
                     {
-                        result = ImproveResources(goal, BuildingRole.RallyPoint, towerSpawns);
+                        result = ImproveResources(goal, BuildingRole.RallyPoint, rallySpawns);
                     }
                     else
                     {
@@ -747,7 +748,7 @@ public class SkirmishAI : Script
 
                     break;
                 case Goal.DefenceTower:
-                    result = ImproveResources(goal, BuildingRole.DefenseTower, rallySpawns);
+                    result = ImproveResources(goal, BuildingRole.DefenseTower, towerSpawns);
                     break;
                 case Goal.Units:
                     if (!config.UnitsBuildingDisabled)
@@ -786,8 +787,6 @@ public class SkirmishAI : Script
                 case ActionResult.Failed:
                     this.CancelReservation(goal);
                     this.goalPriority[goal] = 0;
-                    // In UnitBuildingOnly mode failedGoals stays empty. This line is reached there
-                    // only because BuildUnits and BuildWoodUnits never return Failed.
                     this.failedGoals[goal]++;
                     break;
                 case ActionResult.Wait:
@@ -913,7 +912,7 @@ public class SkirmishAI : Script
         towerSpawns = new List<BuildingSpawn>();
         rallySpawns = new List<BuildingSpawn>();
         List<BuildingSpawn> slots = new List<BuildingSpawn>(The.gameLogic.buildingSpawns);
-        slots.Sort((x, y) => Mathf.RoundToInt(NearBase(x) - NearBase(y)));
+        slots.Sort((x, y) => (int)Mathf.Sign(NearBase(x) - NearBase(y)));
         foreach (BuildingSpawn spawn in slots)
         {
             if (!spawn.IsAllowedToBuidSometimes(BuildingRole.CrystalGenerator, player) &&
@@ -1021,7 +1020,7 @@ public class SkirmishAI : Script
     private void ReserveResourceSlots()
     {
         List<BuildingSpawn> slots = new List<BuildingSpawn>(The.gameLogic.buildingSpawns);
-        slots.Sort((x, y) => Mathf.RoundToInt(NearBase(x) - NearBase(y)));
+        slots.Sort((x, y) => (int)Mathf.Sign(NearBase(x) - NearBase(y)));
         resourceSpawns = new List<BuildingSpawn>(slots);
         List<BuildingSpawn> availableWoodSlots = new List<BuildingSpawn>();
         List<BuildingSpawn> availableCrystalsSlots = new List<BuildingSpawn>();
@@ -1292,6 +1291,7 @@ public class SkirmishAI : Script
     //Spells
     public void ReserveForSpells(GameResources reserved)
     {
+        this.reserverForSpells = new GameResources(reserved);
         this.reserverForSpells[ResourceType.Energy] = 0;
         this.SetGoalPriority(Goal.Spells, 15);
     }

@@ -48,9 +48,10 @@ public static class SpellsSetup
         if (spells == null)
         {
             spells = new Dictionary<SpellKind, SpellConfig>();
-            AddAll(MonstersSetup.GetMonsterConfig(MonsterKind.SteamHero).SpellConfig);
-            AddAll(ElfSpells.Spells);
-            AddAll(AlienHeroSpells.Spells);
+            foreach (List<SpellConfig> heroSpells in TiersSetup.HeroSpells.Values)
+            {
+                AddAll(heroSpells);
+            }
             foreach (MonsterKind kind in Enum.GetValues(typeof(MonsterKind)))
             {
                 MonsterConfig monster = MonstersSetup.GetMonsterConfig(kind, false);

@@ -16,19 +16,30 @@ public static class TiersSetup
     public static readonly Dictionary<Race, SortedDictionary<int, List<SpellKind>>> AdditionalSpellsRight = new Dictionary<Race, SortedDictionary<int, List<SpellKind>>>();
     public static readonly Dictionary<Race, SortedDictionary<int, List<MonsterKind>>> Monsters = new Dictionary<Race, SortedDictionary<int, List<MonsterKind>>>();
 
+    /// <summary>
+    /// Each race's hero and the hero's spells.
+    /// </summary>
+    public static readonly Dictionary<Race, MonsterKind> Heroes = new Dictionary<Race, MonsterKind>
+    {
+        { Race.Human, MonsterKind.SteamHero },
+        { Race.Nature, MonsterKind.Elf },
+        { Race.Aliens, MonsterKind.AlienHero },
+    };
+
+    public static readonly Dictionary<Race, List<SpellConfig>> HeroSpells = new Dictionary<Race, List<SpellConfig>>
+    {
+        { Race.Human, MonstersSetup.GetMonsterConfig(MonsterKind.SteamHero).SpellConfig },
+        { Race.Nature, ElfSpells.Spells },
+        { Race.Aliens, AlienHeroSpells.Spells },
+    };
+
     static TiersSetup()
     {
-        var heroSpells = new Dictionary<Race, List<SpellConfig>>
-        {
-            { Race.Human, MonstersSetup.GetMonsterConfig(MonsterKind.SteamHero).SpellConfig },
-            { Race.Nature, ElfSpells.Spells },
-            { Race.Aliens, AlienHeroSpells.Spells },
-        };
         var monsters = Enum.GetValues(typeof(MonsterKind)).Cast<MonsterKind>()
             .Select(kind => MonstersSetup.GetMonsterConfig(kind, false))
             .Where(m => m != null && m.BuyCost.Values.Sum() > 0 && (m.UnitConfig.Category & UnitCategory.Hero) == 0)
             .ToList();
-        foreach (var race in heroSpells)
+        foreach (var race in HeroSpells)
         {
             var spells = race.Value.Where(s => s.ShowInUI).ToDictionary(s => s.SpellKind, s => s.Reqs);
             Spells.Add(race.Key, ByTier(spells, r => (r as SpellRequirement)?.Spell));

@@ -1,0 +1,142 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// What can be struck on the field, a unit or a building: its side, health and energy, and the
+/// spells it casts by itself.
+/// </summary>
+public class Attackable : Script
+{
+    public PlayerClass player;
+    public Monster monster;
+    public Building building;
+    public UnitConfig config;
+    public int level = 1;
+    public float HP;
+    public float MaxHP;
+    public float Energy;
+    internal readonly List<Spell> spells = new List<Spell>();
+    internal float globalCooldownEnd;
+    internal readonly Dictionary<SpellCooldownGroup, float> groupCooldownEnd = new Dictionary<SpellCooldownGroup, float>();
+    private float lastHitTime = float.NegativeInfinity;
+
+    public float HpPercent
+    {
+        get { return MaxHP > 0 ? HP / MaxHP : 0; }
+    }
+
+    public void Setup(PlayerClass owner, UnitConfig unitConfig, float maxHp, int unitLevel)
+    {
+        player = owner;
+        config = unitConfig;
+        level = unitLevel;
+        MaxHP = maxHp;
+        HP = maxHp;
+        Energy = unitConfig.InitialEnergy;
+        var box = gameObject.AddComponent<BoxCollider>();
+        box.size = new Vector3(Mathf.Max(1, 2 * unitConfig.HalfWidth), 14, 10);
+        box.center = new Vector3(0, -2, 0);
+        The.Cells.Add(this);
+    }
+
+    public bool IsAlive()
+    {
+        return HP > 0 && this != null;
+    }
+
+    public bool IsHero()
+    {
+        return Is(UnitCategory.Hero);
+    }
+
+    public bool IsFlying()
+    {
+        return Is(UnitCategory.Flying);
+    }
+
+    public bool Is(UnitCategory category)
+    {
+        return (config.Category & category) != 0;
+    }
+
+    public float Distance(Attackable other)
+    {
+        return Mathf.Abs(transform.position.x - other.transform.position.x);
+    }
+
+    /// <summary>
+    /// Takes a strike, less what the armour holds off; at no health left the unit dies.
+    /// </summary>
+    public void Hit(float damage, DamageEffect damageEffect, Spell spell, PlayerClass attacker)
+    {
+        if (!IsAlive())
+        {
+            return;
+        }
+        damage = damage * 100 / (100 + Mathf.Max(0, config.Armor));
+        HP -= damage;
+        player.DamageTaken += damage;
+        lastHitTime = Time.time;
+        if (HP <= 0)
+        {
+            Die();
+        }
+    }
+
+    public void Heal(float amount)
+    {
+        HP = Mathf.Min(MaxHP, HP + amount);
+    }
+
+    private void Die()
+    {
+        HP = 0;
+        Debug.Log(name + " of " + player.name + " died");
+        The.Cells.Remove(this);
+        player.OnDied(this);
+        Destroy(gameObject);
+    }
+
+    void Update()
+    {
+        if (!IsAlive())
+        {
+            return;
+        }
+        if (Time.time - lastHitTime > config.AutoHealDelay)
+        {
+            Heal(config.AutoHealSpeed.GetValue(level) * Time.deltaTime);
+        }
+        if (Time.time - lastHitTime > config.EnergyRegenDelay)
+        {
+            Energy = Mathf.Min(config.MaxEnergy, Energy + config.EnergyRegenSpeed.GetValue(level) * Time.deltaTime);
+        }
+    }
+
+    /// <summary>
+    /// Casts each spell that casts by itself on the nearest one it may strike, the manual target
+    /// first; tells whether an enemy was within reach of an attack.
+    /// </summary>
+    public bool AutoCast(Attackable manualTarget)
+    {
+        bool engaged = false;
+        foreach (Spell spell in spells)
+        {
+            if (!spell.config.DefaultAttack && !spell.config.Automatic && building == null)
+            {
+                continue;
+            }
+            Attackable target = manualTarget != null && manualTarget.IsAlive() && spell.CanStrike(manualTarget)
+                ? manualTarget
+                : The.Cells.GetAllUnits().Where(spell.CanStrike).OrderBy(Distance).FirstOrDefault();
+            if (target == null)
+            {
+                continue;
+            }
+            engaged |= spell.config.Kind == SpellTarget.OnEnemy;
+            spell.Cast(target, target.transform.position);
+        }
+        return engaged;
+    }
+}

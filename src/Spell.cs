@@ -1,0 +1,257 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// A spell or an attack, cast by a unit, a building or the side itself, that does what its
+/// SpellConfig says: it costs CastCost, strikes after CastTime within AttackRange, over
+/// SplashAttackRadius, those that its target kind and categories allow, then cools down. A side's
+/// unit build is such a spell too (BuildUnit): it costs the unit, takes its build time, and the
+/// unit appears.
+/// </summary>
+public class Spell : Script
+{
+    public SpellConfig config;
+    public Attackable owner;
+    public PlayerClass player;
+    public int level = 1;
+    public MonsterKind monsterKind;
+    private float cooldownStart;
+    private float cooldownEnd;
+    private bool casting;
+
+    public static Spell Make(SpellConfig config, PlayerClass player, Attackable owner, Transform parent)
+    {
+        Spell spell = new GameObject(config.SpellKind.ToString()).AddComponent<Spell>();
+        spell.transform.SetParent(parent, false);
+        spell.config = config;
+        spell.player = player;
+        spell.owner = owner;
+        if (owner != null)
+        {
+            spell.level = owner.level;
+            owner.spells.Add(spell);
+        }
+        return spell;
+    }
+
+    /// <summary>
+    /// How much of the cooldown is left: 1 just after a cast, 0 when it may be cast again.
+    /// </summary>
+    public float GetCooldownPercent()
+    {
+        if (Time.time >= cooldownEnd || cooldownEnd <= cooldownStart)
+        {
+            return 0;
+        }
+        return (cooldownEnd - Time.time) / (cooldownEnd - cooldownStart);
+    }
+
+    public bool IsReady()
+    {
+        if (casting || Time.time < cooldownEnd)
+        {
+            return false;
+        }
+        if (owner == null)
+        {
+            return true;
+        }
+        float groupEnd;
+        return Time.time >= owner.globalCooldownEnd
+            && !(config.ColldownGroup != SpellCooldownGroup.None && owner.groupCooldownEnd.TryGetValue(config.ColldownGroup, out groupEnd) && Time.time < groupEnd);
+    }
+
+    public bool CanPay()
+    {
+        GameResources cost = new GameResources(config.CastCost);
+        float energy = cost[ResourceType.Energy];
+        cost[ResourceType.Energy] = 0;
+        return player.Fits(cost) && (energy <= 0 || (owner != null && owner.Energy >= energy));
+    }
+
+    /// <summary>
+    /// Whether the spell may strike that one: the side and categories it allows, alive, within
+    /// range of the caster.
+    /// </summary>
+    public bool CanStrike(Attackable target)
+    {
+        return IsAllowedTarget(target) && (owner == null || InRange(target.transform.position, target));
+    }
+
+    public bool InRange(Vector3 point, Attackable target)
+    {
+        float distance = Mathf.Abs(point.x - owner.transform.position.x);
+        if (config.RangeKind == RangeKind.Border)
+        {
+            distance -= owner.config.HalfWidth + (target != null ? target.config.HalfWidth : 0);
+        }
+        return distance <= Mathf.Max(config.AttackRange.GetValue(level), 0.5f) && distance >= config.MinAttackRange;
+    }
+
+    /// <summary>
+    /// Whether the spell may strike that one wherever it stands: alive, of the side and the
+    /// categories it allows, and something to do to it.
+    /// </summary>
+    public bool IsAllowedTarget(Attackable target)
+    {
+        if (target == null || !target.IsAlive() || target == owner)
+        {
+            return false;
+        }
+        bool enemy = player.IsEnemy(target.player);
+        bool side = config.Kind == SpellTarget.OnFriend ? !enemy : enemy || config.FriendlyFire;
+        if (!side)
+        {
+            return false;
+        }
+        if (Damage() <= 0 && config.SplashAttackDamage.GetValue(level) <= 0 || (config.Kind == SpellTarget.OnFriend && target.HP >= target.MaxHP))
+        {
+            return false;
+        }
+        if (config.IncludeCategory != null && config.IncludeCategory.Count > 0 && !config.IncludeCategory.Any(target.Is))
+        {
+            return false;
+        }
+        return config.ExcludeCategory == null || !config.ExcludeCategory.Any(target.Is);
+    }
+
+    /// <summary>
+    /// Pays the cost and starts the spell on the target, or on the point where there is none; false
+    /// when it is not ready, out of range or the cost does not fit.
+    /// </summary>
+    public bool Cast(Attackable target, Vector3 point)
+    {
+        if (!IsReady() || !CanPay() || (owner != null && !owner.IsAlive()))
+        {
+            return false;
+        }
+        if (owner != null && config.SpellKind != SpellKind.BuildUnit && !InRange(point, target))
+        {
+            return false;
+        }
+        GameResources cost = new GameResources(config.CastCost);
+        if (owner != null)
+        {
+            owner.Energy -= cost[ResourceType.Energy];
+            owner.globalCooldownEnd = Time.time + config.GlobalCooldown.GetValue(level);
+            if (config.ColldownGroup != SpellCooldownGroup.None)
+            {
+                owner.groupCooldownEnd[config.ColldownGroup] = Time.time + config.CooldownDelay.GetValue(level);
+            }
+        }
+        cost[ResourceType.Energy] = 0;
+        player.Consume(cost);
+        StartCoroutine(Strike(target, point));
+        return true;
+    }
+
+    private IEnumerator Strike(Attackable target, Vector3 point)
+    {
+        casting = true;
+        float castTime = config.CastTime.GetValue(level);
+        if (castTime > 0)
+        {
+            yield return new WaitForSeconds(castTime);
+        }
+        casting = false;
+        cooldownStart = Time.time;
+        cooldownEnd = Time.time + config.CooldownDelay.GetValue(level);
+        if (config.SpellKind == SpellKind.BuildUnit)
+        {
+            player.SpawnMonster(monsterKind);
+        }
+        else if (owner == null || owner.IsAlive())
+        {
+            Apply(target, target != null && target.IsAlive() ? target.transform.position : point);
+        }
+    }
+
+    private float Damage()
+    {
+        return config.AttackDamage + config.AttackDamageByHeroLevel.GetValue(level);
+    }
+
+    private void Apply(Attackable target, Vector3 center)
+    {
+        float radius = config.SplashAttackRadius;
+        List<Attackable> struck;
+        if (radius > 0)
+        {
+            IEnumerable<Attackable> near = The.Cells.GetAllUnits()
+                .Where(a => IsAllowedTarget(a) && Mathf.Abs(a.transform.position.x - center.x) <= radius)
+                .OrderBy(a => Mathf.Abs(a.transform.position.x - center.x));
+            struck = (config.SplashMaxMonsterCount > 0 ? near.Take(config.SplashMaxMonsterCount) : near).ToList();
+        }
+        else
+        {
+            struck = IsAllowedTarget(target) ? new List<Attackable> { target } : new List<Attackable>();
+        }
+        float splash = config.SplashAttackDamage.GetValue(level);
+        float direct = Damage();
+        foreach (Attackable a in struck)
+        {
+            float damage = direct;
+            if (radius > 0 && (a != target || direct <= 0))
+            {
+                float full = splash > 0 ? splash : direct;
+                float edge = config.MinSplashDamage > 0 ? config.MinSplashDamage : full;
+                damage = Mathf.Lerp(full, edge, Mathf.Abs(a.transform.position.x - center.x) / radius);
+            }
+            if (config.DamageKoef != null)
+            {
+                foreach (var koef in config.DamageKoef)
+                {
+                    if (a.Is(koef.Key))
+                    {
+                        damage *= koef.Value;
+                    }
+                }
+            }
+            if (config.Kind == SpellTarget.OnFriend)
+            {
+                a.Heal(damage);
+            }
+            else
+            {
+                a.Hit(damage, config.DamageEffects, this, player);
+            }
+        }
+    }
+}
+
+/// <summary>
+/// A side's unit builds: a build spell for each unit kind.
+/// </summary>
+public class UnitBuildContainer
+{
+    private readonly PlayerClass player;
+    private readonly Dictionary<MonsterKind, Spell> spells = new Dictionary<MonsterKind, Spell>();
+
+    public UnitBuildContainer(PlayerClass player)
+    {
+        this.player = player;
+    }
+
+    public Spell GetUnitBuidSpell(MonsterKind monsterKind)
+    {
+        Spell spell;
+        if (!spells.TryGetValue(monsterKind, out spell))
+        {
+            MonsterLevelConfig unit = MonstersSetup.GetMonsterLevelConfig(monsterKind, 1);
+            var config = new SpellConfig
+            {
+                SpellKind = SpellKind.BuildUnit,
+                Race = player.Race,
+                CastCost = unit.BuyCost,
+                CastTime = unit.BuildTime,
+                CooldownDelay = unit.BuildCooldown,
+            };
+            spell = Spell.Make(config, player, null, player.transform);
+            spell.monsterKind = monsterKind;
+            spells.Add(monsterKind, spell);
+        }
+        return spell;
+    }
+}
