@@ -35,7 +35,7 @@ public class Attackable : Script
         HP = maxHp;
         Energy = unitConfig.InitialEnergy;
         var box = gameObject.AddComponent<BoxCollider>();
-        box.size = new Vector3(Mathf.Max(1, 2 * unitConfig.HalfWidth), 14, 10);
+        box.size = new Vector3(Mathf.Max(1, 2 * unitConfig.HalfWidth), 14, 1);
         box.center = new Vector3(0, -2, 0);
         The.Cells.Add(this);
     }
@@ -95,6 +95,10 @@ public class Attackable : Script
         Debug.Log(name + " of " + player.name + " died");
         The.Cells.Remove(this);
         player.OnDied(this);
+        if (building != null)
+        {
+            The.gameLogic.cameraScroller.Shake(0.5f, 1);
+        }
         Destroy(gameObject);
     }
 

@@ -112,6 +112,7 @@ public class BuildingSpawn : Script
     {
         var go = new GameObject(kind.ToString());
         go.transform.SetParent(transform, false);
+        go.transform.localPosition = new Vector3(0, 0, BuildingsSetup.GetBuildingConfig(kind).Zoffset);
         building = go.AddComponent<Building>();
         building.Setup(this, kind, player, constructionTime);
         return building;

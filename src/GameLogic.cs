@@ -13,6 +13,9 @@ public class GameLogic : Script
     public const string SceneName = "Skirmish";
 
     public List<BuildingSpawn> buildingSpawns = new List<BuildingSpawn>();
+    public InputManager inputManager;
+    public CameraScroller cameraScroller;
+    public GameUIPanel gui;
     public bool GameStarted;
     public bool GameEnded;
     public PlayerClass Winner;
@@ -33,8 +36,11 @@ public class GameLogic : Script
         var cameraObject = new GameObject("Main Camera");
         cameraObject.tag = "MainCamera";
         The.camera = cameraObject.AddComponent<Camera>();
-        The.camera.transform.position = new Vector3(SkirmishMap.MainSpawn + 12, 4, -10);
         The.ui = new GameObject("UI").AddComponent<UI>();
+        GuiBase.CheckOrAddUIRoot();
+        gui = GuiBase.UIRoot2D.gameObject.AddComponent<GameUIPanel>();
+        inputManager = gameObject.AddComponent<InputManager>();
+        cameraScroller = cameraObject.AddComponent<CameraScroller>();
 
         Session.sessionPlayer.DifficultyLevel = Setting("Difficulty", DifficultyLevel.Normal);
         The.Players = new Players();
@@ -70,6 +76,7 @@ public class GameLogic : Script
 
     void Update()
     {
+        cameraScroller.ManualUpdate();
         if (statusTimer.IsEnded() && !GameEnded)
         {
             statusTimer = new Timer(StatusInterval);

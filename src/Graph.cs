@@ -22,7 +22,7 @@ public class GraphNode
 {
     public NodeKind Kind;
     public Vector3 position;
-    public float CameraFollowK = 1;
+    public float CameraFollowK;
     public Vector3 CameraFollowBias;
     public float CameraSize = 8;
     public Vector3 CameraAngle;

@@ -11,8 +11,24 @@ public class Monster : Script
     public MonsterKind MonsterKind;
     public Attackable attackable;
     public GraphTraveler graphTraveler;
-    public Attackable ManualTarget;
+    private Attackable manualTarget;
     private float homeX;
+
+    /// <summary>
+    /// The enemy that the player set the hero on.
+    /// </summary>
+    public Attackable ManualTarget
+    {
+        get { return manualTarget; }
+        set
+        {
+            if (value != null && value != manualTarget)
+            {
+                Debug.Log(name + " of " + attackable.player.name + " targets " + value.name);
+            }
+            manualTarget = value;
+        }
+    }
 
     public void Setup(PlayerClass player, MonsterKind kind, MonsterLevelConfig levelConfig, float x)
     {

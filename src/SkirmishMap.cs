@@ -24,7 +24,7 @@ public static class SkirmishMap
         for (float x = 0; x <= Width; x += Width / 8)
         {
             graph.Add(new GraphNode { Kind = NodeKind.Path, position = new Vector3(x, 0, 0) });
-            graph.Add(new GraphNode { Kind = NodeKind.Camera, position = new Vector3(x, 4, 0), CameraSize = 8 });
+            graph.Add(new GraphNode { Kind = NodeKind.Camera, position = new Vector3(x, 4, -10), CameraSize = 8 });
         }
         return graph;
     }

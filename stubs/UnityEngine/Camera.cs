@@ -43,6 +43,17 @@ namespace UnityEngine
                 Vector3.Dot(d, transform.forward));
         }
 
+        // The text renderer shows what part of the world the camera sees.
+        internal override string ScreenText
+        {
+            get
+            {
+                Vector3 left = ScreenToWorldPoint(new Vector3(pixelRect.x, pixelRect.y + pixelRect.height / 2));
+                Vector3 right = ScreenToWorldPoint(new Vector3(pixelRect.xMax, pixelRect.y + pixelRect.height / 2));
+                return string.Format("camera sees x {0:F1} to {1:F1}", left.x, right.x);
+            }
+        }
+
         public Ray ScreenPointToRay(Vector3 p)
         {
             return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), transform.forward);
@@ -149,7 +160,7 @@ namespace UnityEngine
             foreach (BoxCollider box in Engine.AllComponents().OfType<BoxCollider>())
             {
                 float? d = box.enabled ? box.Hit(ray) : null;
-                if (d.HasValue && d.Value <= best)
+                if (d.HasValue && d.Value < best)
                 {
                     best = d.Value;
                     found = true;

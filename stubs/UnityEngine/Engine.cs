@@ -251,7 +251,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized)
+                    if (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false))
                     {
                         continue;
                     }
@@ -380,6 +380,7 @@ namespace UnityEngine
             pendingScene = null;
             Time.Reset();
             Input.Reset();
+            GUIUtility.hotControl = 0;
             PlayerPrefs.DeleteAll();
         }
     }

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// The minimap: a strip at the top of the screen that stands for the whole field, from the
+/// camera's left limit to its right limit.
+/// </summary>
+public class MinimapPanel : Script
+{
+    public int width = 480;
+    public int height = 40;
+
+    void Awake()
+    {
+        Minimap.Panel = this;
+    }
+
+    void OnDestroy()
+    {
+        if (Minimap.Panel == this)
+        {
+            Minimap.Panel = null;
+        }
+    }
+
+    /// <summary>
+    /// Puts the strip at the top centre of the screen.
+    /// </summary>
+    public void Resize()
+    {
+        transform.localPosition = new Vector3(0, GuiBase.screenHeight / (2 * GuiBase.resizeKoef) - height, 0);
+    }
+
+    public bool IsMinimapArea(Vector2 position)
+    {
+        Vector2 centre = new Vector2(GuiBase.ScreenWidthDiv2, GuiBase.screenHeight / 2) + (Vector2)transform.localPosition * GuiBase.resizeKoef;
+        return Mathf.Abs(position.x - centre.x) <= width * GuiBase.resizeKoef / 2 && Mathf.Abs(position.y - centre.y) <= height * GuiBase.resizeKoef / 2;
+    }
+
+    /// <summary>
+    /// The world x at a point of the strip, the point's x counted from the screen's centre.
+    /// </summary>
+    public float ScreenPointToWorld(float x)
+    {
+        CameraScroller scroller = The.gameLogic.cameraScroller;
+        float along = (x / GuiBase.resizeKoef - transform.localPosition.x) / width + 0.5f;
+        return Mathf.Lerp(scroller.LeftLimit, scroller.RightLimit, along);
+    }
+}
