@@ -1,0 +1,121 @@
+// Stand-in for the game's server: a plain HTTP server on the address it is given (this machine),
+// answering the game's POST requests from what they carry. "auth" gives the user id of the login
+// (the same one each time the same login comes back), "payment/init" gives an authorized user's
+// payment its external link, "friends/sync" stores the friends synced and answers them, "save"
+// stores the user's save. Answers are JSON objects tagged with their class ("_t"); a refusal is an
+// Error.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Threading;
+using UnityEngine;
+
+public static class GameServer
+{
+    private static HttpListener listener;
+    private static string address;
+    private static readonly Dictionary<string, long> users = new Dictionary<string, long>();
+    private static readonly Dictionary<string, JsonNode> stored = new Dictionary<string, JsonNode>();
+    private static int payments;
+
+    /// <summary>Starts listening at the address, such as "http://127.0.0.1:8090/", unless it already does.</summary>
+    public static void Start(string serverAddress)
+    {
+        if (listener != null)
+        {
+            return;
+        }
+        address = serverAddress;
+        listener = new HttpListener();
+        listener.Prefixes.Add(address);
+        try
+        {
+            listener.Start();
+        }
+        catch (HttpListenerException e)
+        {
+            Debug.LogError("[game server] cannot listen at " + address + ": " + e.Message);
+            listener = null;
+            return;
+        }
+        new Thread(Serve) { IsBackground = true }.Start();
+        Debug.Log("[game server] listening at " + address);
+    }
+
+    private static void Serve()
+    {
+        while (true)
+        {
+            HttpListenerContext context = listener.GetContext();
+            string path = context.Request.Url.AbsolutePath.Trim('/');
+            JsonNode answer;
+            try
+            {
+                answer = Answer(path, context.Request.Headers["user"], JsonNode.Parse(new StreamReader(context.Request.InputStream).ReadToEnd()));
+            }
+            catch (Exception e)
+            {
+                answer = Error(e.Message);
+            }
+            if (answer == null)
+            {
+                context.Response.StatusCode = 404;
+                answer = Error("no such request: " + path);
+            }
+            byte[] body = Encoding.UTF8.GetBytes(answer.ToJsonString());
+            context.Response.ContentType = "application/json";
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+    }
+
+    private static JsonNode Answer(string path, string userHeader, JsonNode request)
+    {
+        if (path == "auth")
+        {
+            string uid = (string)request["uid"];
+            if (string.IsNullOrEmpty(uid))
+            {
+                return Error("no uid to authorize");
+            }
+            string login = request["auth"] + "/" + uid;
+            if (!users.ContainsKey(login))
+            {
+                users[login] = users.Count + 1;
+            }
+            Debug.Log("[game server] auth " + login + ": user " + users[login]);
+            return Tagged("InitResponse", "userId", users[login]);
+        }
+        long user;
+        if (!long.TryParse(userHeader, out user) || !users.ContainsValue(user))
+        {
+            return Error("not authorized");
+        }
+        switch (path)
+        {
+            case "payment/init":
+                string link = address + "pay/" + ++payments;
+                Debug.Log("[game server] payment " + payments + " of user " + user + ": " + request["type"] + " through " + request["system"] + " at " + link);
+                return Tagged("Payment", "externalLink", link);
+            case "friends/sync":
+            case "save":
+                stored[path + "/" + user] = request;
+                Debug.Log("[game server] " + path + " of user " + user + " stored: " + request.ToJsonString());
+                return path == "save" ? new JsonObject() : Tagged("GetFriendsResponse", "friends", request.DeepClone());
+        }
+        return null;
+    }
+
+    private static JsonNode Tagged(string type, string field, JsonNode value)
+    {
+        return new JsonObject { ["_t"] = type, [field] = value };
+    }
+
+    private static JsonNode Error(string error)
+    {
+        return Tagged("Error", "error", error);
+    }
+}
