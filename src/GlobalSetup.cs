@@ -1,7 +1,22 @@
+using UnityEngine;
+
 /// <summary>
 /// The game's settings for this build.
 /// </summary>
 public static class GlobalSetup
 {
     public static string AssetBundleVersion = "1";
+
+    public static string DeviceID { get { return SystemInfo.deviceUniqueIdentifier; } }
+
+    /// <summary>
+    /// The game server's address: the setting "server", this machine by default.
+    /// </summary>
+    public static string ServerUrl { get { return PlayerPrefs.GetString("server", "http://127.0.0.1:8090/"); } }
+
+    /// <summary>
+    /// The payment service outside the editor: the setting "payment" (PlayStore, Amazon, Empty), the
+    /// partner PlaystoreAndroid's PlayStore by default.
+    /// </summary>
+    public static string PaymentService { get { return PlayerPrefs.GetString("payment", "PlayStore"); } }
 }

@@ -10,4 +10,9 @@ public static class Utils
     {
         return PlayerPrefs.GetString("web." + name);
     }
+
+    public static void SetFullscreen(bool fullscreen)
+    {
+        Screen.fullScreen = fullscreen;
+    }
 }

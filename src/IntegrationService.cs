@@ -1,0 +1,224 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Core;
+using UnityEngine;
+
+/// <summary>
+/// Why the player's wealth changed.
+/// </summary>
+public enum TransactionType
+{
+    Purchase
+}
+
+/// <summary>
+/// The session's link with the partner and the game server. Init creates the payment service that
+/// GlobalSetup names on this object and starts it (it signs the player in and authorizes them with
+/// the server). The service gets the game's purchases and credits what is paid into the player's
+/// wealth, which this class keeps; the requests to the server go out from here.
+/// </summary>
+public class IntegrationService : MonoBehaviour, PlayerWealth
+{
+    internal IPaymentService paymentService;
+
+    /// <summary>
+    /// The game server's authorization of the player; null until it is given.
+    /// </summary>
+    internal InitResponse CurrentAuth;
+
+    public FriendInfo myInfo;
+    public List<FriendInfo> friends = new List<FriendInfo>();
+
+    public DateTime LastHeartIncrease { get; set; }
+
+    public void Init()
+    {
+        paymentService = AddPaymentService();
+        Debug.Log("Payment service: " + paymentService.GetType().Name);
+        Session.TrySetLanguage(PlayerPrefs.GetString("language"), paymentService.GetDefaultLanguage());
+        paymentService.Init(OnPurchased, OnAuthorized, GlobalSetup.DeviceID);
+        StartCoroutine(WaitForAuthorization());
+    }
+
+    // The cheats service, which grants what is bought, only in the editor.
+    private AbstractPaymentService AddPaymentService()
+    {
+        if (Application.isEditor)
+        {
+            return gameObject.AddComponent<CheatsPaymentService>();
+        }
+        switch (GlobalSetup.PaymentService)
+        {
+            case "Amazon":
+                return gameObject.AddComponent<AmazonPaymentService>();
+            case "Empty":
+                return gameObject.AddComponent<EmptyPaymentService>();
+        }
+        return gameObject.AddComponent<AndroidPlayStore>();
+    }
+
+    // Warns where the server has not authorized the player within the service's timeout.
+    private IEnumerator WaitForAuthorization()
+    {
+        yield return new WaitForSeconds(paymentService.GetAuthTimeout());
+        if (CurrentAuth == null)
+        {
+            Debug.LogWarning("Not authorized after " + paymentService.GetAuthTimeout() + " s: playing without the game server");
+        }
+    }
+
+    private void OnAuthorized()
+    {
+        Debug.Log("Authorized by the game server: user " + CurrentAuth.userId + " of " + paymentService.GetPartnerName());
+    }
+
+    public void Purchase(ItemType type)
+    {
+        Debug.Log("Purchase of " + type + " through " + paymentService.GetPartnerName());
+        paymentService.Purchase(type);
+    }
+
+    private void OnPurchased(ItemType type, int newValue, int delta)
+    {
+        Debug.Log("Purchased " + type + ": " + delta);
+        if (type == ItemType.premium_account)
+        {
+            GiveEnchant(WealthType.PREMIUM_ACCOUNT);
+        }
+        else
+        {
+            AddLocally(WealthType.RUBIES, newValue - Get(WealthType.RUBIES), TransactionType.Purchase, DateTime.UtcNow);
+        }
+        Session.SaveToServer(localSave: true, cloudSave: true, updateDate: true);
+    }
+
+    /// <summary>
+    /// The rubies that the item gives at the partner's prices.
+    /// </summary>
+    public static int GetItemValue(ItemType type)
+    {
+        ItemPrice price = PartnerSetup.CurrentPartnerConfig.Prices[type];
+        return price.baseRubies + price.bonusRubies;
+    }
+
+    public float GetItemPriceFloat(ItemType type)
+    {
+        return PartnerSetup.CurrentPartnerConfig.Prices[type].price;
+    }
+
+    public string GetItemPrice(ItemType type)
+    {
+        return paymentService.GetItemPrice(type);
+    }
+
+    public void UpdateFriends(List<FriendInfo> newFriends)
+    {
+        friends = newFriends;
+        Debug.Log("Friends: " + string.Join(", ", friends.Select(friend => friend.name)));
+    }
+
+    /// <summary>
+    /// Adds the session's headers: the partner, the client's id and, once authorized, the user.
+    /// </summary>
+    public void WrapRequest(Request request)
+    {
+        request.AddHeader("partner", paymentService.GetPartnerName());
+        request.AddHeader("client", paymentService.GetClientId());
+        if (CurrentAuth != null)
+        {
+            request.AddHeader("user", CurrentAuth.userId.ToString());
+        }
+    }
+
+    /// <summary>
+    /// The friends sync, whose friends go as the items of SendPostRequestArray; the list given is
+    /// where the caller read them, null where it has only the items.
+    /// </summary>
+    public Request SyncFriendsRequest(List<SyncFriend> syncFriends)
+    {
+        var request = new ServerRequest("friends/sync");
+        WrapRequest(request);
+        return request;
+    }
+
+    public IEnumerator SendPostRequest(Request request, Action<WWWRequest> onSuccess, Action<WWWRequest> onFailure)
+    {
+        return Send(request, request.Serialize(), onSuccess, onFailure);
+    }
+
+    public IEnumerator SendPostRequestArray(Request request, List<AbstractRequest> items, Action<WWWRequest> onSuccess, Action<WWWRequest> onFailure)
+    {
+        return Send(request, "[" + string.Join(",", items.Select(item => item.Serialize())) + "]", onSuccess, onFailure);
+    }
+
+    // Posts the body to the request's url on the game server, with the request's headers.
+    private IEnumerator Send(Request request, string body, Action<WWWRequest> onSuccess, Action<WWWRequest> onFailure)
+    {
+        var headers = new Dictionary<string, string>();
+        if (request.additionalHeaders != null)
+        {
+            foreach (var header in request.additionalHeaders)
+            {
+                headers[header.Key] = header.Value;
+            }
+        }
+        var sent = new WWWRequest(request, new WWW(GlobalSetup.ServerUrl + request.url, Encoding.UTF8.GetBytes(body), headers));
+        yield return sent.www;
+        if (sent.www.error == null)
+        {
+            onSuccess(sent);
+        }
+        else
+        {
+            Debug.LogWarning(request + " failed: " + sent.www.error);
+            if (onFailure != null)
+            {
+                onFailure(sent);
+            }
+        }
+    }
+
+    public int Get(WealthType resourceType)
+    {
+        int amount;
+        Session.sessionPlayer.Wealth.TryGetValue(resourceType, out amount);
+        return amount;
+    }
+
+    public void Set(WealthType resourceType, int amount)
+    {
+        Session.sessionPlayer.Wealth[resourceType] = amount;
+    }
+
+    public bool HasEnchant(WealthType itemType)
+    {
+        return Get(itemType) > 0;
+    }
+
+    public void GiveEnchant(WealthType itemType)
+    {
+        Set(itemType, 1);
+    }
+
+    public bool Consume(WealthType resourceType, int value, TransactionType type)
+    {
+        if (Get(resourceType) < value)
+        {
+            return false;
+        }
+        AddLocally(resourceType, -value, type, DateTime.UtcNow);
+        return true;
+    }
+
+    /// <summary>
+    /// Changes the amount here and tells the payment service, which may keep its own count.
+    /// </summary>
+    public void AddLocally(WealthType key, int amount, TransactionType txType, DateTime when)
+    {
+        Set(key, Get(key) + amount);
+        paymentService.OnWealthChanged(key, Get(key), amount, txType, when);
+    }
+}
