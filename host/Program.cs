@@ -28,6 +28,8 @@ public static class Program
             }
         }
 
+        // The game server's stand-in, at the address of the game's setting.
+        GameServer.Start(GlobalSetup.ServerUrl);
         EngineHost.AddScene(GameLogic.SceneName, GameLogic.MakeScene);
         Application.LoadLevel(GameLogic.SceneName);
         EngineHost.Frame(Step);

@@ -17,5 +17,6 @@ public class GameLogic : MonoBehaviour
     void Awake()
     {
         Debug.Log("GameLogic: skirmish level " + Application.loadedLevelName + " started");
+        Session.StartServices();
     }
 }
