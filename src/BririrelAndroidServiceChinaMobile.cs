@@ -7,7 +7,7 @@ internal class BririrelAndroidServiceChinaMobile : StandalonePaymentService {
 
     private string uid;
     private string data;
-    private AndroidJavaObject activity;
+    private AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
 
     public BririrelAndroidServiceChinaMobile() {
     }
