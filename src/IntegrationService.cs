@@ -165,7 +165,7 @@ public class IntegrationService : MonoBehaviour, PlayerWealth
                 headers[header.Key] = header.Value;
             }
         }
-        var sent = new WWWRequest(request, new WWW(GlobalSetup.ServerUrl + request.url, Encoding.UTF8.GetBytes(body), headers));
+        var sent = new WWWRequest(new WWW(GlobalSetup.ServerUrl + request.url, Encoding.UTF8.GetBytes(body), headers));
         yield return sent.www;
         if (sent.www.error == null)
         {

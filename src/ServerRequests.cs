@@ -147,16 +147,14 @@ public class Error : Exception
 }
 
 /// <summary>
-/// A request sent to the server and what came back.
+/// A request sent to the server: what came back.
 /// </summary>
 public class WWWRequest
 {
-    public Request request;
     public WWW www;
 
-    public WWWRequest(Request request, WWW www)
+    public WWWRequest(WWW www)
     {
-        this.request = request;
         this.www = www;
     }
 }

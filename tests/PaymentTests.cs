@@ -106,6 +106,7 @@ public class PaymentTests : IDisposable
 
         // The Play Store's billing answers unpaid.
         Session.IntegrationService.Purchase(ItemType.purchase_25_rubies_playstore);
+        Assert.Contains("purchase_25_rubies_playstore", Unibiller.purchases);
         Assert.Equal(0, Session.IntegrationService.Get(WealthType.RUBIES));
     }
 }

@@ -17,11 +17,9 @@ namespace UnityEngine
 
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
-        public string url { get; private set; }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             var request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new ByteArrayContent(postData) };
             foreach (var header in headers)
             {
