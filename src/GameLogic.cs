@@ -61,6 +61,7 @@ public class GameLogic : Script
         local.SpawnHero();
         enemy.SpawnHero();
         Debug.Log("GameLogic: skirmish match, " + local.Race + " against " + enemy.Race + ", " + Session.sessionPlayer.DifficultyLevel);
+        Session.StartServices();
     }
 
     void Start()

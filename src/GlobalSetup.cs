@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The game's settings for this build.
 /// </summary>
@@ -10,4 +12,17 @@ public static class GlobalSetup
     /// </summary>
     public static float CameraOffsetForPhones = 1;
     public static float CameraScaleForPhones = 0.8f;
+
+    public static string DeviceID { get { return SystemInfo.deviceUniqueIdentifier; } }
+
+    /// <summary>
+    /// The game server's address: the setting "server", this machine by default.
+    /// </summary>
+    public static string ServerUrl { get { return PlayerPrefs.GetString("server", "http://127.0.0.1:8090/"); } }
+
+    /// <summary>
+    /// The payment service outside the editor: the setting "payment" (PlayStore, Amazon, Empty), the
+    /// partner PlaystoreAndroid's PlayStore by default.
+    /// </summary>
+    public static string PaymentService { get { return PlayerPrefs.GetString("payment", "PlayStore"); } }
 }
