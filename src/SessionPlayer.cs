@@ -17,6 +17,11 @@ public class SessionPlayer
     public DateTime SaveDate;
 
     /// <summary>
+    /// The items that the player owns.
+    /// </summary>
+    public readonly List<Artifact> artifacts = new List<Artifact>();
+
+    /// <summary>
     /// Reads the player back from this device: the settings "wealth.RUBIES", "wealth.PREMIUM_ACCOUNT".
     /// </summary>
     public void Load()
@@ -33,5 +38,22 @@ public class SessionPlayer
         {
             PlayerPrefs.SetInt("wealth." + pair.Key, pair.Value);
         }
+    }
+
+    /// <summary>
+    /// Whether the item is one of the player's own, not a copy made elsewhere.
+    /// </summary>
+    public bool OwnsArtifact(Artifact artifact)
+    {
+        return artifacts.Contains(artifact);
+    }
+
+    /// <summary>
+    /// The highest campaign level that the player has opened: the setting "maxUnlockedLevel", 1
+    /// where it is not set.
+    /// </summary>
+    public int GetMaxUnlockedLevel()
+    {
+        return PlayerPrefs.GetInt("maxUnlockedLevel", 1);
     }
 }

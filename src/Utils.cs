@@ -1,3 +1,6 @@
+using System.Globalization;
+using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Utils
@@ -14,5 +17,24 @@ public static class Utils
     public static void SetFullscreen(bool fullscreen)
     {
         Screen.fullScreen = fullscreen;
+    }
+
+    /// <summary>
+    /// Writes each character outside ASCII as \uXXXX (the Cyrillic letter in an item kind's name),
+    /// so the text saves as plain ASCII.
+    /// </summary>
+    public static string EncodeNonAsciiCharacters(string value)
+    {
+        var result = new StringBuilder();
+        foreach (char c in value)
+        {
+            result.Append(c > 127 ? "\\u" + ((int)c).ToString("x4") : c.ToString());
+        }
+        return result.ToString();
+    }
+
+    public static string DecodeEncodedNonAsciiCharacters(string value)
+    {
+        return Regex.Replace(value, @"\\u([0-9a-fA-F]{4})", m => ((char)int.Parse(m.Groups[1].Value, NumberStyles.HexNumber)).ToString());
     }
 }

@@ -1,0 +1,57 @@
+using UnityEngine;
+using Xunit;
+
+public class ArtifactTests
+{
+    // A player who owns one item of the kind at the level, durability one half.
+    private static Artifact Owned(ArtifactKind kind, int level)
+    {
+        EngineHost.Reset();
+        var artifact = new Artifact(kind, level, 7) { Durability = 0.5f };
+        Session.sessionPlayer.artifacts.Clear();
+        Session.sessionPlayer.artifacts.Add(artifact);
+        return artifact;
+    }
+
+    [Fact]
+    public void PricesFollowTheLevel()
+    {
+        var artifact = Owned(ArtifactKind.PlatinumReactionCatalyst, 1);
+        PlayerPrefs.SetInt("maxUnlockedLevel", 4);
+
+        Assert.Equal(new[] { 5000, 1000, 2000, 1 }, new[] { artifact.GetBuyPrice(), artifact.GetSellPrice(), artifact.GetRepairPriceGold(), artifact.GetRepairPriceRubies() });
+        Assert.Equal(1, artifact.GetUpgradeProbability(), 3);
+        artifact.IncreaseLevel();
+        artifact.IncreaseLevel();
+        Assert.Equal(new[] { 15000, 3000, 6000, 3 }, new[] { artifact.GetBuyPrice(), artifact.GetSellPrice(), artifact.GetRepairPriceGold(), artifact.GetRepairPriceRubies() });
+        Assert.Equal(0.8, artifact.GetUpgradeProbability(), 3);
+        Assert.Equal(400, artifact.GetUpgradeCost());
+    }
+
+    [Fact]
+    public void ACopyThatThePlayerDoesNotOwnIsDestroyedOnCanSell()
+    {
+        var owned = Owned(ArtifactKind.PlatinumReactionCatalyst, 2);
+        var copy = Artifact.Deserialize(owned.Serialize());
+
+        Assert.True(owned.CanSell(Session.GetPlayer()));
+        Assert.False(copy.CanSell(Session.GetPlayer()));
+        Assert.Equal(-1, copy.Serial);
+        Assert.Equal(new[] { owned }, Session.GetPlayer().artifacts);
+    }
+
+    [Fact]
+    public void TheEquipmentScreenShowsTheItemsDescriptionAndLevel()
+    {
+        var artifact = Owned(ArtifactKind.PlatinumReactionCatalyst, 3);
+        var screen = new GameObject("Equipment").AddComponent<EquipmentScreenSmall>();
+        screen.persistent = true;
+        screen.HideEquipment();
+
+        screen.ToggleEquipment();
+        Assert.Equal("3/10", screen.levelLabel.text);
+        Assert.Equal("PlatinumReactionCatalystDescr\nShotPerMinute +90", screen.descriptionLabel.text);
+        screen.ToggleEquipment();
+        Assert.False(screen.gameObject.activeSelf);
+    }
+}
