@@ -21,6 +21,8 @@ public class SessionPlayer
     /// </summary>
     public readonly List<Artifact> artifacts = new List<Artifact>();
 
+    public readonly BonusHistoryHolder bonusHistory = new BonusHistoryHolder();
+
     /// <summary>
     /// Reads the player back from this device: the settings "wealth.RUBIES", "wealth.PREMIUM_ACCOUNT".
     /// </summary>
