@@ -70,6 +70,12 @@ public class IntegrationService : MonoBehaviour, PlayerWealth
         }
     }
 
+    // The player is saved on this device when the game ends.
+    void OnApplicationQuit()
+    {
+        Session.SaveToServer(localSave: true, cloudSave: false, updateDate: true);
+    }
+
     private void OnAuthorized()
     {
         Debug.Log("Authorized by the game server: user " + CurrentAuth.userId + " of " + paymentService.GetPartnerName());

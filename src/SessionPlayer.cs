@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -24,13 +25,41 @@ public class SessionPlayer
     public readonly BonusHistoryHolder bonusHistory = new BonusHistoryHolder();
 
     /// <summary>
-    /// Reads the player back from this device: the settings "wealth.RUBIES", "wealth.PREMIUM_ACCOUNT".
+    /// Reads the player back from this device: the settings "wealth.RUBIES", "wealth.PREMIUM_ACCOUNT",
+    /// "artifacts" (an item a line, as Artifact.Serialize writes it; JsonObject.Parse reads its
+    /// "/*json*/" mark as a comment) and "bonusHistory" (a bonus a line: its id, a space, and
+    /// BonusHistory.Serialize's text).
     /// </summary>
     public void Load()
     {
         foreach (WealthType type in Enum.GetValues(typeof(WealthType)))
         {
             Wealth[type] = PlayerPrefs.GetInt("wealth." + type);
+        }
+        artifacts.Clear();
+        foreach (string line in Lines("artifacts"))
+        {
+            Artifact artifact = Artifact.Deserialize(line);
+            if (artifact == null || !ArtifactsSetup.Artifacts.ContainsKey(artifact.ArtifactKind))
+            {
+                Debug.LogWarning("Not an item, dropped: " + line);
+                continue;
+            }
+            artifacts.Add(artifact);
+            Debug.Log("Item loaded: " + artifact + "; " + Prices(artifact) + "; " + artifact.GetDescription() + ": " + artifact.GetStatsDescription(this).Replace("\n", ", "));
+        }
+        bonusHistory.Clear();
+        foreach (string line in Lines("bonusHistory"))
+        {
+            string[] idAndHistory = line.Split(new[] { ' ' }, 2);
+            BonusHistory history = idAndHistory.Length == 2 ? BonusHistory.Deserialize(idAndHistory[1]) : null;
+            if (history == null)
+            {
+                Debug.LogWarning("Not a bonus history, dropped: " + line);
+                continue;
+            }
+            bonusHistory[idAndHistory[0]] = history;
+            Debug.Log("Bonus history loaded: " + idAndHistory[0] + " " + history.Serialize());
         }
     }
 
@@ -40,6 +69,36 @@ public class SessionPlayer
         {
             PlayerPrefs.SetInt("wealth." + pair.Key, pair.Value);
         }
+        PlayerPrefs.SetString("artifacts", Logged("Item saved: ", artifacts.Select(artifact => artifact.Serialize())));
+        PlayerPrefs.SetString("bonusHistory", Logged("Bonus history saved: ", bonusHistory.Select(pair => pair.Key + " " + pair.Value.Serialize())));
+    }
+
+    private static string[] Lines(string key)
+    {
+        return PlayerPrefs.GetString(key).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    // The lines as one text, each logged.
+    private static string Logged(string what, IEnumerable<string> lines)
+    {
+        List<string> all = lines.ToList();
+        all.ForEach(line => Debug.Log(what + line));
+        return string.Join("\n", all);
+    }
+
+    // The neutral items are found, not bought, so they have no buy price.
+    private string Prices(Artifact artifact)
+    {
+        string prices = "sell " + artifact.GetSellPrice() + ", repair " + artifact.GetRepairPriceGold() + " gold or " + artifact.GetRepairPriceRubies() + " rubies";
+        if (artifact.Config.BuyPriceGold != null)
+        {
+            prices += ", buy " + artifact.GetBuyPrice();
+        }
+        if (artifact.CanUpgrade(this))
+        {
+            prices += ", upgrade " + artifact.GetUpgradeCost() + " at " + artifact.GetUpgradeProbability();
+        }
+        return prices;
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,27 @@ public class ArtifactTests
         Session.sessionPlayer.artifacts.Clear();
         Session.sessionPlayer.artifacts.Add(artifact);
         return artifact;
+    }
+
+    [Fact]
+    public void ThePlayersItemsAndBonusHistoriesLoadAndSaveBackTheSame()
+    {
+        EngineHost.Reset();
+        const string items = "/*json*/{\"_t\":\"Artifact\",\"Durability\":0.5,\"ArtifactKind\":\"PlatinumReaction\\\\u0421atalyst\",\"Level\":{\"value\":3},\"Serial\":11}\n"
+            + "/*json*/{\"_t\":\"Artifact\",\"ArtifactKind\":\"Crown\",\"Level\":{\"value\":1}}";
+        var lastUsed = new DateTime(2026, 12, 12, 10, 0, 0);
+        string histories = "daily " + new BonusHistory(lastUsed, 3).Serialize() + "\nvip {\"_t\":\"BonusHistory\",\"oneTimeAllowed\":true}";
+        PlayerPrefs.SetString("artifacts", items);
+        PlayerPrefs.SetString("bonusHistory", histories);
+
+        Session.sessionPlayer.Load();
+        var player = Session.GetPlayer();
+        Assert.Equal("PlatinumReaction\u0421atalyst 3 0.5", player.artifacts[0].ArtifactKind + " " + player.artifacts[0].Level + " " + player.artifacts[0].Durability);
+        Assert.Equal(lastUsed, player.bonusHistory["daily"].lastUsed);
+        Assert.True(player.bonusHistory["vip"].oneTimeAllowed);
+        Session.SaveToServer(localSave: true, cloudSave: false, updateDate: false);
+        Assert.Equal(items, PlayerPrefs.GetString("artifacts"));
+        Assert.Equal(histories, PlayerPrefs.GetString("bonusHistory"));
     }
 
     [Fact]
