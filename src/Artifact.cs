@@ -153,7 +153,7 @@ public class Artifact
     public bool IsExpired() {
         // An item with no expiry date counts as expired here, while CanExpire reports false for
         // it.
-        return this.expireDate==null || this.expireDate<DateTime.Now;
+        return this.expireDate==null || this.expireDate<DateTime.UtcNow;
     }
 
     public bool IsOwnedBy(SessionPlayer player) {
@@ -264,7 +264,6 @@ public class Artifact
 
     public int ExpireAfter() {
         if(expireDate!=null) {
-            // Compares against UTC, whereas IsExpired compares against local time.
             return (int)(expireDate - DateTime.UtcNow)?.TotalSeconds;
         }
         return 0;

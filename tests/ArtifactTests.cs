@@ -76,4 +76,27 @@ public class ArtifactTests
         screen.ToggleEquipment();
         Assert.False(screen.gameObject.activeSelf);
     }
+
+    // The save keeps an item's expiry date in UTC, so it expires by the same clock in any zone.
+    [Fact]
+    public void AnItemExpiresByTheSameClockInAZoneAheadOfUtc()
+    {
+        var artifact = Owned(ArtifactKind.UltimateRuby, 1);
+        Environment.SetEnvironmentVariable("TZ", "Pacific/Kiritimati");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            artifact.expireDate = DateTime.UtcNow.AddHours(1);
+            Assert.False(artifact.IsExpired());
+            Assert.InRange(artifact.ExpireAfter(), 3590, 3600);
+            artifact.expireDate = DateTime.UtcNow.AddMinutes(-1);
+            Assert.True(artifact.IsExpired());
+            Assert.True(artifact.ExpireAfter() < 0);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", null);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
 }
