@@ -77,6 +77,10 @@ public class Attackable : Script
         damage = damage * 100 / (100 + Mathf.Max(0, config.Armor));
         HP -= damage;
         player.DamageTaken += damage;
+        if (building != null && building.listener != null)
+        {
+            building.listener.OnHit(building.buildingKind, damage);
+        }
         lastHitTime = Time.time;
         if (HP <= 0)
         {

@@ -377,7 +377,7 @@ public class BottomPanel : BottomPanelVirtual {
     private AbilityButtonXml AddButtonToRightPanel(int tierNumber, int monsterInTier, AbilityButtonXml spellButtonStaticPrefab)
     {
         SpellContainerUI container = SpellContainerUI.GetUnoccupied(unitPositions);
-        GameObject spellContainer = container.gameObject;
+        GameObject spellContainer = container != null ? container.gameObject : gameObject;
         AbilityButtonXml abilityButton = NGUITools.AddChild(spellContainer, spellButtonStaticPrefab.gameObject)
             .GetComponent<AbilityButtonXml>();
         abilityButton.ManualStart();
@@ -467,7 +467,7 @@ public class BottomPanel : BottomPanelVirtual {
     private AbilityButtonXml AddButtonToLeftPanel(int tierNumber, int spellNumber, AbilityButtonXml spellButtonStaticPrefab)
     {
         SpellContainerUI container = SpellContainerUI.GetUnoccupied(spellPositions);
-        GameObject spellContainer = container.gameObject;
+        GameObject spellContainer = container != null ? container.gameObject : gameObject;
         AbilityButtonXml abilityButton = NGUITools.AddChild(spellContainer, spellButtonStaticPrefab.gameObject)
             .GetComponent<AbilityButtonXml>();
         abilityButton.ManualStart();        

@@ -21,6 +21,9 @@ public class Building : Script
     public State state;
     public Attackable attackable;
     public BuildingSpawn Spawn;
+    public IBuildingStateListener listener;
+    private int maxLevel;
+    private float stateStart;
     private float stateEnd;
     private readonly Dictionary<ResourceType, float> generated = new Dictionary<ResourceType, float>();
 
@@ -40,7 +43,9 @@ public class Building : Script
         buildingKind = kind;
         buildingRole = BuildingsSetup.GetBuildingRole(kind);
         state = constructionTime > 0 ? State.Construction : State.Ready;
+        stateStart = Time.time;
         stateEnd = Time.time + constructionTime;
+        RecalculateMaxLevel(player);
         attackable = gameObject.AddComponent<Attackable>();
         attackable.building = this;
         attackable.Setup(player, Config.UnitConfig, LevelConfig.MaxHP, level);
@@ -52,7 +57,15 @@ public class Building : Script
 
     public bool IsMaxLevel()
     {
-        return level >= Config.MaxLevel;
+        return level >= maxLevel;
+    }
+
+    /// <summary>
+    /// The top level the building may reach in this scene.
+    /// </summary>
+    public void RecalculateMaxLevel(PlayerClass player)
+    {
+        maxLevel = Spawn.GetBuildingMaxLevelForScene(buildingKind, player);
     }
 
     public bool IsAllowedToUpgrade()
@@ -84,7 +97,13 @@ public class Building : Script
             attackable.player.Consume(cost);
         }
         state = State.Upgrade;
+        stateStart = Time.time;
         stateEnd = Time.time + BuildingsSetup.GetBuildingLevelConfig(buildingKind, level + 1).UpgradeTime;
+        if (listener != null)
+        {
+            listener.OnBuildingStateChanged(state);
+            listener.OnUpgradeStart();
+        }
         Debug.Log(attackable.player.name + " upgrades " + name + " to level " + (level + 1) + " for " + cost);
         return true;
     }
@@ -122,7 +141,25 @@ public class Building : Script
                 }
             }
             Debug.Log(attackable.player.name + ": " + name + (state == State.Upgrade ? " reached level " + level : " built"));
+            State finished = state;
             state = State.Ready;
+            if (listener != null)
+            {
+                listener.OnBuildingStateChanged(state);
+                if (finished == State.Upgrade)
+                {
+                    listener.OnUpgradeFinish();
+                }
+                else
+                {
+                    listener.OnBuildingReady(true);
+                }
+            }
+        }
+        if (listener != null)
+        {
+            listener.UpdateHealthPercent(attackable.HpPercent);
+            listener.UpdateCooldownPercent(state == State.Ready ? 0 : Mathf.Clamp01((Time.time - stateStart) / (stateEnd - stateStart)));
         }
         if (state == State.Ready)
         {
@@ -141,6 +178,10 @@ public class Building : Script
             int whole = (int)amount;
             attackable.player.Resources.Increase(speed.Key, whole);
             generated[speed.Key] = amount - whole;
+            if (whole > 0 && attackable.player == The.Players.Local)
+            {
+                The.gameLogic.gui.NotifyResourcesGathered();
+            }
         }
     }
 }

@@ -9,6 +9,7 @@ using UnityEngine;
 public class BuildingSpawn : Script
 {
     public Building building;
+    public BuildingSpawnListener listener;
     public float lastDieTime = float.NegativeInfinity;
     public List<BuildingRole> roles = new List<BuildingRole>();
     public GameResources resources = new GameResources();
@@ -118,8 +119,20 @@ public class BuildingSpawn : Script
         return building;
     }
 
+    /// <summary>
+    /// The top level a building of the kind may reach here: its config's, as no scene caps it.
+    /// </summary>
+    public int GetBuildingMaxLevelForScene(BuildingKind kind, PlayerClass player)
+    {
+        return BuildingsSetup.GetMaxLevel(kind);
+    }
+
     internal void OnBuildingDied()
     {
+        if (building.listener != null)
+        {
+            building.listener.OnDestroyBuilding(false);
+        }
         building = null;
         lastDieTime = Time.time;
     }

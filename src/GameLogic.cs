@@ -16,6 +16,8 @@ public class GameLogic : Script
     public InputManager inputManager;
     public CameraScroller cameraScroller;
     public GameUIPanel gui;
+    public SoundQueue soundQueue = new SoundQueue();
+    public Dictionary<Race, RacePrefabConfig> raceSoundsMap;
     public bool GameStarted;
     public bool GameEnded;
     public PlayerClass Winner;
@@ -62,6 +64,10 @@ public class GameLogic : Script
         enemy.SpawnHero();
         Debug.Log("GameLogic: skirmish match, " + local.Race + " against " + enemy.Race + ", " + Session.sessionPlayer.DifficultyLevel);
         Session.StartServices();
+        raceSoundsMap = MakeAdvisors().ToDictionary(advisor => advisor.race);
+        cInput.SetKey("ResearchTier", KeyCode.T);
+        cInput.SetKey("BuildingMode", KeyCode.B);
+        BottomPanelView.Make(gui);
     }
 
     void Start()
@@ -73,11 +79,56 @@ public class GameLogic : Script
             StartComputer(The.Players.Local, config);
         }
         GameStarted = true;
+        MakeHud();
+    }
+
+    /// <summary>
+    /// Starts the HUD: its buttons, the minimap, an upgrade button for each building of the local
+    /// side and build buttons for each spawn on its half of the field.
+    /// </summary>
+    private void MakeHud()
+    {
+        BottomPanel panel = (BottomPanel)gui.bottomPanel;
+        PlayerClass local = The.Players.Local;
+        panel.tierButton = BottomPanelView.AddUpgradeButton(local.MainBuilding);
+        panel.ManualStart();
+        panel.AddMiniMap();
+        panel.DrawMinimapSwitches();
+        foreach (BuildingSpawn spawn in buildingSpawns)
+        {
+            bool near = Mathf.Abs(spawn.transform.position.x - local.DefaultSpawn.position.x) <= SkirmishMap.Width / 2;
+            if (near && spawn.building == null)
+            {
+                BottomPanelView.AddSpawnListener(spawn);
+            }
+        }
+        panel.SetGoal(Localization.Get("SkirmishGoal"));
+    }
+
+    /// <summary>
+    /// The advisors of the races, each line in the session's language.
+    /// </summary>
+    private List<RacePrefabConfig> MakeAdvisors()
+    {
+        SoundsSetup setup = gameObject.AddComponent<SoundsSetup>();
+        setup.Advisor = new List<RacePrefabConfig>();
+        foreach (Race race in new[] { Race.Human, Race.Nature, Race.Aliens })
+        {
+            var advisor = new RacePrefabConfig { race = race };
+            foreach (var field in typeof(RacePrefabConfig).GetFields().Where(f => f.FieldType == typeof(SoundPool)))
+            {
+                field.SetValue(advisor, new SoundPool { name = race + field.Name });
+            }
+            advisor.SetLanguages(new List<Language> { Session.CurrentLanguage });
+            setup.Advisor.Add(advisor);
+        }
+        return setup.Advisor;
     }
 
     void Update()
     {
         cameraScroller.ManualUpdate();
+        gui.bottomPanel.ManualUpdate();
         if (statusTimer.IsEnded() && !GameEnded)
         {
             statusTimer = new Timer(StatusInterval);

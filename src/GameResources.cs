@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// An amount of each resource. Every ResourceType is present, at 0 unless set, so reading any kind
-/// gives a number.
+/// An amount of each resource; a kind that is not set reads 0. A new one holds every kind.
 /// </summary>
 public class GameResources : Dictionary<ResourceType, int>
 {
@@ -42,7 +41,11 @@ public class GameResources : Dictionary<ResourceType, int>
 
     public new int this[ResourceType type]
     {
-        get { return base[type]; }
+        get
+        {
+            int amount;
+            return TryGetValue(type, out amount) ? amount : 0;
+        }
         set { base[type] = value; }
     }
 
@@ -54,14 +57,14 @@ public class GameResources : Dictionary<ResourceType, int>
 
     public void Increase(ResourceType type, int amount)
     {
-        base[type] += amount;
+        this[type] += amount;
     }
 
     public void Increase(GameResources other)
     {
         foreach (var entry in other)
         {
-            base[entry.Key] += entry.Value;
+            this[entry.Key] += entry.Value;
         }
     }
 
@@ -69,7 +72,7 @@ public class GameResources : Dictionary<ResourceType, int>
     {
         foreach (var entry in other)
         {
-            base[entry.Key] -= entry.Value;
+            this[entry.Key] -= entry.Value;
         }
     }
 
@@ -99,12 +102,23 @@ public class GameResourcesLevel : IEnumerable<KeyValuePair<ResourceType, lfloat>
         amounts.Add(type, amount);
     }
 
+    /// <summary>
+    /// The amounts at the level, of the resources this names only.
+    /// </summary>
     public GameResources GetValue(int level)
     {
         var result = new GameResources();
-        foreach (var entry in amounts)
+        foreach (ResourceType type in Enum.GetValues(typeof(ResourceType)))
         {
-            result[entry.Key] = entry.Value.GetIntValue(level);
+            lfloat amount;
+            if (amounts.TryGetValue(type, out amount))
+            {
+                result[type] = amount.GetIntValue(level);
+            }
+            else
+            {
+                result.Remove(type);
+            }
         }
         return result;
     }

@@ -25,4 +25,9 @@ public static class GlobalSetup
     /// partner PlaystoreAndroid's PlayStore by default.
     /// </summary>
     public static string PaymentService { get { return PlayerPrefs.GetString("payment", "PlayStore"); } }
+
+    /// <summary>
+    /// Whether the HUD offers the fullscreen button.
+    /// </summary>
+    public static bool allowFullScreen = true;
 }

@@ -30,6 +30,21 @@ public class MinimapPanel : Script
         transform.localPosition = new Vector3(0, GuiBase.screenHeight / (2 * GuiBase.resizeKoef) - height, 0);
     }
 
+    /// <summary>
+    /// Marks each spawn on the strip, where its building is.
+    /// </summary>
+    public void DrawMinimapSwitches()
+    {
+        CameraScroller scroller = The.gameLogic.cameraScroller;
+        foreach (BuildingSpawn spawn in The.gameLogic.buildingSpawns)
+        {
+            var mark = new GameObject("Switch" + (int)spawn.transform.position.x).AddComponent<UISprite>();
+            mark.transform.SetParent(transform, false);
+            mark.transform.localPosition = new Vector3(((spawn.transform.position.x - scroller.LeftLimit) / scroller.SceneWidth - 0.5f) * width, 0, 0);
+            mark.spriteName = "minimap_switch";
+        }
+    }
+
     public bool IsMinimapArea(Vector2 position)
     {
         Vector2 centre = new Vector2(GuiBase.ScreenWidthDiv2, GuiBase.screenHeight / 2) + (Vector2)transform.localPosition * GuiBase.resizeKoef;

@@ -70,6 +70,23 @@ public class PlayerClass : Script
         return cost.All(c => c.Key == ResourceType.Energy || Resources[c.Key] >= c.Value);
     }
 
+    /// <summary>
+    /// Whether the side has the cost, its energy part from the caster's energy (none without one).
+    /// </summary>
+    public bool Fits(Dictionary<ResourceType, int> cost, Attackable caster)
+    {
+        return cost.All(c => c.Key == ResourceType.Energy ? caster == null || caster.Energy >= c.Value : Resources[c.Key] >= c.Value);
+    }
+
+    /// <summary>
+    /// Whether the side has the cost's amount of that resource.
+    /// </summary>
+    public bool Fits(Dictionary<ResourceType, int> cost, ResourceType type)
+    {
+        int amount;
+        return !cost.TryGetValue(type, out amount) || Resources[type] >= amount;
+    }
+
     public void Consume(GameResources cost)
     {
         foreach (var c in cost)
@@ -186,6 +203,10 @@ public class PlayerClass : Script
         researching.Remove(what);
         done();
         Debug.Log(name + " researched " + what);
+        if (this == The.Players.Local)
+        {
+            The.gameLogic.gui.bottomPanel.SetGoalTemp(Localization.Get("Researched") + " " + what);
+        }
     }
 
     /// <summary>
@@ -250,12 +271,23 @@ public class PlayerClass : Script
         return queue;
     }
 
-    public void RemoveFromQueue(UnitQueueController item, bool built)
+    /// <summary>
+    /// Puts a unit in the side's queue, and its icon in the HUD's; it is built as soon as it may be.
+    /// </summary>
+    public void QueueMonster(MonsterKind kind)
+    {
+        queue.Add(The.gameLogic.gui.bottomPanel.AddUnitToQueue(kind));
+    }
+
+    /// <summary>
+    /// Takes the unit out of the queue, and tells the HUD where asked.
+    /// </summary>
+    public void RemoveFromQueue(UnitQueueController item, bool notify)
     {
         queue.Remove(item);
-        if (built && item != null)
+        if (notify && this == The.Players.Local && The.gameLogic.gui.bottomPanel != null)
         {
-            Destroy(item.gameObject);
+            The.gameLogic.gui.bottomPanel.RemovedFromQueue(item);
         }
     }
 
@@ -323,6 +355,10 @@ public class PlayerClass : Script
 
     void Update()
     {
+        if (skirmishAI == null && queue.Count > 0 && BuildMonster(queue[0].kind))
+        {
+            RemoveFromQueue(queue[0], true);
+        }
         if (statisticsTimer.IsEnded() && Enemy != null)
         {
             statisticsTimer = new Timer(1);

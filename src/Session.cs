@@ -10,6 +10,11 @@ public static class Session
     public static SessionPlayer sessionPlayer = new SessionPlayer();
 
     /// <summary>
+    /// The kind of game being played.
+    /// </summary>
+    public static GameType GameType = GameType.Skirmish;
+
+    /// <summary>
     /// What collecting a ruby item does.
     /// </summary>
     public static void CollectRubyCallback()

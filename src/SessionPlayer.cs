@@ -18,6 +18,21 @@ public class SessionPlayer
     public DateTime SaveDate;
 
     /// <summary>
+    /// The hero's experience and the HUD bar that shows it.
+    /// </summary>
+    public int HeroExperience;
+    public ExpProgressListener expListener;
+    private const int ExperiencePerLevel = 1000;
+
+    public void UpdateExpirience()
+    {
+        if (expListener != null)
+        {
+            expListener.Show(1 + HeroExperience / ExperiencePerLevel, HeroExperience % ExperiencePerLevel / (float)ExperiencePerLevel);
+        }
+    }
+
+    /// <summary>
     /// The items that the player owns.
     /// </summary>
     public readonly List<Artifact> artifacts = new List<Artifact>();

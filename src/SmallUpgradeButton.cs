@@ -192,7 +192,7 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
         this.buildingSpawn = buildingSpawn;
         // Without a building the button falls back to Barracks and the Unknown role, and Activate
         // only pans the camera to the spawn.
-        this.buildingKind = building == null ? BuildingKind.Barracks : building.buildingKind;
+        this.buildingKind = building == null ? BuildingKind.None : building.buildingKind;
         this.buildingRole = building == null ? BuildingRole.Unknown : building.buildingRole;
         this.building = building;
 

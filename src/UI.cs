@@ -1,6 +1,15 @@
 using UnityEngine;
 
 /// <summary>
+/// What the HUD is for now: the hero and the units, or the buildings.
+/// </summary>
+public enum UIStatus
+{
+    Normal,
+    BuildingMode
+}
+
+/// <summary>
 /// The match's user interface state: what the player may do with the pointer and the camera.
 /// </summary>
 public class UI : Script
@@ -14,6 +23,7 @@ public class UI : Script
     public bool IsCameraLocked;
     public bool CinematicMode;
     public Building CurrentSelectedBuilding;
+    public UIStatus uiStatus = UIStatus.Normal;
 
     /// <summary>
     /// Whether a pointer at the screen point may move the hero: anywhere off the GUI.
@@ -37,5 +47,39 @@ public class UI : Script
     public bool IsOnGuiElement(Vector2 position)
     {
         return GUIUtility.hotControl != 0;
+    }
+
+    /// <summary>
+    /// Switches the HUD between the hero's mode and the building mode.
+    /// </summary>
+    public void ToggleBuildingStatus()
+    {
+        uiStatus = uiStatus == UIStatus.Normal ? UIStatus.BuildingMode : UIStatus.Normal;
+        The.gameLogic.gui.NotifyBuildingStatusChange(uiStatus);
+    }
+
+    /// <summary>
+    /// Shows the text as the goal as it is, without looking it up as a text key.
+    /// </summary>
+    public void SetGoalUntranslated(string message, bool instant)
+    {
+        The.gameLogic.gui.bottomPanel.SetGoal(message, instant);
+    }
+
+    /// <summary>
+    /// Flies the camera to the transform and keeps it there: a unit's as the camera follows a
+    /// hero, any other as a place.
+    /// </summary>
+    public void CameraFollow(Transform target, float scrollSpeed = 1, float power = 2)
+    {
+        Monster monster = target.GetComponent<Monster>();
+        if (monster != null)
+        {
+            The.gameLogic.cameraScroller.FollowHero(monster, scrollSpeed, power);
+        }
+        else
+        {
+            The.gameLogic.cameraScroller.Follow(target, scrollSpeed, power);
+        }
     }
 }

@@ -37,4 +37,22 @@ public static class Utils
     {
         return Regex.Replace(value, @"\\u([0-9a-fA-F]{4})", m => ((char)int.Parse(m.Groups[1].Value, NumberStyles.HexNumber)).ToString());
     }
+
+    public static void ToggleFullscreen()
+    {
+        SetFullscreen(!IsFullscreen());
+    }
+
+    public static bool IsFullscreen()
+    {
+        return Screen.fullScreen;
+    }
+
+    /// <summary>
+    /// A fraction shown on a bar, in steps of a tenth, so that the bar changes less often.
+    /// </summary>
+    public static float RoundForUI(this float value)
+    {
+        return Mathf.Round(value * 10) / 10;
+    }
 }

@@ -1,11 +1,44 @@
-// Stand-in for the Unity engine's UI (UnityEngine.UI): the Image and Text widgets.
+// Stand-in for the Unity engine's UI (UnityEngine.UI): the Image and Text widgets, and the
+// RectTransform that gives a widget its size.
+namespace UnityEngine
+{
+    public class RectTransform : Component
+    {
+        public Vector2 sizeDelta;
+    }
+
+    public class Sprite : Object
+    {
+    }
+}
+
 namespace UnityEngine.UI
 {
     public class Image : MonoBehaviour
     {
+        public Color color = Color.white;
+        public float fillAmount = 1;
+        public Sprite sprite;
+
+        public RectTransform rectTransform
+        {
+            get { return GetComponent<RectTransform>() ?? gameObject.AddComponent<RectTransform>(); }
+        }
+
+        internal override string ScreenText
+        {
+            get { return sprite == null ? null : "image " + sprite.name + (fillAmount < 1 ? " " + Mathf.RoundToInt(fillAmount * 100) + "%" : ""); }
+        }
     }
 
     public class Text : MonoBehaviour
     {
+        public string text = "";
+        public Color color = Color.white;
+
+        internal override string ScreenText
+        {
+            get { return text; }
+        }
     }
 }
