@@ -62,11 +62,26 @@ public class AbilityButtonXml : Script, ISpellListener
                 player.QueueMonster(monsterKind);
             }
         }
+        else if (spell != null)
+        {
+            spell.CastByHand();
+        }
+        else if (player.IsAllowedToResearchSpell(spellKind))
+        {
+            player.ResearchSpell(spellKind, true);
+        }
         UpdateButton();
     }
 
+    /// <summary>
+    /// The spell's short key casts it as a click does.
+    /// </summary>
     public void ProcessInput()
     {
+        if (spell != null && spell.config.ShortKey != KeyCode.None && Input.GetKeyDown(spell.config.ShortKey))
+        {
+            Activate();
+        }
     }
 
     public void NotifyResourcesGathered()
@@ -94,7 +109,9 @@ public class AbilityButtonXml : Script, ISpellListener
         else
         {
             name = spellKind + "Button";
-            label.text = spellKind.ToString();
+            label.text = spellKind + (spell != null
+                ? (spell.GetCooldownPercent() > 0 ? " cooldown " + Mathf.RoundToInt(spell.GetCooldownPercent() * 100) + "%" : " " + spell.config.CastCost)
+                : player.IsAllowedToResearchSpell(spellKind) ? " research " + SpellsSetup.GetSpellConfig(spellKind).ResearchCost : " locked");
         }
     }
 

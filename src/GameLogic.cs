@@ -92,6 +92,10 @@ public class GameLogic : Script
         PlayerClass local = The.Players.Local;
         panel.tierButton = BottomPanelView.AddUpgradeButton(local.MainBuilding);
         panel.ManualStart();
+        foreach (Spell spell in local.Hero.attackable.spells)
+        {
+            panel.SpellAdded(spell);
+        }
         panel.AddMiniMap();
         panel.DrawMinimapSwitches();
         foreach (BuildingSpawn spawn in buildingSpawns)

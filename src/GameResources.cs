@@ -86,7 +86,8 @@ public class GameResources : Dictionary<ResourceType, int>
 
     public override string ToString()
     {
-        return string.Join(", ", this.Where(e => e.Value != 0).Select(e => e.Key + " " + e.Value));
+        string amounts = string.Join(", ", this.Where(e => e.Value != 0).Select(e => e.Key + " " + e.Value));
+        return amounts.Length > 0 ? amounts : "nothing";
     }
 }
 

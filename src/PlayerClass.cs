@@ -247,8 +247,20 @@ public class PlayerClass : Script
         {
             if (IsSpellResearched(spell.SpellKind))
             {
-                Spell.Make(spell, this, Hero.attackable, Hero.transform);
+                AddHeroSpell(spell);
             }
+        }
+    }
+
+    /// <summary>
+    /// The hero gains the spell; the local side's HUD offers it.
+    /// </summary>
+    private void AddHeroSpell(SpellConfig config)
+    {
+        Spell spell = Spell.Make(config, this, Hero.attackable, Hero.transform);
+        if (this == The.Players.Local && The.gameLogic.gui.bottomPanel != null)
+        {
+            The.gameLogic.gui.bottomPanel.SpellAdded(spell);
         }
     }
 
@@ -343,7 +355,7 @@ public class PlayerClass : Script
             spellLevels[kind] = 1;
             if (Hero != null && Hero.attackable.IsAlive())
             {
-                Spell.Make(config, this, Hero.attackable, Hero.transform);
+                AddHeroSpell(config);
             }
         }));
         return true;
@@ -404,6 +416,13 @@ public class PlayerClass : Script
         if (attackable.monster != null)
         {
             deadCost += GetMonsterBuyCost(attackable.monster.MonsterKind).Values.Sum();
+        }
+        if (Hero != null && attackable == Hero.attackable && this == The.Players.Local)
+        {
+            foreach (Spell spell in attackable.spells)
+            {
+                The.gameLogic.gui.bottomPanel.SpellRemoved(spell);
+            }
         }
         if (attackable.building != null)
         {

@@ -123,6 +123,27 @@ public class Spell : Script
     /// </summary>
     public bool Cast(Attackable target, Vector3 point)
     {
+        return Cast(target, point, false);
+    }
+
+    /// <summary>
+    /// The hero casts the spell by the player's hand: on the hero's target, else on the nearest
+    /// one it may strike; the log tells the cost and whom it struck.
+    /// </summary>
+    public bool CastByHand()
+    {
+        Attackable manual = owner.monster == null ? null : owner.monster.ManualTarget;
+        Attackable target = manual != null && CanStrike(manual) ? manual : The.Cells.GetAllUnits().Where(CanStrike).OrderBy(owner.Distance).FirstOrDefault();
+        if (target == null || !Cast(target, target.transform.position, true))
+        {
+            Debug.Log(owner.name + " can't cast " + config.SpellKind + " now");
+            return false;
+        }
+        return true;
+    }
+
+    private bool Cast(Attackable target, Vector3 point, bool byHand)
+    {
         if (!IsReady() || !CanPay() || (owner != null && !owner.IsAlive()))
         {
             return false;
@@ -143,11 +164,15 @@ public class Spell : Script
         }
         cost[ResourceType.Energy] = 0;
         player.Consume(cost);
-        StartCoroutine(Strike(target, point));
+        if (byHand)
+        {
+            Debug.Log(owner.name + " of " + player.name + " casts " + config.SpellKind + " on " + target.name + " for " + config.CastCost);
+        }
+        StartCoroutine(Strike(target, point, byHand));
         return true;
     }
 
-    private IEnumerator Strike(Attackable target, Vector3 point)
+    private IEnumerator Strike(Attackable target, Vector3 point, bool byHand)
     {
         casting = true;
         float castTime = config.CastTime.GetValue(level);
@@ -164,7 +189,7 @@ public class Spell : Script
         }
         else if (owner == null || owner.IsAlive())
         {
-            Apply(target, target != null && target.IsAlive() ? target.transform.position : point);
+            Apply(target, target != null && target.IsAlive() ? target.transform.position : point, byHand);
         }
     }
 
@@ -173,7 +198,7 @@ public class Spell : Script
         return config.AttackDamage + config.AttackDamageByHeroLevel.GetValue(level);
     }
 
-    private void Apply(Attackable target, Vector3 center)
+    private void Apply(Attackable target, Vector3 center, bool byHand)
     {
         float radius = config.SplashAttackRadius;
         List<Attackable> struck;
@@ -208,6 +233,10 @@ public class Spell : Script
                         damage *= koef.Value;
                     }
                 }
+            }
+            if (byHand)
+            {
+                Debug.Log("  " + config.SpellKind + " strikes " + a.name + " of " + a.player.name + " for " + Mathf.RoundToInt(damage));
             }
             if (config.Kind == SpellTarget.OnFriend)
             {

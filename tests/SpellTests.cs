@@ -1,0 +1,79 @@
+using System.Linq;
+using Xunit;
+
+public class SpellTests
+{
+    private static Spell HeroSpell(SpellKind kind)
+    {
+        return Match.Local.Hero.attackable.spells.Single(s => s.config.SpellKind == kind);
+    }
+
+    private static Monster EnemyAt(MonsterKind kind, float x)
+    {
+        Monster enemy = Match.Local.Enemy.SpawnMonster(kind);
+        enemy.graphTraveler.Place(Match.Local.MobGraph, x, 2, GraphDirection.Left);
+        enemy.enabled = false;
+        return enemy;
+    }
+
+    [Fact]
+    public void ACastPaysItsEnergyAndStrikesWithinItsRange()
+    {
+        Match.Start("Race=Nature");
+        Spell lightning = HeroSpell(SpellKind.GlobalLightning);
+        Spell shot = HeroSpell(SpellKind.Lightning);
+        Monster far = EnemyAt(MonsterKind.Hammer, SkirmishMap.MainSpawn + 30);
+        float energy = Match.Local.Hero.attackable.Energy;
+
+        Assert.False(shot.CastByHand());
+        Assert.Equal(energy, Match.Local.Hero.attackable.Energy);
+        Assert.True(lightning.CastByHand());
+        Match.Run(0.2f);
+
+        Assert.Equal(far.attackable.MaxHP - 190 * 100 / (100 + far.attackable.config.Armor), far.attackable.HP, 2);
+        Monster near = EnemyAt(MonsterKind.Hammer, SkirmishMap.MainSpawn + 5);
+        energy = Match.Local.Hero.attackable.Energy;
+        Assert.True(shot.CastByHand());
+        Assert.Equal(energy - 6, Match.Local.Hero.attackable.Energy, 1);
+    }
+
+    [Fact]
+    public void ASpellStrikesOnlyTheCategoriesItAllowsAndByTheirFactor()
+    {
+        Match.Start("Race=Nature");
+        Spell earthquake = Spell.Make(SpellsSetup.GetSpellConfig(SpellKind.Earthquake), Match.Local, Match.Local.Hero.attackable, Match.Local.Hero.transform);
+        Attackable hero = Match.Local.Enemy.Hero.attackable;
+        Monster eagle = EnemyAt(MonsterKind.Eagle, SkirmishMap.MainSpawn + 4);
+        Match.Local.Hero.attackable.Energy = 150;
+
+        Assert.False(earthquake.CanStrike(eagle.attackable));
+        Assert.False(earthquake.CanStrike(Match.Local.Enemy.MainBuilding.attackable));
+        Assert.True(earthquake.Cast(hero, hero.transform.position));
+        Match.Run(1.1f);
+        Assert.Equal(hero.MaxHP - 100 * 0.5f * 100 / (100 + hero.config.Armor), hero.HP, 1);
+    }
+
+    [Fact]
+    public void ASpellWaitsForItsCooldownAndItsGroup()
+    {
+        Match.Start("Race=Nature");
+        Spell global = HeroSpell(SpellKind.GlobalLightning);
+        EnemyAt(MonsterKind.Hammer, SkirmishMap.MainSpawn + 30);
+
+        Assert.True(global.CastByHand());
+        Match.Run(1);
+        Assert.False(global.CastByHand());
+        Assert.InRange(global.GetCooldownPercent(), 0.85f, 0.95f);
+        Match.Run(9.5f);
+        Assert.True(global.CastByHand());
+
+        Building boiler = Match.SpawnAt(30).Place(BuildingKind.Boiler, Match.Local, 0);
+        Spell steam = boiler.attackable.spells.Single();
+        SpellConfig second = new SpellConfig { SpellKind = SpellKind.WaveOfSteam, ColldownGroup = SpellCooldownGroup.Steam, AttackRange = 50, AttackDamage = 1 };
+        Spell other = Spell.Make(second, Match.Local, boiler.attackable, boiler.transform);
+        Monster target = EnemyAt(MonsterKind.Hammer, 34);
+        Assert.True(steam.Cast(target.attackable, target.transform.position));
+        Match.Run(0.6f);
+        Assert.False(other.Cast(target.attackable, target.transform.position));
+    }
+}
