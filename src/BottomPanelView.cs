@@ -11,6 +11,7 @@ public static class BottomPanelView
 {
     private static GameObject upgradeButtonPrefab;
     private static Transform upgradeButtons;
+    private static Transform buildButtons;
 
     public static BottomPanel Make(GameUIPanel gui)
     {
@@ -76,8 +77,9 @@ public static class BottomPanelView
         panel.SoundOnOffButton.gameObject.AddComponent<UISprite>();
 
         upgradeButtons = Child(top, "UpgradeButtons", new Vector3(0, -250)).transform;
+        buildButtons = Child(top, "BuildButtons", new Vector3(0, -250)).transform;
         panel.showInHeroMode = new List<GameObject> { panel.bottomButtonPanelLeft.gameObject };
-        panel.showInBuildMode = new List<GameObject> { upgradeButtons.gameObject };
+        panel.showInBuildMode = new List<GameObject> { buildButtons.gameObject };
         panel.showInAllModes = new List<GameObject> { panel.bottomButtonPanelRight.gameObject };
         panel.unitQueueLocation = Child(panel.bottomRightAnchor.transform, "UnitQueue", new Vector3(-420, 260)).transform;
 
@@ -121,7 +123,7 @@ public static class BottomPanelView
     /// </summary>
     public static void AddSpawnListener(BuildingSpawn spawn)
     {
-        GameObject listener = Child(upgradeButtons, "Spawn" + (int)spawn.transform.position.x, new Vector3((spawn.transform.position.x - SkirmishMap.Width / 4) * 6, -60));
+        GameObject listener = Child(buildButtons, "Spawn" + (int)spawn.transform.position.x, new Vector3((spawn.transform.position.x - SkirmishMap.Width / 4) * 6, -60));
         listener.AddComponent<BuildingSpawnListener>().Setup(spawn);
     }
 

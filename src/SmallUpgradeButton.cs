@@ -801,7 +801,7 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
     {
         // Only the first generated resource is checked. The status is re-notified only when it
         // crosses the 10% threshold, not on every call.
-        if (checkResKoef)
+        if (checkResKoef && buildingCurrentLevelConfig != null)
         {
             foreach (KeyValuePair<ResourceType, int> current in buildingCurrentLevelConfig.ResourceGenerationSpeed)
             {

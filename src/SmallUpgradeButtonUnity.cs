@@ -235,11 +235,13 @@ public class SmallUpgradeButtonUnity : SmallUpgradeButtonVirtual
         if (The.Players == null)
         {
             Debug.LogError("The.Players = null");
+            return;
         }
 
 		if (building == null)
 		{
 			Debug.LogError ("building = null");
+			return;
 		}
 
 		// Recalculated before the level fields below are read.
@@ -782,7 +784,7 @@ public class SmallUpgradeButtonUnity : SmallUpgradeButtonVirtual
 	private void UpdateResleft(bool checkResKoef = true)
     {
 		// NotifyBuildingStatusChange passes false, so this call does not re-enter it.
-		if (checkResKoef)
+		if (checkResKoef && buildingCurrentLevelConfig != null)
 		{
 			foreach (KeyValuePair<ResourceType, int> e in buildingCurrentLevelConfig.ResourceGenerationSpeed)
 			{

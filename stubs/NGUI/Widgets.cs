@@ -38,7 +38,8 @@ public class UILabel : UIWidget
         get
         {
             TypewriterEffect typewriter = GetComponent<TypewriterEffect>();
-            return typewriter != null ? typewriter.Typed(text) : text;
+            string shown = typewriter != null ? typewriter.Typed(text) : text;
+            return color == Color.white || string.IsNullOrEmpty(shown) ? shown : shown + " [" + NGUIText.EncodeColor(color) + "]";
         }
     }
 }

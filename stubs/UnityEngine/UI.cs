@@ -38,7 +38,7 @@ namespace UnityEngine.UI
 
         internal override string ScreenText
         {
-            get { return text; }
+            get { return color == Color.white || string.IsNullOrEmpty(text) ? text : string.Format("{0} [{1:x2}{2:x2}{3:x2}]", text, (int)(color.r * 255), (int)(color.g * 255), (int)(color.b * 255)); }
         }
     }
 }
