@@ -20,6 +20,8 @@ public class Attackable : Script
     internal float globalCooldownEnd;
     internal readonly Dictionary<SpellCooldownGroup, float> groupCooldownEnd = new Dictionary<SpellCooldownGroup, float>();
     private float lastHitTime = float.NegativeInfinity;
+    internal readonly BuffContainer buffs = new BuffContainer();
+    internal readonly List<Transform> renderers = new List<Transform>();
 
     public float HpPercent
     {
@@ -38,6 +40,27 @@ public class Attackable : Script
         box.size = new Vector3(Mathf.Max(1, 2 * unitConfig.HalfWidth), 14, 10);
         box.center = new Vector3(0, -2, 0);
         The.Cells.Add(this);
+    }
+
+    /// <summary>
+    /// The health with the damage that is still to be applied; every hit applies at once here.
+    /// </summary>
+    public float HpWithAccumulator
+    {
+        get { return HP; }
+    }
+
+    public void AddBuff(Buff buff)
+    {
+        buffs.Add(buff);
+    }
+
+    /// <summary>
+    /// Something that shows on the unit, such as a buff's effect, counted among its renderers.
+    /// </summary>
+    public void AddRenderer(Transform renderer)
+    {
+        renderers.Add(renderer);
     }
 
     public bool IsAlive()
@@ -66,7 +89,8 @@ public class Attackable : Script
     }
 
     /// <summary>
-    /// Takes a strike, less what the armour holds off; at no health left the unit dies.
+    /// Takes a strike, as its buffs change it and less what the armour holds off; at no health left
+    /// the unit dies.
     /// </summary>
     public void Hit(float damage, DamageEffect damageEffect, Spell spell, PlayerClass attacker)
     {
@@ -74,6 +98,7 @@ public class Attackable : Script
         {
             return;
         }
+        damage = buffs.OnAttacked(damage);
         damage = damage * 100 / (100 + Mathf.Max(0, config.Armor));
         HP -= damage;
         player.DamageTaken += damage;
@@ -93,6 +118,7 @@ public class Attackable : Script
     {
         HP = 0;
         Debug.Log(name + " of " + player.name + " died");
+        buffs.Died();
         The.Cells.Remove(this);
         player.OnDied(this);
         Destroy(gameObject);
@@ -112,6 +138,7 @@ public class Attackable : Script
         {
             Energy = Mathf.Min(config.MaxEnergy, Energy + config.EnergyRegenSpeed.GetValue(level) * Time.deltaTime);
         }
+        buffs.Update();
     }
 
     /// <summary>

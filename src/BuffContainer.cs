@@ -44,11 +44,12 @@ public class BuffContainer {
     }
     internal void Update ()
     {
-        // Expired buffs are removed after the loop, because removing from buffs inside its foreach
-        // would throw.
+        // Expired buffs are removed after the loop. The loop runs over a copy, because a damage over
+        // time can kill the owner, whose Died() removes buffs meanwhile; those are skipped.
         List<Buff> toDestroy = null;
-        foreach (Buff buff in buffs)
+        foreach (Buff buff in buffs.ToArray())
         {
+            if (!buffs.Contains(buff)) continue;
             buff.ManualUpdate();
             if (buff.IsExpired())
             {
@@ -62,7 +63,7 @@ public class BuffContainer {
         {
             foreach (Buff destroyBuff in toDestroy)
             {
-                RemoveBuff(destroyBuff);
+                if (buffs.Contains(destroyBuff)) RemoveBuff(destroyBuff);
             }
         }
     }

@@ -22,9 +22,10 @@ public class DamageOverTimeNonStack : Buff {
         {
             Buff original = owner.buffs.GetFirstBuff(type);
             original.expireTime = Time.time + duration;
-            DamageOverTimeNonStack originalHot = ( DamageOverTimeNonStack )original;
+            DamageOverTimeNonStack originalHot = original as DamageOverTimeNonStack;
             if(originalHot != null && originalHot.damageOverTimePerSecond < damagePerSecond)
                 originalHot.damageOverTimePerSecond = damagePerSecond;
+            Log(owner, type, "renewed until " + original.expireTime + " s" + (originalHot != null ? ", " + originalHot.damageOverTimePerSecond + " a second" : ""));
             return false;
         }
         Transform origin = NetworkLogic.NetworkInstantiate(prefab.transform);
@@ -60,6 +61,7 @@ public class DamageOverTimeNonStack : Buff {
         this.owner = owner;
 
         this.minHpLeft = minHpLeft;
+        Log(owner, type, damagePerSecond + " a second until " + expireTime + " s, down to " + minHpLeft + " HP");
         return true;
     }
 
@@ -79,9 +81,20 @@ public class DamageOverTimeNonStack : Buff {
             if(damage > 0)
             {
                 owner.Hit(damage, DamageEffect.None, null, enemy);
+                Log(owner, type, "took " + damage + ", HP " + owner.HP);
             }
 
         }
+    }
+
+    internal override void OnExpired()
+    {
+        Log(owner, type, "ended at " + Time.time + " s, HP " + owner.HP);
+    }
+
+    private static void Log(Attackable owner, BuffType type, string text)
+    {
+        Debug.Log(owner.name + " of " + owner.player.name + ": " + type + " " + text);
     }
 
     /// <summary>

@@ -35,6 +35,7 @@ public class GameLogic : Script
         The.camera = cameraObject.AddComponent<Camera>();
         The.camera.transform.position = new Vector3(SkirmishMap.MainSpawn + 12, 4, -10);
         The.ui = new GameObject("UI").AddComponent<UI>();
+        HitEffects.Make();
 
         Session.sessionPlayer.DifficultyLevel = Setting("Difficulty", DifficultyLevel.Normal);
         The.Players = new Players();

@@ -207,6 +207,14 @@ public enum DamageEffect
     WoodSparks = 128
 }
 
+/// <summary>
+/// A kind of buff on a unit; buffs of one kind do not stack (DamageOverTimeNonStack).
+/// </summary>
+public enum BuffType
+{
+    DamageOverTime
+}
+
 public enum SpellRange
 {
     None,

@@ -175,6 +175,10 @@ public class Spell : Script
 
     private void Apply(Attackable target, Vector3 center)
     {
+        if (owner != null && config.Kind == SpellTarget.OnEnemy)
+        {
+            owner.buffs.OnAttack();
+        }
         float radius = config.SplashAttackRadius;
         List<Attackable> struck;
         if (radius > 0)
@@ -216,7 +220,21 @@ public class Spell : Script
             else
             {
                 a.Hit(damage, config.DamageEffects, this, player);
+                PutDamageOverTime(a);
             }
+        }
+    }
+
+    /// <summary>
+    /// A strike whose effect lasts (EffectDuration) with a power (EffectPower) leaves that much
+    /// damage a second on the one struck for that long; a repeat renews it rather than stacking.
+    /// </summary>
+    private void PutDamageOverTime(Attackable a)
+    {
+        float damagePerSecond = config.EffectPower.GetValue(level);
+        if (config.EffectDuration > 0 && damagePerSecond > 0 && a.IsAlive())
+        {
+            DamageOverTimeNonStack.TryAdd(HitEffects.damageOverTime, damagePerSecond, 0, config.EffectDuration, a, BuffType.DamageOverTime, player);
         }
     }
 }
