@@ -22,6 +22,7 @@ public class Attackable : Script
     private float lastHitTime = float.NegativeInfinity;
     internal readonly BuffContainer buffs = new BuffContainer();
     internal readonly List<Transform> renderers = new List<Transform>();
+    private readonly Dictionary<DamageEffect, DamageEffectPrefab> damageEffects = new Dictionary<DamageEffect, DamageEffectPrefab>();
 
     public float HpPercent
     {
@@ -103,9 +104,36 @@ public class Attackable : Script
         HP -= damage;
         player.DamageTaken += damage;
         lastHitTime = Time.time;
+        ShowHit(damageEffect, damage);
         if (HP <= 0)
         {
             Die();
+        }
+    }
+
+    /// <summary>
+    /// Shows a strike that has an effect: the strike's effects and the unit's own (blood, sparks),
+    /// each by the prefab for it, which is copied onto the unit at its first use.
+    /// </summary>
+    private void ShowHit(DamageEffect damageEffect, float damage)
+    {
+        if (damageEffect == DamageEffect.None)
+        {
+            return;
+        }
+        foreach (var prefab in HitEffects.damageEffects)
+        {
+            if ((prefab.Key & (damageEffect | config.DamageEffects)) == 0)
+            {
+                continue;
+            }
+            DamageEffectPrefab effect;
+            if (!damageEffects.TryGetValue(prefab.Key, out effect))
+            {
+                effect = Instantiate(prefab.Value, transform);
+                damageEffects[prefab.Key] = effect;
+            }
+            effect.Make(transform, damage);
         }
     }
 
