@@ -11,8 +11,16 @@ public static class HitEffects
     internal static readonly Dictionary<DamageEffect, DamageEffectPrefab> damageEffects = new Dictionary<DamageEffect, DamageEffectPrefab>();
     internal static DamageOverTimeNonStack damageOverTime;
 
+    /// <summary>
+    /// Makes them once: the prefabs outlast a level load, as assets do, and go with a new start of
+    /// the engine.
+    /// </summary>
     public static void Make()
     {
+        if (damageOverTime != null)
+        {
+            return;
+        }
         damageEffects.Clear();
         Particles(Add<Blood>(DamageEffect.Blood).transform, "Drops");
         Blood poison = Add<Blood>(DamageEffect.PoisonBlood);
