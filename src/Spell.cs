@@ -228,13 +228,14 @@ public class Spell : Script
     /// <summary>
     /// A strike whose effect lasts (EffectDuration) with a power (EffectPower) leaves that much
     /// damage a second on the one struck for that long; a repeat renews it rather than stacking.
+    /// The data name no health that it leaves, so it may kill.
     /// </summary>
     private void PutDamageOverTime(Attackable a)
     {
         float damagePerSecond = config.EffectPower.GetValue(level);
         if (config.EffectDuration > 0 && damagePerSecond > 0 && a.IsAlive())
         {
-            DamageOverTimeNonStack.TryAdd(HitEffects.damageOverTime, damagePerSecond, 0, config.EffectDuration, a, BuffType.DamageOverTime, player);
+            DamageOverTimeNonStack.TryAdd(HitEffects.damageOverTime, damagePerSecond, float.NegativeInfinity, config.EffectDuration, a, BuffType.DamageOverTime, player);
         }
     }
 }
