@@ -20,6 +20,9 @@ public class Attackable : Script
     internal float globalCooldownEnd;
     internal readonly Dictionary<SpellCooldownGroup, float> groupCooldownEnd = new Dictionary<SpellCooldownGroup, float>();
     private float lastHitTime = float.NegativeInfinity;
+    internal readonly BuffContainer buffs = new BuffContainer();
+    internal readonly List<Transform> renderers = new List<Transform>();
+    private readonly Dictionary<DamageEffect, DamageEffectPrefab> damageEffects = new Dictionary<DamageEffect, DamageEffectPrefab>();
 
     public float HpPercent
     {
@@ -38,6 +41,27 @@ public class Attackable : Script
         box.size = new Vector3(Mathf.Max(1, 2 * unitConfig.HalfWidth), 14, 1);
         box.center = new Vector3(0, -2, 0);
         The.Cells.Add(this);
+    }
+
+    /// <summary>
+    /// The health with the damage that is still to be applied; every hit applies at once here.
+    /// </summary>
+    public float HpWithAccumulator
+    {
+        get { return HP; }
+    }
+
+    public void AddBuff(Buff buff)
+    {
+        buffs.Add(buff);
+    }
+
+    /// <summary>
+    /// Something that shows on the unit, such as a buff's effect, counted among its renderers.
+    /// </summary>
+    public void AddRenderer(Transform renderer)
+    {
+        renderers.Add(renderer);
     }
 
     public bool IsAlive()
@@ -66,7 +90,8 @@ public class Attackable : Script
     }
 
     /// <summary>
-    /// Takes a strike, less what the armour holds off; at no health left the unit dies.
+    /// Takes a strike, as its buffs change it and less what the armour holds off; at no health left
+    /// the unit dies.
     /// </summary>
     public void Hit(float damage, DamageEffect damageEffect, Spell spell, PlayerClass attacker)
     {
@@ -74,6 +99,7 @@ public class Attackable : Script
         {
             return;
         }
+        damage = buffs.OnAttacked(damage);
         damage = damage * 100 / (100 + Mathf.Max(0, config.Armor));
         HP -= damage;
         player.DamageTaken += damage;
@@ -82,9 +108,36 @@ public class Attackable : Script
             building.listener.OnHit(building.buildingKind, damage);
         }
         lastHitTime = Time.time;
+        ShowHit(damageEffect, damage);
         if (HP <= 0)
         {
             Die();
+        }
+    }
+
+    /// <summary>
+    /// Shows a strike that has an effect: the strike's effects and the unit's own (blood, sparks),
+    /// each by the prefab for it, which is copied onto the unit at its first use.
+    /// </summary>
+    private void ShowHit(DamageEffect damageEffect, float damage)
+    {
+        if (damageEffect == DamageEffect.None)
+        {
+            return;
+        }
+        foreach (var prefab in HitEffects.damageEffects)
+        {
+            if ((prefab.Key & (damageEffect | config.DamageEffects)) == 0)
+            {
+                continue;
+            }
+            DamageEffectPrefab effect;
+            if (!damageEffects.TryGetValue(prefab.Key, out effect))
+            {
+                effect = Instantiate(prefab.Value, transform);
+                damageEffects[prefab.Key] = effect;
+            }
+            effect.Make(transform, damage);
         }
     }
 
@@ -97,6 +150,7 @@ public class Attackable : Script
     {
         HP = 0;
         Debug.Log(name + " of " + player.name + " died");
+        buffs.Died();
         The.Cells.Remove(this);
         player.OnDied(this);
         if (building != null)
@@ -120,6 +174,7 @@ public class Attackable : Script
         {
             Energy = Mathf.Min(config.MaxEnergy, Energy + config.EnergyRegenSpeed.GetValue(level) * Time.deltaTime);
         }
+        buffs.Update();
     }
 
     /// <summary>

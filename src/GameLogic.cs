@@ -43,6 +43,7 @@ public class GameLogic : Script
         gui = GuiBase.UIRoot2D.gameObject.AddComponent<GameUIPanel>();
         inputManager = gameObject.AddComponent<InputManager>();
         cameraScroller = cameraObject.AddComponent<CameraScroller>();
+        HitEffects.Make();
 
         Session.sessionPlayer.DifficultyLevel = Setting("Difficulty", DifficultyLevel.Normal);
         The.Players = new Players();

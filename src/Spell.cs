@@ -200,6 +200,10 @@ public class Spell : Script
 
     private void Apply(Attackable target, Vector3 center, bool byHand)
     {
+        if (owner != null && config.Kind == SpellTarget.OnEnemy)
+        {
+            owner.buffs.OnAttack();
+        }
         float radius = config.SplashAttackRadius;
         List<Attackable> struck;
         if (radius > 0)
@@ -245,7 +249,22 @@ public class Spell : Script
             else
             {
                 a.Hit(damage, config.DamageEffects, this, player);
+                PutDamageOverTime(a);
             }
+        }
+    }
+
+    /// <summary>
+    /// A strike whose effect lasts (EffectDuration) with a power (EffectPower) leaves that much
+    /// damage a second on the one struck for that long; a repeat renews it rather than stacking.
+    /// The data name no health that it leaves, so it may kill.
+    /// </summary>
+    private void PutDamageOverTime(Attackable a)
+    {
+        float damagePerSecond = config.EffectPower.GetValue(level);
+        if (config.EffectDuration > 0 && damagePerSecond > 0 && a.IsAlive())
+        {
+            DamageOverTimeNonStack.TryAdd(HitEffects.damageOverTime, damagePerSecond, float.NegativeInfinity, config.EffectDuration, a, BuffType.DamageOverTime, player);
         }
     }
 }
