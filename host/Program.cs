@@ -30,8 +30,9 @@ public static class Program
 
         // The game server's stand-in, at the address of the game's setting.
         GameServer.Start(GlobalSetup.ServerUrl);
+        EngineHost.AddScene(LoadingVersusScene.Name, LoadingVersusScene.MakeScene);
         EngineHost.AddScene(GameLogic.SceneName, GameLogic.MakeScene);
-        Application.LoadLevel(GameLogic.SceneName);
+        Application.LoadLevel(LoadingVersusScene.Name);
         EngineHost.Frame(Step);
 
         string line;

@@ -125,7 +125,7 @@ public class Attackable : Script
         {
             return;
         }
-        foreach (var prefab in HitEffects.damageEffects)
+        foreach (var prefab in PrefabLibrary.damageEffects)
         {
             if ((prefab.Key & (damageEffect | config.DamageEffects)) == 0)
             {

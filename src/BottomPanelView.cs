@@ -52,6 +52,7 @@ public static class BottomPanelView
         panel.bottomButtonPanelRight = Child(panel.bottomRightAnchor.transform, "UnitButtons", Vector3.zero).transform;
         panel.GuiBottomSprite = Widget<UISprite>(panel.bottomAnchor.transform, "GuiBottom", new Vector3(0, 0, -2), "hud_bottom").transform;
         panel.GuiBottomBackground = Widget<UISprite>(panel.bottomAnchor.transform, "GuiBottomBackground", Vector3.zero, "hud_background").transform;
+        panel.GuiBottomBackground.gameObject.AddComponent<QualityFilterLossless>().MinQuality = Quality.Low;
         for (int i = 0; i < 10; i++)
         {
             panel.spellPositions.Add(Slot(panel.bottomButtonPanelLeft, "SpellSlot" + i, panel.GetButtonPosition(i / 2, i % 2, false)));

@@ -111,8 +111,8 @@ public class BuildingSpawn : Script
     /// </summary>
     public Building Place(BuildingKind kind, PlayerClass player, float constructionTime)
     {
-        var go = new GameObject(kind.ToString());
-        go.transform.SetParent(transform, false);
+        GameObject go = Instantiate(PrefabLibrary.GetBuildingPrefabConfig(kind).gameObject, transform);
+        go.name = kind.ToString();
         go.transform.localPosition = new Vector3(0, 0, BuildingsSetup.GetBuildingConfig(kind).Zoffset);
         building = go.AddComponent<Building>();
         building.Setup(this, kind, player, constructionTime);

@@ -43,7 +43,11 @@ public class GameLogic : Script
         gui = GuiBase.UIRoot2D.gameObject.AddComponent<GameUIPanel>();
         inputManager = gameObject.AddComponent<InputManager>();
         cameraScroller = cameraObject.AddComponent<CameraScroller>();
-        HitEffects.Make();
+        if (!PrefabLibrary.ContainsMonster(MonsterKind.SteamHero))
+        {
+            PrefabLibrary.Add(MatchPrefabs.Get());
+        }
+        MakeScenery();
 
         Session.sessionPlayer.DifficultyLevel = Setting("Difficulty", DifficultyLevel.Normal);
         The.Players = new Players();
@@ -168,7 +172,25 @@ public class GameLogic : Script
         }
     }
 
-    private static T Setting<T>(string key, T fallback) where T : struct
+    /// <summary>
+    /// The scenery behind the field, in as much detail as the quality level allows.
+    /// </summary>
+    private void MakeScenery()
+    {
+        var scenery = new GameObject("Scenery");
+        scenery.SetActive(false);
+        QualityGroup group = scenery.AddComponent<QualityGroup>();
+        for (Quality quality = 0; quality < Quality.Max; quality++)
+        {
+            var detail = new GameObject("Scenery" + quality);
+            detail.transform.SetParent(scenery.transform, false);
+            detail.AddComponent<UISprite>().spriteName = "scenery_" + quality;
+            group.Qualities[(int)quality] = new QualityLOD { objects = { detail } };
+        }
+        scenery.SetActive(true);
+    }
+
+    internal static T Setting<T>(string key, T fallback) where T : struct
     {
         T value;
         return Enum.TryParse(PlayerPrefs.GetString(key), true, out value) ? value : fallback;

@@ -435,3 +435,10 @@ public enum Quality
 public enum Pack
 {
 }
+
+/// <summary>
+/// A kind of music track; no track is named yet.
+/// </summary>
+public enum MusicTrackKind
+{
+}

@@ -233,8 +233,8 @@ public class PlayerClass : Script
     public Monster SpawnMonster(MonsterKind kind)
     {
         MonsterLevelConfig config = MonstersSetup.GetMonsterLevelConfig(kind, Mathf.Max(1, GetMonsterLevel(kind)));
-        var go = new GameObject(kind.ToString());
-        go.transform.SetParent(transform, false);
+        GameObject go = Instantiate(PrefabLibrary.GetMonsterPrefabConfig(kind).gameObject, transform);
+        go.name = kind.ToString();
         Monster monster = go.AddComponent<Monster>();
         monster.Setup(this, kind, config, DefaultSpawn.position.x);
         return monster;

@@ -262,7 +262,7 @@ public static class PrefabLibrary {
             foreach (var x in pc.Monsters3D) {
                 if (x != null) {
                     if (Monsters3D2.ContainsKey(x.MonsterKind)) {
-                        Debug.LogError("Duplicated " + x.MonsterKind + " in 2D " + x.name + " vs " + Monsters3D2[x.MonsterKind]);
+                        Debug.LogError("Duplicated " + x.MonsterKind + " in 3D " + x.name + " vs " + Monsters3D2[x.MonsterKind]);
                         continue;
                     }
                     Monsters3D2.Add(x.MonsterKind, x);

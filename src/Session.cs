@@ -15,6 +15,59 @@ public static class Session
     public static GameType GameType = GameType.Skirmish;
 
     /// <summary>
+    /// The scene that the loading screen loads: the skirmish level by default.
+    /// </summary>
+    public static string SceneToLoad = GameLogic.SceneName;
+
+    /// <summary>
+    /// Whether the loading screen shows a tip.
+    /// </summary>
+    public static bool ShowHints = true;
+
+    /// <summary>
+    /// What runs once the current level is loaded again; none is scheduled here.
+    /// </summary>
+    public static Action ScheduledLoadCurrentGameLevelAction;
+
+    private static readonly List<string> errors = new List<string>();
+    private static int errorsPrinted;
+
+    static Session()
+    {
+        Debug.logMessage += (text, stack, type) =>
+        {
+            if (type == LogType.Error || type == LogType.Exception)
+            {
+                errors.Add(text);
+            }
+        };
+    }
+
+    /// <summary>
+    /// Loads the scene, through the loading screen where asked.
+    /// </summary>
+    public static void LoadScene(string scene, bool loadingScreen, Action onLoaded)
+    {
+        SceneToLoad = scene;
+        Application.LoadLevel(loadingScreen ? LoadingVersusScene.Name : scene);
+        if (onLoaded != null)
+        {
+            onLoaded();
+        }
+    }
+
+    /// <summary>
+    /// Shows the errors logged since the last time.
+    /// </summary>
+    public static void PrintErrors()
+    {
+        for (; errorsPrinted < errors.Count; errorsPrinted++)
+        {
+            Debug.Log("Shown on screen: " + errors[errorsPrinted]);
+        }
+    }
+
+    /// <summary>
     /// What collecting a ruby item does.
     /// </summary>
     public static void CollectRubyCallback()

@@ -13,6 +13,7 @@ using UnityEngine;
 public class Spell : Script
 {
     public SpellConfig config;
+    public SpellPrefabConfig prefabConfig;
     public Attackable owner;
     public PlayerClass player;
     public int level = 1;
@@ -23,8 +24,7 @@ public class Spell : Script
 
     public static Spell Make(SpellConfig config, PlayerClass player, Attackable owner, Transform parent)
     {
-        Spell spell = new GameObject(config.SpellKind.ToString()).AddComponent<Spell>();
-        spell.transform.SetParent(parent, false);
+        Spell spell = Instantiate(PrefabLibrary.GetSpellPrefabConfig(config.SpellKind).GetComponent<Spell>(), parent);
         spell.config = config;
         spell.player = player;
         spell.owner = owner;
@@ -264,7 +264,7 @@ public class Spell : Script
         float damagePerSecond = config.EffectPower.GetValue(level);
         if (config.EffectDuration > 0 && damagePerSecond > 0 && a.IsAlive())
         {
-            DamageOverTimeNonStack.TryAdd(HitEffects.damageOverTime, damagePerSecond, float.NegativeInfinity, config.EffectDuration, a, BuffType.DamageOverTime, player);
+            DamageOverTimeNonStack.TryAdd(MatchPrefabs.damageOverTime, damagePerSecond, float.NegativeInfinity, config.EffectDuration, a, BuffType.DamageOverTime, player);
         }
     }
 }

@@ -20,7 +20,7 @@ public class BuffTests
 
     private static bool Poison(Attackable unit, float damagePerSecond, float minHpLeft, float duration)
     {
-        return DamageOverTimeNonStack.TryAdd(HitEffects.damageOverTime, damagePerSecond, minHpLeft, duration, unit, BuffType.DamageOverTime, Match.Local.Enemy);
+        return DamageOverTimeNonStack.TryAdd(MatchPrefabs.damageOverTime, damagePerSecond, minHpLeft, duration, unit, BuffType.DamageOverTime, Match.Local.Enemy);
     }
 
     [Fact]

@@ -92,8 +92,28 @@ public static class NGUIText
 public static class Localization
 {
     public static string language = "English";
+    private static readonly Dictionary<string, string[]> texts = new Dictionary<string, string[]>();
+    private static string[] languages = new string[0];
 
-    public static string Get(string key) { return key; }
+    // Loads a table in CSV: a first line "KEY" and the languages, then a key and its texts a line.
+    public static void Load(string csv)
+    {
+        string[] lines = csv.Replace("\r", "").Split('\n');
+        languages = lines[0].Split(',');
+        foreach (string line in lines.Skip(1).Where(l => l.Length > 0))
+        {
+            string[] cells = line.Split(',');
+            texts[cells[0]] = cells;
+        }
+    }
+
+    // The text of the key in the language, or the key itself where none is loaded.
+    public static string Get(string key)
+    {
+        string[] cells;
+        int column = System.Array.IndexOf(languages, language);
+        return column > 0 && texts.TryGetValue(key, out cells) && column < cells.Length ? cells[column] : key;
+    }
 }
 
 // Shows the text of its key on the label of its object.

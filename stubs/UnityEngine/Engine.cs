@@ -317,6 +317,7 @@ namespace UnityEngine
                 if (mb.started && !mb.destroyed && mb.isActiveAndEnabled)
                 {
                     Send(mb, "LateUpdate");
+                    Send(mb, "OnGUI");
                 }
             }
             foreach (var pair in toDestroy.Where(p => p.Value <= Time.time).ToList())

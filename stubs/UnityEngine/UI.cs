@@ -10,6 +10,15 @@ namespace UnityEngine
     public class Sprite : Object
     {
     }
+
+    public class Texture2D : Object
+    {
+    }
+
+    public class Animator : Behaviour
+    {
+        public bool applyRootMotion = true;
+    }
 }
 
 namespace UnityEngine.UI
