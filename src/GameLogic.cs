@@ -16,7 +16,7 @@ public class GameLogic : Script
     public InputManager inputManager;
     public CameraScroller cameraScroller;
     public GameUIPanel gui;
-    public SoundQueue soundQueue = new SoundQueue();
+    public SoundQueue soundQueue;
     public Dictionary<Race, RacePrefabConfig> raceSoundsMap;
     public bool GameStarted;
     public bool GameEnded;
@@ -70,6 +70,7 @@ public class GameLogic : Script
         Debug.Log("GameLogic: skirmish match, " + local.Race + " against " + enemy.Race + ", " + Session.sessionPlayer.DifficultyLevel);
         Session.StartServices();
         raceSoundsMap = MakeAdvisors().ToDictionary(advisor => advisor.race);
+        soundQueue = new SoundQueue(gameObject.AddComponent<AudioSource>());
         cInput.SetKey("ResearchTier", KeyCode.T);
         cInput.SetKey("BuildingMode", KeyCode.B);
         BottomPanelView.Make(gui);

@@ -19,10 +19,10 @@ public class SoundPool
     /// <summary>
     /// The clip for the language, or for the pool's first language where it has no clip in it.
     /// </summary>
-    public string GetClip(Language language)
+    public AudioClip GetClip(Language language)
     {
         Language spoken = languages.Contains(language) || languages.Count == 0 ? language : languages[0];
-        return name + "_" + spoken;
+        return new AudioClip { name = name + "_" + spoken };
     }
 }
 
@@ -31,8 +31,15 @@ public class SoundPool
 /// </summary>
 public class SoundQueue
 {
+    private readonly AudioSource advisor;
+
+    public SoundQueue(AudioSource advisor)
+    {
+        this.advisor = advisor;
+    }
+
     public void Add(SoundPool pool, Transform source, int priority)
     {
-        Debug.Log("Advisor says " + pool.GetClip(Session.CurrentLanguage));
+        advisor.PlayOneShot(pool.GetClip(Session.CurrentLanguage));
     }
 }
