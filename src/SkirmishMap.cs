@@ -51,7 +51,7 @@ public static class SkirmishMap
 
     public static GameResources SpawnResources(BuildingRole[] roles)
     {
-        return roles.Length > 0 && roles[0] == BuildingRole.WoodGenerator ? new GameResources(6000, 4000, 0, 0) : new GameResources();
+        return roles.Length > 0 && roles[0] == BuildingRole.WoodGenerator ? new GameResources(20000, 10000, 0, 0) : new GameResources();
     }
 
     public static readonly GameResources MainSpawnResources = new GameResources(100000, 100000, 0, 0);
