@@ -27,3 +27,15 @@ public enum BonusType {
     REFERRAL,
     VIP
 }
+
+/// <summary>
+/// The server's answer to a bonus taken: what it gave (an amount of rubies, gold, lives or stars,
+/// or the item of that name), of which kind of bonus, on which day of a chain (from 0).
+/// </summary>
+public class BonusResponse {
+    public RewardType rewardType;
+    public BonusType bonusType;
+    public int day;
+    public int amount;
+    public string name;
+}

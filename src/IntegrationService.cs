@@ -120,6 +120,37 @@ public class IntegrationService : MonoBehaviour, PlayerWealth
         return paymentService.GetItemPrice(type);
     }
 
+    /// <summary>
+    /// Publishes the share through the partner's service; isAutomatic where the game shares on its
+    /// own, not at the player's press.
+    /// </summary>
+    public void CallStreamPublish(ShareObject shareObject, bool isAutomatic = false)
+    {
+        paymentService.CallStreamPublish(shareObject, isAutomatic);
+    }
+
+    /// <summary>
+    /// Where a share leads: the page that the game runs in, or the game's site outside a page.
+    /// </summary>
+    public string GetPartnerUrl()
+    {
+        return string.IsNullOrEmpty(Application.absoluteURL) ? "http://game-site.example/" : Application.absoluteURL;
+    }
+
+    /// <summary>
+    /// The player as the partner knows them (null where it told nothing), and the opponent of a
+    /// network game, whom its lobby names; a game against the computer has none.
+    /// </summary>
+    public FriendInfo GetMyInfo()
+    {
+        return myInfo;
+    }
+
+    public OpponentInfoResponse GetOpponentInfo()
+    {
+        return null;
+    }
+
     public void UpdateFriends(List<FriendInfo> newFriends)
     {
         friends = newFriends;

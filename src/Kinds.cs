@@ -168,6 +168,17 @@ public enum Race
     Effects
 }
 
+/// <summary>
+/// The campaign of a race that the player plays through; None outside a campaign.
+/// </summary>
+public enum Campaign
+{
+    None,
+    HumanCampaign,
+    NatureCampaign,
+    AliensCampaign
+}
+
 public enum ResourceType
 {
     Wood,

@@ -23,6 +23,7 @@ namespace Core
     {
         void Init(PurchaseCallback anPurchaseCallback, IntegrationCallback aCallback, string userid);
         void Purchase(ItemType type);
+        void CallStreamPublish(ShareObject shareObject, bool isAutomatic = false);
         string GetPartnerName();
         string GetClientId();
         Language GetDefaultLanguage();
@@ -77,6 +78,15 @@ namespace Core
         public virtual float GetAuthTimeout()
         {
             return 30f;
+        }
+
+        /// <summary>
+        /// Publishes the share on the partner's wall; a service without one logs what it is handed.
+        /// </summary>
+        public virtual void CallStreamPublish(ShareObject shareObject, bool isAutomatic = false)
+        {
+            Debug.Log((isAutomatic ? "Automatic share " : "Share ") + shareObject.type + ": title \"" + shareObject.title + "\", message \""
+                + shareObject.message + "\", image " + shareObject.imageUrl + ", Open Graph " + shareObject.GetOgUrl());
         }
 
         /// <summary>

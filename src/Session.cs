@@ -61,6 +61,38 @@ public static class Session
     }
 
     /// <summary>
+    /// The kind of the player's hero, by their race.
+    /// </summary>
+    public static MonsterKind GetMyMonsterKind()
+    {
+        return TiersSetup.Heroes[GetPlayer().Race];
+    }
+
+    /// <summary>
+    /// The kind of the hero that the player fights in the match, as the hero of its race (not the
+    /// enemy's own copy of it, such as SteamHeroEnemy).
+    /// </summary>
+    public static MonsterKind GetEnemyMonsterConverted()
+    {
+        return TiersSetup.Heroes[The.Players.Local.Enemy.Race];
+    }
+
+    /// <summary>
+    /// The campaign level played, from 1, and the level that a win opens next (or the endless level
+    /// once the campaign is done). A skirmish, the only game here, is on no campaign level: 0 and
+    /// none.
+    /// </summary>
+    public static int GetCurrentLevelIndex()
+    {
+        return 0;
+    }
+
+    public static CampaignLevel DetectNextUnlockedOrEndlessLevel()
+    {
+        return null;
+    }
+
+    /// <summary>
     /// The language of a locale such as "ru_RU" or "zh-CN"; the default one where the locale names
     /// none of the game's languages.
     /// </summary>
@@ -94,5 +126,18 @@ public static class Session
             IntegrationService.WrapRequest(save);
             IntegrationService.StartCoroutine(IntegrationService.SendPostRequest(save, delegate { Debug.Log("Saved on the server"); }, null));
         }
+    }
+}
+
+/// <summary>
+/// A level of a campaign, by the name that its texts are keyed by.
+/// </summary>
+public class CampaignLevel
+{
+    public string name;
+
+    public string GetLevelName()
+    {
+        return name;
     }
 }

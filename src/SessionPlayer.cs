@@ -18,6 +18,13 @@ public class SessionPlayer
     public DateTime SaveDate;
 
     /// <summary>
+    /// The race the player plays, the setting "Race" that the match reads too (Human where it is not
+    /// set), and the campaign they are in (None outside one: the skirmish here).
+    /// </summary>
+    public Race Race = Race.Human;
+    public Campaign CurrentCampaign;
+
+    /// <summary>
     /// The hero's experience and the HUD bar that shows it.
     /// </summary>
     public int HeroExperience;
@@ -28,8 +35,21 @@ public class SessionPlayer
     {
         if (expListener != null)
         {
-            expListener.Show(1 + HeroExperience / ExperiencePerLevel, HeroExperience % ExperiencePerLevel / (float)ExperiencePerLevel);
+            expListener.Show(GetHeroLevel(), HeroExperience % ExperiencePerLevel / (float)ExperiencePerLevel);
         }
+    }
+
+    private int GetHeroLevel()
+    {
+        return 1 + HeroExperience / ExperiencePerLevel;
+    }
+
+    /// <summary>
+    /// The level of the player's hero of each race, by the hero's kind: the one experience gives it.
+    /// </summary>
+    public Dictionary<MonsterKind, pint> HeroLevel
+    {
+        get { return TiersSetup.Heroes.Values.ToDictionary(kind => kind, kind => (pint)GetHeroLevel()); }
     }
 
     /// <summary>
@@ -40,13 +60,15 @@ public class SessionPlayer
     public readonly BonusHistoryHolder bonusHistory = new BonusHistoryHolder();
 
     /// <summary>
-    /// Reads the player back from this device: the settings "wealth.RUBIES", "wealth.PREMIUM_ACCOUNT",
+    /// Reads the player back from this device: the settings "Race", "wealth.RUBIES", "wealth.PREMIUM_ACCOUNT",
     /// "artifacts" (an item a line, as Artifact.Serialize writes it; JsonObject.Parse reads its
     /// "/*json*/" mark as a comment) and "bonusHistory" (a bonus a line: its id, a space, and
     /// BonusHistory.Serialize's text).
     /// </summary>
     public void Load()
     {
+        Race race;
+        Race = Enum.TryParse(PlayerPrefs.GetString("Race"), true, out race) ? race : Race.Human;
         foreach (WealthType type in Enum.GetValues(typeof(WealthType)))
         {
             Wealth[type] = PlayerPrefs.GetInt("wealth." + type);

@@ -14,6 +14,14 @@ public static class Utils
         return PlayerPrefs.GetString("web." + name);
     }
 
+    /// <summary>
+    /// The text written count times over ("*", 3 gives "***").
+    /// </summary>
+    public static string Multiply(string text, int count)
+    {
+        return new StringBuilder().Insert(0, text, count).ToString();
+    }
+
     public static void SetFullscreen(bool fullscreen)
     {
         Screen.fullScreen = fullscreen;

@@ -23,6 +23,11 @@ public struct pint
         return p.value;
     }
 
+    public int GetValue()
+    {
+        return value;
+    }
+
     public JsonObject EncryptForSave()
     {
         var result = new JsonObject();

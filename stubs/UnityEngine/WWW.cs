@@ -2,8 +2,10 @@
 // yields it waits, frame after frame, until the answer is in; then bytes holds the body, and error
 // says what failed (null when the server answered with success). While it waits, each frame takes
 // up to its own length of real time, as frames do in Unity, so that the answer can come in.
+// EscapeURL makes a text fit for a URL's query.
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -26,6 +28,12 @@ namespace UnityEngine
                 request.Headers.TryAddWithoutValidation(header.Key, header.Value);
             }
             sending = Task.Run(() => Send(request));
+        }
+
+        /// <summary>The text with each character that a URL's query may not hold escaped, a space as '+'.</summary>
+        public static string EscapeURL(string s)
+        {
+            return WebUtility.UrlEncode(s);
         }
 
         internal override bool keepWaiting
