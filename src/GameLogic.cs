@@ -158,6 +158,12 @@ public class GameLogic : Script
         GameEnded = true;
         Winner = winner;
         Debug.Log("Match over: " + winner.name + " (" + winner.Race + ") wins at " + Mathf.RoundToInt(Time.time) + " s");
+        // A win is shared where the partner shares by itself, a star for each third of the main building left.
+        if (winner == The.Players.Local && PartnerSetup.CurrentPartnerConfig.AutoShare)
+        {
+            int stars = Mathf.CeilToInt(3 * winner.MainBuilding.attackable.HpPercent);
+            Session.IntegrationService.CallStreamPublish(ShareFunctions.GetShareObjectWin(stars, Session.sessionPlayer.DifficultyLevel), true);
+        }
         foreach (PlayerClass player in The.Players)
         {
             if (player.skirmishAI != null)

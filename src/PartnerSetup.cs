@@ -1585,11 +1585,13 @@ public static class PartnerSetup
 	}
 
 	/// <summary>
-	/// Returns PlaystoreAndroid regardless of web arguments, so the partner does not follow the
-	/// "pub" value. Partner and Publisher are chosen independently of each other.
+	/// The partner that the build is made for: here the setting "partner" (a kind of Partners),
+	/// PlaystoreAndroid where it names none; it does not follow the "pub" value. Partner and
+	/// Publisher are chosen independently of each other.
 	/// </summary>
 	private static PartnerKind GetPartnerKind()
 	{
-		return PartnerKind.PlaystoreAndroid;
+		PartnerKind partner;
+		return Enum.TryParse(PlayerPrefs.GetString("partner"), out partner) && Partners.ContainsKey(partner) ? partner : PartnerKind.PlaystoreAndroid;
 	}
 }

@@ -1,14 +1,39 @@
 using System;
+using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 public class ShareTests : IDisposable
 {
     private const string Images = "http://game-site.example/public/images/";
+    private readonly List<string> logged = new List<string>();
+
+    public ShareTests()
+    {
+        Debug.logMessage += Logged;
+    }
+
+    private void Logged(string text, string stack, LogType type)
+    {
+        logged.Add(text);
+    }
 
     // The partner of the run, whose config a test may have swapped.
     public void Dispose()
     {
+        Debug.logMessage -= Logged;
         PartnerSetup.CurrentPartnerConfig = PartnerSetup.Partners[PartnerSetup.Partner];
+    }
+
+    [Fact]
+    public void AWonMatchPublishesTheWinShareWhereThePartnerSharesByItself()
+    {
+        PartnerSetup.CurrentPartnerConfig = PartnerSetup.Partners[PartnerKind.YouWeb];
+        Match.Start("Race=Aliens");
+        Match.Local.Enemy.MainBuilding.attackable.Hit(1e6f, DamageEffect.None, null, Match.Local);
+
+        Assert.Contains(logged, line => line.StartsWith("Automatic share Win: ")
+            && line.Contains(", image " + Images + "wallImages/English/Win/AliensCampaign_3.png, Open Graph http://game-site.example/?type=steamdefense:level&"));
     }
 
     [Theory]
