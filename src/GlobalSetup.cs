@@ -21,8 +21,8 @@ public static class GlobalSetup
     public static string ServerUrl { get { return PlayerPrefs.GetString("server", "http://127.0.0.1:8090/"); } }
 
     /// <summary>
-    /// The payment service outside the editor: the setting "payment" (PlayStore, Amazon, Empty), the
-    /// partner PlaystoreAndroid's PlayStore by default.
+    /// The payment service outside the editor: the setting "payment" (PlayStore, Amazon, Empty,
+    /// Bririrel), the partner PlaystoreAndroid's PlayStore by default.
     /// </summary>
     public static string PaymentService { get { return PlayerPrefs.GetString("payment", "PlayStore"); } }
 

@@ -56,6 +56,8 @@ public class IntegrationService : MonoBehaviour, PlayerWealth
                 return gameObject.AddComponent<AmazonPaymentService>();
             case "Empty":
                 return gameObject.AddComponent<EmptyPaymentService>();
+            case "Bririrel":
+                return gameObject.AddComponent<BririrelAndroidServiceChinaMobile>();
         }
         return gameObject.AddComponent<AndroidPlayStore>();
     }

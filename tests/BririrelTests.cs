@@ -1,7 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-// Left out of the build (see Game.Tests.csproj) until BririrelAndroidServiceChinaMobile.cs joins.
 public class BririrelTests
 {
     [Fact]
