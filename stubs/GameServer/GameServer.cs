@@ -1,13 +1,16 @@
 // Stand-in for the game's server: a plain HTTP server on the address it is given (this machine),
 // answering the game's POST requests from what they carry. "auth" gives the user id of the login
-// (the same one each time the same login comes back), "payment/init" gives an authorized user's
-// payment its external link, "friends/sync" stores the friends synced and answers them, "save"
-// stores the user's save. Answers are JSON objects tagged with their class ("_t"); a refusal is an
-// Error.
+// (the same one each time the same login comes back; the login's data, Base64 JSON such as a
+// Facebook profile, is stored), "uid/change" links an authorized user to another login,
+// "payment/init" gives an authorized user's payment its external link, "friends/sync" stores the
+// friends synced and answers them, "myinfo/sync" stores the user's info, "save" stores the user's
+// save and "save/info" answers its hash. Answers are JSON objects tagged with their class ("_t"); a
+// refusal is an Error. Stored(key) reads what was stored ("auth/fba/UID", "myinfo/sync/USER", ...).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading;
@@ -86,7 +89,7 @@ public static class GameServer
             {
                 users[login] = users.Count + 1;
             }
-            Debug.Log("[game server] auth " + login + ": user " + users[login]);
+            Debug.Log("[game server] auth " + login + ": user " + users[login] + LoginData(login, request));
             return Tagged("InitResponse", "userId", users[login]);
         }
         long user;
@@ -100,6 +103,16 @@ public static class GameServer
                 string link = address + "pay/" + ++payments;
                 Debug.Log("[game server] payment " + payments + " of user " + user + ": " + request["type"] + " through " + request["system"] + " at " + link);
                 return Tagged("Payment", "externalLink", link);
+            case "uid/change":
+                string changed = request["auth"] + "/" + request["uid"];
+                users[changed] = user;
+                Debug.Log("[game server] user " + user + " is now " + changed + LoginData(changed, request));
+                return Tagged("ChangeUidResponse", "success", true);
+            case "save/info":
+                JsonNode save;
+                string hash = stored.TryGetValue("save/" + user, out save) ? Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(save.ToJsonString()))) : "";
+                return Tagged("SaveLogInfo", "saveHash", hash);
+            case "myinfo/sync":
             case "friends/sync":
             case "save":
                 stored[path + "/" + user] = request;
@@ -107,6 +120,25 @@ public static class GameServer
                 return path == "save" ? new JsonObject() : Tagged("GetFriendsResponse", "friends", request.DeepClone());
         }
         return null;
+    }
+
+    /// <summary>What was stored at the key, as JSON; null where nothing was.</summary>
+    public static string Stored(string key)
+    {
+        JsonNode value;
+        return stored.TryGetValue(key, out value) ? value.ToJsonString() : null;
+    }
+
+    // Stores a login's data, Base64 JSON, under "auth/" and the login; what the log says of it.
+    private static string LoginData(string login, JsonNode request)
+    {
+        string data = (string)request["data"];
+        if (string.IsNullOrEmpty(data))
+        {
+            return "";
+        }
+        stored["auth/" + login] = JsonNode.Parse(Convert.FromBase64String(data));
+        return ", data " + stored["auth/" + login].ToJsonString();
     }
 
     private static JsonNode Tagged(string type, string field, JsonNode value)
