@@ -24,7 +24,7 @@ public class FacebookLoginAdapter : Script
 			}
 			string userId = array[0];
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			dictionary.Add("accessToken", array[0]);
+			dictionary.Add("accessToken", array[1]);
 			dictionary.Add("auth", "FACEBOOK");
 			dictionary.Add("name", array[2]);
 			data = Convert.ToBase64String(Encoding.ASCII.GetBytes(JsonObject.Serialize(dictionary)));

@@ -75,6 +75,16 @@ public class IntegrationService : MonoBehaviour, PlayerWealth
         Debug.Log("Authorized by the game server: user " + CurrentAuth.userId + " of " + paymentService.GetPartnerName());
     }
 
+    /// <summary>
+    /// The message of a platform that signs the player in to Facebook outside the game (its Java
+    /// side, or the page): "uid|token|name". The login becomes the player's authorization, or their
+    /// uid changes to it; the payment service then goes on with the new uid.
+    /// </summary>
+    public void OnFacebookLogin(string data)
+    {
+        gameObject.AddComponent<FacebookLoginAdapter>().OnFacebookLogin(paymentService, paymentService.GetClientId(), data, paymentService.OverwriteUserId);
+    }
+
     public void Purchase(ItemType type)
     {
         Debug.Log("Purchase of " + type + " through " + paymentService.GetPartnerName());
@@ -139,7 +149,44 @@ public class IntegrationService : MonoBehaviour, PlayerWealth
     /// </summary>
     public Request SyncFriendsRequest(List<SyncFriend> syncFriends)
     {
-        var request = new ServerRequest("friends/sync");
+        return Wrapped(new ServerRequest("friends/sync"));
+    }
+
+    /// <summary>
+    /// Asks for the hash of the player's save on the server (a SaveLogInfo).
+    /// </summary>
+    public Request SaveInfoRequest()
+    {
+        return Wrapped(new ServerRequest("save/info"));
+    }
+
+    public Request SyncMyInfoRequest(string name, string photo, string gender, int age, string language)
+    {
+        return Wrapped(new SyncMyInfo(name, photo, gender, age, language));
+    }
+
+    /// <summary>
+    /// Links the player to a Facebook login; the callback hears whether the server did.
+    /// </summary>
+    public void ChangeUid(string uid, string data, Action<ChangeUidResponse> callback)
+    {
+        StartCoroutine(SendPostRequest(Wrapped(new ChangeUidRequest(uid, data)), delegate(WWWRequest response)
+        {
+            callback(WWWRequestEncoder.DecodeResponse<ChangeUidResponse>(response));
+        }, null));
+    }
+
+    /// <summary>
+    /// Offers the choice between the progress on this device and the save on the server; the game
+    /// has no window for it, so the log shows it.
+    /// </summary>
+    public void ShowMergeDialog(SessionPlayer localProgress, string localDescription, SaveLogInfo remote)
+    {
+        Debug.Log("Merge dialog: this device's progress (" + localDescription + ") or the server's save (" + remote.saveHash + ")");
+    }
+
+    private T Wrapped<T>(T request) where T : Request
+    {
         WrapRequest(request);
         return request;
     }

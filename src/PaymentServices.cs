@@ -30,6 +30,7 @@ namespace Core
         float GetAuthTimeout();
         void OnWealthChanged(WealthType type, int newValue, int delta, TransactionType txType, DateTime updateTime);
         IEnumerator RequestAuthCoroutine(AuthRequest request);
+        void OverwriteUserId(string userid);
     }
 
     /// <summary>

@@ -58,6 +58,81 @@ public class FbAuthRequest : AuthRequestWithData
 }
 
 /// <summary>
+/// Links the authorized player to a Facebook login (its uid and data) instead of the one they came
+/// with; the answer is a ChangeUidResponse.
+/// </summary>
+public class ChangeUidRequest : AuthRequestWithData
+{
+    public ChangeUidRequest(string uid, string data) : base(uid, "fba", data)
+    {
+    }
+
+    public override string url { get { return "uid/change"; } }
+}
+
+public class ChangeUidResponse
+{
+    public bool success;
+}
+
+/// <summary>
+/// The player's own info for the server: the name, photo, gender, age and language that the
+/// partner gives.
+/// </summary>
+public class SyncMyInfo : Request
+{
+    public string name;
+    public string photo;
+    public string gender;
+    public int age;
+    public string language;
+
+    public SyncMyInfo(string name, string photo, string gender, int age, string language)
+    {
+        this.name = name;
+        this.photo = photo;
+        this.gender = gender;
+        this.age = age;
+        this.language = language;
+    }
+
+    public override string url { get { return "myinfo/sync"; } }
+
+    public override string Serialize()
+    {
+        return WWWRequestEncoder.Encode(this);
+    }
+}
+
+/// <summary>
+/// The server's answer about the player's save: its hash, empty where there is none.
+/// </summary>
+public class SaveLogInfo
+{
+    public string saveHash;
+}
+
+/// <summary>
+/// The login that this device has used (kept in the setting "auth_info"): its uid and kind.
+/// </summary>
+public class AuthorizationInfo
+{
+    public string uid;
+    public string auth;
+
+    public AuthorizationInfo(string uid, string auth)
+    {
+        this.uid = uid;
+        this.auth = auth;
+    }
+
+    public string Serialize()
+    {
+        return WWWRequestEncoder.Encode(this);
+    }
+}
+
+/// <summary>
 /// Asks the server for a payment of an item through a payment system; the answer is a Payment.
 /// </summary>
 public class InitPayment : Request
