@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using Boomlagoon.JSON;
-using CodeStage.AntiCheat.ObscuredTypes;
 using Core;
 using Facebook.Unity;
 using UnityEngine;
@@ -116,7 +115,7 @@ internal class FacebookPlugin : ProxyPaymentService
 		AccessToken currentAccessToken = AccessToken.CurrentAccessToken;
 		uid = currentAccessToken.UserId;
 		Debug.Log("FACEBOOK: info, userId:" + currentAccessToken.UserId);
-		FB.API("/me?fields=id,first_name,gender,locale,email", HttpMethod.GET, delegate(IGraphResult aResult)
+		FB.API("/me?fields=id,name,gender,locale,email", HttpMethod.GET, delegate(IGraphResult aResult)
 		{
 			textData = aResult.RawResult;
 			Debug.Log("FACEBOOK: me data:" + textData);

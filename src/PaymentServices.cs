@@ -73,6 +73,47 @@ namespace Core
         }
 
         /// <summary>
+        /// What the partner offers: sharing, friends, logins through Facebook or Odnoklassniki, and
+        /// the share icon; the partner's config says, unless the service knows better.
+        /// </summary>
+        public virtual bool CanShare()
+        {
+            return PartnerSetup.CurrentPartnerConfig.CanShare;
+        }
+
+        public virtual bool IsFriendsSupported()
+        {
+            return PartnerSetup.CurrentPartnerConfig.IsFriendsSupported;
+        }
+
+        public virtual bool CanLoginWithFacebook()
+        {
+            return PartnerSetup.CurrentPartnerConfig.CanLoginWithFb;
+        }
+
+        public virtual bool CanLoginWithOk()
+        {
+            return PartnerSetup.CurrentPartnerConfig.CanLoginWithOk;
+        }
+
+        public virtual string GetPartnerShareIcon()
+        {
+            return PartnerSetup.CurrentPartnerConfig.PartnerShareIcon;
+        }
+
+        /// <summary>
+        /// What the partner may hear of the player's progress, for its own feeds and notifications;
+        /// nothing unless the service tells it.
+        /// </summary>
+        public virtual void ReportHeroLevelUp(MonsterKind hero, int level)
+        {
+        }
+
+        public virtual void NotifyWhenLivesFull(bool onlyWhenEmpty)
+        {
+        }
+
+        /// <summary>
         /// How long the game waits for the authorization before it goes on without the server.
         /// </summary>
         public virtual float GetAuthTimeout()
