@@ -1,4 +1,4 @@
-// Stand-in for Unity's Android Java bridge (AndroidJavaObject, AndroidJavaClass, AndroidJavaRunnable)
+// Stand-in for Unity's Android Java bridge (AndroidJavaObject, AndroidJavaClass, AndroidJavaRunnable, AndroidJNIHelper)
 // and the Java side of the device: each call is logged and recorded in AndroidJavaObject.calls; the
 // Java side runs the runnables it is given, as runOnUiThread does, answers the advertising id with
 // the device's own (the setting "android.advertisingId", made once), and answers nothing else: no
@@ -10,6 +10,12 @@ using System.Linq;
 namespace UnityEngine
 {
     public delegate void AndroidJavaRunnable();
+
+    public static class AndroidJNIHelper
+    {
+        /// <summary>Whether the bridge logs its calls in detail; this one logs every call anyway.</summary>
+        public static bool debug { get; set; }
+    }
 
     public class AndroidJavaObject : IDisposable
     {
