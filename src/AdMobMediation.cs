@@ -39,6 +39,17 @@ public class AdMobMediation : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The ads object of the start, kept across scenes, with both kinds of ads on, as its inspector
+    /// flags are set in the game's scene.
+    /// </summary>
+    public static AdMobMediation Create()
+    {
+        AdMobMediation mediation = new GameObject("AdMobMediation").AddComponent<AdMobMediation>();
+        JsonUtility.FromJsonOverwrite("{\"_enableRewardedVideoAds\":true,\"_enableInstersitialAds\":true}", mediation);
+        return mediation;
+    }
+
     public void Init()
     {
         // Init runs only once, so ad event handlers are never added twice and the SDK is never
@@ -80,6 +91,21 @@ public class AdMobMediation : MonoBehaviour
     public void ShowInterstitialWithLoseMediator()
     {
         ShowInterstitialAdWithMediator(GlobalSetup.ProjectConfig.loseLevelShowAdInterval, ref _loseMediator);
+    }
+
+    /// <summary>
+    /// The end of a match: the local side's win or loss, counted by its mediator.
+    /// </summary>
+    public void ShowInterstitialWithMatchMediator(bool won)
+    {
+        if (won)
+        {
+            ShowInterstitialAdWithWinMediator();
+        }
+        else
+        {
+            ShowInterstitialWithLoseMediator();
+        }
     }
 
     /// <summary>
@@ -251,7 +277,7 @@ public class AdMobMediation : MonoBehaviour
         RequestRewardedVideo();
     }
 
-    private void OnRewardUser( object sender, Reward reward)
+    private void OnRewardUser( object sender, GoogleMobileAds.Api.Reward reward)
     {
         if( onRewardBaseVideoFinished != null )
         {

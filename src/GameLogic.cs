@@ -103,6 +103,7 @@ public class GameLogic : Script
         GameEnded = true;
         Winner = winner;
         Debug.Log("Match over: " + winner.name + " (" + winner.Race + ") wins at " + Mathf.RoundToInt(Time.time) + " s");
+        AdMobMediation.Instance.ShowInterstitialWithMatchMediator(winner == The.Players.Local);
         foreach (PlayerClass player in The.Players)
         {
             if (player.skirmishAI != null)

@@ -25,4 +25,19 @@ public static class GlobalSetup
     /// partner PlaystoreAndroid's PlayStore by default.
     /// </summary>
     public static string PaymentService { get { return PlayerPrefs.GetString("payment", "PlayStore"); } }
+
+    public static ProjectConfig ProjectConfig = new ProjectConfig();
+}
+
+/// <summary>
+/// The build's ad settings: the AdMob app and ad units (Google's test ones), and after how many
+/// wins, or losses, an interstitial shows.
+/// </summary>
+public class ProjectConfig
+{
+    public string adMobAppId = "ca-app-pub-3940256099942544~3347511713";
+    public string adMobInterstitialId = "ca-app-pub-3940256099942544/1033173712";
+    public string adMobRewardedVideoId = "ca-app-pub-3940256099942544/5224354917";
+    public int winLevelShowAdInterval = 3;
+    public int loseLevelShowAdInterval = 2;
 }

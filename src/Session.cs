@@ -43,6 +43,7 @@ public static class Session
         UnityEngine.Object.DontDestroyOnLoad(services);
         IntegrationService = services.AddComponent<IntegrationService>();
         IntegrationService.Init();
+        AdMobMediation.Create().Init();
     }
 
     public static bool IntegrationServiceExists()
