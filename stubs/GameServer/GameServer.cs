@@ -1,14 +1,16 @@
 // Stand-in for the game's server: a plain HTTP server on the address it is given (this machine),
 // answering the game's POST requests from what they carry. "auth" gives the user id of the login
-// (the same one each time the same login comes back; the login's data, Base64 JSON such as a
+// and a new login token (the same user id each time the same login comes back; the login's data, Base64 JSON such as a
 // Facebook profile, is stored), "uid/change" links an authorized user to another login,
 // "payment/init" gives an authorized user's payment its external link, "friends/sync" stores the
 // friends synced and answers them, "myinfo/sync" stores the user's info, "save" stores the user's
-// save and "save/info" answers its hash. Answers are JSON objects tagged with their class ("_t"); a
-// refusal is an Error. Stored(key) reads what was stored ("auth/fba/UID", "myinfo/sync/USER", ...).
+// save and "save/info" answers its hash; "stats.php", the statistics script, keeps every batch of
+// events it is sent, from any device. Answers are JSON objects tagged with their class ("_t"); a
+// refusal is an Error. Stored(key) reads what was stored ("auth/fba/UID", "myinfo/sync/USER", "stats.php", ...).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
@@ -90,7 +92,18 @@ public static class GameServer
                 users[login] = users.Count + 1;
             }
             Debug.Log("[game server] auth " + login + ": user " + users[login] + LoginData(login, request));
-            return Tagged("InitResponse", "userId", users[login]);
+            JsonNode answer = Tagged("InitResponse", "userId", users[login]);
+            answer["loginToken"] = Guid.NewGuid().ToString();
+            return answer;
+        }
+        if (path == "stats.php")
+        {
+            JsonNode kept;
+            JsonArray batches = stored.TryGetValue(path, out kept) ? kept.AsArray() : new JsonArray();
+            batches.Add(request.DeepClone());
+            stored[path] = batches;
+            Debug.Log("[game server] statistics of device " + request["deviceId"] + ": " + string.Join(", ", request["stats"].AsArray().Select(stat => (string)stat["evnt"])));
+            return new JsonObject();
         }
         long user;
         if (!long.TryParse(userHeader, out user) || !users.ContainsValue(user))
