@@ -49,6 +49,7 @@ public class GameLogic : Script
         The.Players.Local = local;
         local.Enemy = enemy;
         enemy.Enemy = local;
+        enemy.player = Player.Computer;
 
         foreach (var spawn in SkirmishMap.Spawns())
         {

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -27,6 +30,45 @@ public static class GlobalSetup
     public static string PaymentService { get { return PlayerPrefs.GetString("payment", "PlayStore"); } }
 
     public static ProjectConfig ProjectConfig = new ProjectConfig();
+
+    public static string GameVersion = "1.0";
+
+    /// <summary>
+    /// Statistics are on, unless the device is on the developers' network (addresses beginning
+    /// with DeveloperNetwork).
+    /// </summary>
+    public static bool StatisticEnabled = true;
+    public static string DeveloperNetwork = "192.168.0.";
+
+    /// <summary>
+    /// How many of the game's events are recorded, from 1 (the session's) to 4 (every unit and
+    /// spell): the setting "statistics.level", 4 by default.
+    /// </summary>
+    public static int LevelOfStatistic { get { return PlayerPrefs.GetInt("statistics.level", 4); } }
+
+    /// <summary>
+    /// Where the events go: the setting "statistics", reporters such as "PHP,Splunk,Umeng"; none
+    /// by default.
+    /// </summary>
+    public static IEnumerable<StatisticsKind> statisticsKinds
+    {
+        get
+        {
+            return PlayerPrefs.GetString("statistics").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
+                .Select(kind => (StatisticsKind)Enum.Parse(typeof(StatisticsKind), kind, true));
+        }
+    }
+
+    /// <summary>
+    /// The statistics script on the game server, where the PHP reporter posts the events.
+    /// </summary>
+    public static string StatisticsPath { get { return ServerUrl + "stats.php"; } }
+
+    /// <summary>
+    /// Where the Splunk reporter sends the events, one UDP datagram each: the setting "splunk",
+    /// HOST:PORT, this machine's port 8091 by default.
+    /// </summary>
+    public static string SplunkAddress { get { return PlayerPrefs.GetString("splunk", "127.0.0.1:8091"); } }
 }
 
 /// <summary>

@@ -124,6 +124,20 @@ public class IntegrationService : MonoBehaviour, PlayerWealth
         return paymentService.GetItemPrice(type);
     }
 
+    /// <summary>
+    /// The player's id with the partner, as the statistics name them.
+    /// </summary>
+    public string GetClientUid()
+    {
+        return paymentService.GetClientId();
+    }
+
+    // The program's end: the statistics hear of it, with the authorization.
+    void OnApplicationQuit()
+    {
+        StatisticCollector.ApplicationQuit(CurrentAuth);
+    }
+
     public void UpdateFriends(List<FriendInfo> newFriends)
     {
         friends = newFriends;

@@ -11,6 +11,7 @@ using UnityEngine;
 public class PlayerClass : Script
 {
     public Race Race;
+    public Player player;
     public SessionPlayer sessionPlayer;
     public SkirmishAI skirmishAI;
     public PlayerClass Enemy;

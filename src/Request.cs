@@ -36,7 +36,7 @@ public abstract class Request
     }
 }
 
-internal class InitResponse
+internal class InitResponse : AuthData
 {
     public InitResponse()
     {

@@ -105,6 +105,23 @@ public class SyncMyInfo : Request
 }
 
 /// <summary>
+/// What the game server gives the player at the authorization: their login's token.
+/// </summary>
+public class AuthData
+{
+    public string loginToken;
+}
+
+/// <summary>
+/// The player's save on this device and on the server, by their hashes.
+/// </summary>
+public class SaveProgressState
+{
+    public string localSaveHash;
+    public string remoteSaveHash;
+}
+
+/// <summary>
 /// The server's answer about the player's save: its hash, empty where there is none.
 /// </summary>
 public class SaveLogInfo

@@ -39,6 +39,8 @@ public static class Session
             return;
         }
         sessionPlayer.Load();
+        StatisticCollector.Init();
+        StatisticCollector.GameStart();
         GameObject services = new GameObject("IntegrationService");
         UnityEngine.Object.DontDestroyOnLoad(services);
         IntegrationService = services.AddComponent<IntegrationService>();

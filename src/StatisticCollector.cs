@@ -53,6 +53,16 @@ public class StatisticCollector
             }
         }
         initialized = true;
+        Debug.logMessage += OnLogMessage;
+    }
+
+    // The errors and exceptions of the log.
+    private static void OnLogMessage(string logString, string stackTrace, LogType type)
+    {
+        if (type == LogType.Error || type == LogType.Exception)
+        {
+            Error(type, logString, stackTrace, false);
+        }
     }
     /// <summary>
     /// Returns null when a reporter's Init throws; the partly built reporter is shut down first,
@@ -72,6 +82,10 @@ public class StatisticCollector
                     break;
                 case StatisticsKind.PHP:
                     statReporter = new PhpReporter();
+                    statReporter.Init();
+                    break;
+                case StatisticsKind.Umeng:
+                    statReporter = new UmengStatisticReporter();
                     statReporter.Init();
                     break;
                 default:
