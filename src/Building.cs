@@ -108,6 +108,7 @@ public class Building : Script
             if (state == State.Upgrade)
             {
                 level++;
+                if (attackable.player.player != Player.Computer) StatisticCollector.BuildingUpgraded(buildingKind, level);
                 float percent = attackable.HpPercent;
                 attackable.level = level;
                 attackable.MaxHP = LevelConfig.MaxHP;

@@ -103,6 +103,7 @@ public class BuildingSpawn : Script
         player.Consume(config.ConstructionCost);
         Debug.Log(player.name + " builds " + config.BuildingKind + " on " + name + " for " + config.ConstructionCost);
         Place(config.BuildingKind, player, config.ConstructionTime);
+        StatisticCollector.BuildingBuilt(config.BuildingKind, building.level, transform.position.x, building);
     }
 
     /// <summary>

@@ -105,6 +105,7 @@ public class GameLogic : Script
         Winner = winner;
         Debug.Log("Match over: " + winner.name + " (" + winner.Race + ") wins at " + Mathf.RoundToInt(Time.time) + " s");
         AdMobMediation.Instance.ShowInterstitialWithMatchMediator(winner == The.Players.Local);
+        StatisticCollector.FinishLevel(winner == The.Players.Local ? FinishState.Win : FinishState.Lose, Time.time);
         foreach (PlayerClass player in The.Players)
         {
             if (player.skirmishAI != null)

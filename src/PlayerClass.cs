@@ -186,6 +186,7 @@ public class PlayerClass : Script
         yield return new WaitForSeconds(time);
         researching.Remove(what);
         done();
+        StatisticCollector.Researched(what.ToString(), player);
         Debug.Log(name + " researched " + what);
     }
 

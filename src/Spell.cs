@@ -143,6 +143,7 @@ public class Spell : Script
         }
         cost[ResourceType.Energy] = 0;
         player.Consume(cost);
+        if (owner != null && owner.monster == player.Hero) StatisticCollector.SpellCast(config.SpellKind, this);
         StartCoroutine(Strike(target, point));
         return true;
     }
@@ -160,7 +161,7 @@ public class Spell : Script
         cooldownEnd = Time.time + config.CooldownDelay.GetValue(level);
         if (config.SpellKind == SpellKind.BuildUnit)
         {
-            player.SpawnMonster(monsterKind);
+            StatisticCollector.UnitBuilt(player.SpawnMonster(monsterKind));
         }
         else if (owner == null || owner.IsAlive())
         {
