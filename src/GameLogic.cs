@@ -56,6 +56,7 @@ public class GameLogic : Script
         The.Players.Local = local;
         local.Enemy = enemy;
         enemy.Enemy = local;
+        enemy.player = Player.Computer;
 
         foreach (var spawn in SkirmishMap.Spawns())
         {
@@ -170,6 +171,8 @@ public class GameLogic : Script
             int stars = Mathf.CeilToInt(3 * winner.MainBuilding.attackable.HpPercent);
             Session.IntegrationService.CallStreamPublish(ShareFunctions.GetShareObjectWin(stars, Session.sessionPlayer.DifficultyLevel), true);
         }
+        AdMobMediation.Instance.ShowInterstitialWithMatchMediator(winner == The.Players.Local);
+        StatisticCollector.FinishLevel(winner == The.Players.Local ? FinishState.Win : FinishState.Lose, Time.time);
         foreach (PlayerClass player in The.Players)
         {
             if (player.skirmishAI != null)

@@ -31,6 +31,7 @@ namespace Core
         float GetAuthTimeout();
         void OnWealthChanged(WealthType type, int newValue, int delta, TransactionType txType, DateTime updateTime);
         IEnumerator RequestAuthCoroutine(AuthRequest request);
+        void OverwriteUserId(string userid);
     }
 
     /// <summary>
@@ -70,6 +71,47 @@ namespace Core
         public virtual string GetItemPrice(ItemType type)
         {
             return Session.IntegrationService.GetItemPriceFloat(type).ToString("0.00");
+        }
+
+        /// <summary>
+        /// What the partner offers: sharing, friends, logins through Facebook or Odnoklassniki, and
+        /// the share icon; the partner's config says, unless the service knows better.
+        /// </summary>
+        public virtual bool CanShare()
+        {
+            return PartnerSetup.CurrentPartnerConfig.CanShare;
+        }
+
+        public virtual bool IsFriendsSupported()
+        {
+            return PartnerSetup.CurrentPartnerConfig.IsFriendsSupported;
+        }
+
+        public virtual bool CanLoginWithFacebook()
+        {
+            return PartnerSetup.CurrentPartnerConfig.CanLoginWithFb;
+        }
+
+        public virtual bool CanLoginWithOk()
+        {
+            return PartnerSetup.CurrentPartnerConfig.CanLoginWithOk;
+        }
+
+        public virtual string GetPartnerShareIcon()
+        {
+            return PartnerSetup.CurrentPartnerConfig.PartnerShareIcon;
+        }
+
+        /// <summary>
+        /// What the partner may hear of the player's progress, for its own feeds and notifications;
+        /// nothing unless the service tells it.
+        /// </summary>
+        public virtual void ReportHeroLevelUp(MonsterKind hero, int level)
+        {
+        }
+
+        public virtual void NotifyWhenLivesFull(bool onlyWhenEmpty)
+        {
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ using UnityEngine;
 public class PlayerClass : Script
 {
     public Race Race;
+    public Player player;
     public SessionPlayer sessionPlayer;
     public SkirmishAI skirmishAI;
     public PlayerClass Enemy;
@@ -202,6 +203,7 @@ public class PlayerClass : Script
         yield return new WaitForSeconds(time);
         researching.Remove(what);
         done();
+        StatisticCollector.Researched(what.ToString(), player);
         Debug.Log(name + " researched " + what);
         if (this == The.Players.Local)
         {

@@ -97,10 +97,13 @@ public static class Session
             return;
         }
         sessionPlayer.Load();
+        StatisticCollector.Init();
+        StatisticCollector.GameStart();
         GameObject services = new GameObject("IntegrationService");
         UnityEngine.Object.DontDestroyOnLoad(services);
         IntegrationService = services.AddComponent<IntegrationService>();
         IntegrationService.Init();
+        AdMobMediation.Create().Init();
     }
 
     public static bool IntegrationServiceExists()

@@ -168,6 +168,7 @@ public class Spell : Script
         {
             Debug.Log(owner.name + " of " + player.name + " casts " + config.SpellKind + " on " + target.name + " for " + config.CastCost);
         }
+        if (owner != null && owner.monster == player.Hero) StatisticCollector.SpellCast(config.SpellKind, this);
         StartCoroutine(Strike(target, point, byHand));
         return true;
     }
@@ -185,7 +186,7 @@ public class Spell : Script
         cooldownEnd = Time.time + config.CooldownDelay.GetValue(level);
         if (config.SpellKind == SpellKind.BuildUnit)
         {
-            player.SpawnMonster(monsterKind);
+            StatisticCollector.UnitBuilt(player.SpawnMonster(monsterKind));
         }
         else if (owner == null || owner.IsAlive())
         {

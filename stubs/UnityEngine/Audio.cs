@@ -5,6 +5,9 @@ namespace UnityEngine
     public static class AudioListener
     {
         public static float volume { get; set; } = 1;
+
+        /// <summary>Whether all sound is paused.</summary>
+        public static bool pause { get; set; }
     }
 
     public class AudioClip : Object
