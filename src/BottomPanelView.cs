@@ -76,6 +76,7 @@ public static class BottomPanelView
         Widget<UISprite>(panel.MaximizeMinimizeButton.transform, "BackgroundMinMax", Vector3.zero, "maximize");
         panel.SoundOnOffButton = Button(panel.topRightAnchor.transform, "SoundButton", new Vector3(-130, -30));
         panel.SoundOnOffButton.gameObject.AddComponent<UISprite>();
+        Widget<UISprite>(panel.topRightAnchor.transform, "ShareIcon", new Vector3(-180, -30)).gameObject.AddComponent<SocialNetworkIcon>();
 
         upgradeButtons = Child(top, "UpgradeButtons", new Vector3(0, -250)).transform;
         buildButtons = Child(top, "BuildButtons", new Vector3(0, -250)).transform;

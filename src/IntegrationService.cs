@@ -58,6 +58,11 @@ public class IntegrationService : MonoBehaviour, PlayerWealth
                 return gameObject.AddComponent<EmptyPaymentService>();
             case "Bririrel":
                 return gameObject.AddComponent<BririrelAndroidServiceChinaMobile>();
+            case "Facebook":
+                FacebookPlugin facebook = gameObject.AddComponent<FacebookPlugin>();
+                facebook.localProgress = Session.sessionPlayer;
+                facebook.localDescription = string.Join(", ", Session.sessionPlayer.Wealth.Select(wealth => wealth.Key + " " + wealth.Value));
+                return facebook;
         }
         return gameObject.AddComponent<AndroidPlayStore>();
     }
@@ -138,6 +143,14 @@ public class IntegrationService : MonoBehaviour, PlayerWealth
     /// Publishes the share through the partner's service; isAutomatic where the game shares on its
     /// own, not at the player's press.
     /// </summary>
+    /// <summary>
+    /// The sprite of the partner's share button; empty where the partner has none.
+    /// </summary>
+    public string GetPartnerShareIcon()
+    {
+        return paymentService.GetPartnerShareIcon() ?? string.Empty;
+    }
+
     public void CallStreamPublish(ShareObject shareObject, bool isAutomatic = false)
     {
         paymentService.CallStreamPublish(shareObject, isAutomatic);

@@ -24,6 +24,7 @@ namespace Core
         void Init(PurchaseCallback anPurchaseCallback, IntegrationCallback aCallback, string userid);
         void Purchase(ItemType type);
         void CallStreamPublish(ShareObject shareObject, bool isAutomatic = false);
+        string GetPartnerShareIcon();
         string GetPartnerName();
         string GetClientId();
         Language GetDefaultLanguage();
@@ -111,6 +112,10 @@ namespace Core
         }
 
         public virtual void NotifyWhenLivesFull(bool onlyWhenEmpty)
+        {
+        }
+
+        public virtual void ReportCampaignCompleted(Campaign campaign)
         {
         }
 

@@ -6,9 +6,6 @@ using Xunit;
 
 public class FacebookTests : IDisposable
 {
-    // Skipped until FacebookPlugin.cs joins the build: it waits on ShareObject and Campaign (issue 15).
-    private const string WaitsOnSharing = "FacebookPlugin waits on ShareObject and Campaign (issue 15)";
-
     private const string Ann = "facebook.user={\"id\":\"1001\",\"name\":\"Ann Lee\",\"gender\":\"female\",\"locale\":\"ru_RU\",\"email\":\"ann@example.com\","
         + "\"friends\":[{\"id\":\"1002\",\"name\":\"Bob\",\"installed\":true},{\"id\":\"1003\",\"name\":\"Cy\"}]}";
 
@@ -29,7 +26,7 @@ public class FacebookTests : IDisposable
         log.Add(text);
     }
 
-    [Fact(Skip = WaitsOnSharing)]
+    [Fact]
     public void LoginAuthorizesWithTheProfileAndSyncsNameLanguageAndFriends()
     {
         PaymentTests.Start("payment=Facebook", Ann);
@@ -41,7 +38,7 @@ public class FacebookTests : IDisposable
         Assert.Equal("Bob", Session.IntegrationService.friends.Single().name);
     }
 
-    [Fact(Skip = WaitsOnSharing)]
+    [Fact]
     public void MergeDialogShowsOnlyOnTheFirstLogin()
     {
         PaymentTests.Start("payment=Facebook", Ann);
