@@ -44,10 +44,14 @@ public static class GuiBase
     }
 
     /// <summary>
-    /// Measures the screen again and lays the HUD out for it.
+    /// Measures the screen again and lays the HUD out for it: the bottom panel's layout.
     /// </summary>
     public static void ResizeScreen()
     {
         SetGuiMatrix();
+        if (The.gameLogic != null && The.gameLogic.gui != null && The.gameLogic.gui.bottomPanel != null)
+        {
+            The.gameLogic.gui.bottomPanel.ResizeScreen();
+        }
     }
 }
