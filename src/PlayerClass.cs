@@ -68,7 +68,7 @@ public class PlayerClass : Script
 
     public bool Fits(GameResources cost)
     {
-        return cost.All(c => c.Key == ResourceType.Energy || Resources[c.Key] >= c.Value);
+        return Fits(cost, (Attackable)null);
     }
 
     /// <summary>

@@ -65,10 +65,8 @@ public class Spell : Script
 
     public bool CanPay()
     {
-        GameResources cost = new GameResources(config.CastCost);
-        float energy = cost[ResourceType.Energy];
-        cost[ResourceType.Energy] = 0;
-        return player.Fits(cost) && (energy <= 0 || (owner != null && owner.Energy >= energy));
+        float energy = config.CastCost[ResourceType.Energy];
+        return player.Fits(config.CastCost) && (energy <= 0 || (owner != null && owner.Energy >= energy));
     }
 
     /// <summary>
@@ -152,18 +150,16 @@ public class Spell : Script
         {
             return false;
         }
-        GameResources cost = new GameResources(config.CastCost);
         if (owner != null)
         {
-            owner.Energy -= cost[ResourceType.Energy];
+            owner.Energy -= config.CastCost[ResourceType.Energy];
             owner.globalCooldownEnd = Time.time + config.GlobalCooldown.GetValue(level);
             if (config.ColldownGroup != SpellCooldownGroup.None)
             {
                 owner.groupCooldownEnd[config.ColldownGroup] = Time.time + config.CooldownDelay.GetValue(level);
             }
         }
-        cost[ResourceType.Energy] = 0;
-        player.Consume(cost);
+        player.Consume(config.CastCost);
         if (byHand)
         {
             Debug.Log(owner.name + " of " + player.name + " casts " + config.SpellKind + " on " + target.name + " for " + config.CastCost);
