@@ -92,6 +92,10 @@ public static class BottomPanelView
         panel.MinimapPanelPrefab.gameObject.AddComponent<UISprite>().spriteName = "minimap";
         panel.equipmentScreenPrefab = EngineHost.NewPrefab("EquipmentScreen").AddComponent<EquipmentScreenSmall>();
         upgradeButtonPrefab = PlayerPrefs.GetString("UpgradeButtons") == "Unity" ? UnityUpgradeButtonPrefab() : UpgradeButtonPrefab();
+        // The panel's own tier button, which the panel keeps hidden: the main building's upgrade
+        // button stands among the buildings' buttons.
+        panel.tierButton = NGUITools.AddChild(panel.bottomAnchor.gameObject, upgradeButtonPrefab).GetComponent<SmallUpgradeButtonVirtual>();
+        panel.tierButton.name = "TierButton";
 
         gui.ingameMenu = Child(GuiBase.PanelCenter.transform, "IngameMenu", Vector3.zero);
         gui.ingameMenu.AddComponent<UILabel>().text = "menu";

@@ -97,7 +97,7 @@ public class GameLogic : Script
     {
         BottomPanel panel = (BottomPanel)gui.bottomPanel;
         PlayerClass local = The.Players.Local;
-        panel.tierButton = BottomPanelView.AddUpgradeButton(local.MainBuilding);
+        BottomPanelView.AddUpgradeButton(local.MainBuilding);
         panel.ManualStart();
         foreach (Spell spell in local.Hero.attackable.spells)
         {

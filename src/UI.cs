@@ -49,6 +49,15 @@ public class UI : Script
         return GUIUtility.hotControl != 0;
     }
 
+    // The build button's short key does what the button does.
+    void Update()
+    {
+        if (cInput.GetKeyDown("BuildingMode"))
+        {
+            ToggleBuildingStatus();
+        }
+    }
+
     /// <summary>
     /// Switches the HUD between the hero's mode and the building mode.
     /// </summary>

@@ -44,6 +44,21 @@ public class HudTests
     }
 
     [Fact]
+    public void KeyTRaisesTheTierThroughTheMainBuildingsButtonAndKeyBSwitchesTheMode()
+    {
+        Match.Start();
+        Input.PressKey(KeyCode.T);
+        Match.Run(Match.Step);
+        Assert.Equal(SkirmishMap.StartResources[ResourceType.Crystal] - BuildingsSetup.GetBuildingLevelConfig(BuildingKind.HumanMain, 2).UpgradeIngameCost[ResourceType.Crystal], Match.Local.Resources[ResourceType.Crystal]);
+        Match.Run(11);
+        Assert.Equal(2, Match.Local.GetCurrentTier());
+
+        Input.PressKey(KeyCode.B);
+        Match.Run(Match.Step);
+        Assert.Equal(UIStatus.BuildingMode, The.ui.uiStatus);
+    }
+
+    [Fact]
     public void ATemporaryGoalGivesWayToTheGoalAfterFiveSeconds()
     {
         Match.Start();
