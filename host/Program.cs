@@ -101,10 +101,14 @@ public static class Program
         }
         bool widget = EngineHost.IsWidget(target);
         Vector3 point = EngineHost.ScreenPoint(target);
-        GUIUtility.hotControl = widget ? 1 : 0;
+        // A widget that takes the press (NGUI's OnPress) claims its touch itself; other widgets hold it.
+        GameObject pressed = EngineHost.Receiver(target, "OnPress");
+        GUIUtility.hotControl = widget && pressed == null ? 1 : 0;
         Input.SetMouse(point, true, false);
         EngineHost.Frame(Step);
+        pressed?.SendMessage("OnPress", true);
         Input.SetMouse(point, false, false);
+        pressed?.SendMessage("OnPress", false);
         if (widget)
         {
             target.SendMessage("OnClick");

@@ -173,7 +173,7 @@ namespace UnityEngine
 
     public static class GUIUtility
     {
-        /// <summary>Non-zero while a GUI control holds the pointer (the host sets it for a click on a widget).</summary>
+        /// <summary>Non-zero while a GUI control holds the pointer (the host sets it for a click on a widget that does not take the press).</summary>
         public static int hotControl { get; set; }
     }
 }

@@ -528,6 +528,19 @@ namespace UnityEngine
             return false;
         }
 
+        /// <summary>The object, or the nearest of its parents, that takes the message; null where none does.</summary>
+        public static GameObject Receiver(GameObject go, string message)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                if (t.gameObject.components.Any(c => c is MonoBehaviour && Engine.FindMessage(c.GetType(), message, true) != null))
+                {
+                    return t.gameObject;
+                }
+            }
+            return null;
+        }
+
         /// <summary>
         /// Where the object shows on the screen: a widget's position counts in pixels from the
         /// screen's centre; anything else is seen through the main camera.
