@@ -23,6 +23,17 @@ public class MinimapPanel : Script
     }
 
     /// <summary>
+    /// A press on the strip is the camera's: its touch moves the camera to the place pressed.
+    /// </summary>
+    void OnPress(bool isPressed)
+    {
+        if (isPressed)
+        {
+            The.gameLogic.inputManager.SetCurrentTouchUsage(TouchUsage.MinimapScroll);
+        }
+    }
+
+    /// <summary>
     /// Puts the strip at the top centre of the screen.
     /// </summary>
     public void Resize()

@@ -71,4 +71,18 @@ public class InputTests
         Assert.Equal(TouchUsage.TargetSelect, input.Touches.Single().usage);
         Assert.Same(enemy.attackable, Match.Local.Hero.ManualTarget);
     }
+
+    [Fact]
+    public void APressOnTheMinimapMovesTheCameraToThePlaceItStandsFor()
+    {
+        Match.Start();
+        GameObject mark = GameObject.Find("Switch98");
+
+        Input.SetMouse(EngineHost.ScreenPoint(mark), true, false);
+        Match.Run(Match.Step);
+        EngineHost.Receiver(mark, "OnPress").SendMessage("OnPress", true);
+        Match.Run(1);
+
+        Assert.Equal(98, The.camera.transform.position.x, 1);
+    }
 }
