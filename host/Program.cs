@@ -9,6 +9,7 @@ using UnityEngine;
 public static class Program
 {
     private const float Step = 0.05f;
+    private const float ClickHold = 0.25f;
 
     public static int Main(string[] args)
     {
@@ -107,6 +108,8 @@ public static class Program
         Input.SetMouse(point, true, false);
         EngineHost.Frame(Step);
         pressed?.SendMessage("OnPress", true);
+        // The button is held as long as a person's press, before it is released.
+        Run(ClickHold);
         Input.SetMouse(point, false, false);
         pressed?.SendMessage("OnPress", false);
         if (widget)
