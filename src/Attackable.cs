@@ -179,14 +179,16 @@ public class Attackable : Script
 
     /// <summary>
     /// Casts each spell that casts by itself on the nearest one it may strike, the manual target
-    /// first; tells whether an enemy was within reach of an attack.
+    /// first, and the hero of a side that the computer plays its hero spells too, logged as a cast
+    /// by hand; tells whether an enemy was within reach of an attack.
     /// </summary>
     public bool AutoCast(Attackable manualTarget)
     {
         bool engaged = false;
         foreach (Spell spell in spells)
         {
-            if (!spell.config.DefaultAttack && !spell.config.Automatic && building == null)
+            bool heroSpell = !spell.config.DefaultAttack && !spell.config.Automatic && building == null;
+            if (heroSpell && (player.skirmishAI == null || !IsHero()))
             {
                 continue;
             }
@@ -197,8 +199,8 @@ public class Attackable : Script
             {
                 continue;
             }
-            engaged |= spell.config.Kind == SpellTarget.OnEnemy;
-            spell.Cast(target, target.transform.position);
+            engaged |= !heroSpell && spell.config.Kind == SpellTarget.OnEnemy;
+            spell.Cast(target, target.transform.position, heroSpell);
         }
         return engaged;
     }

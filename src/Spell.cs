@@ -140,7 +140,10 @@ public class Spell : Script
         return true;
     }
 
-    private bool Cast(Attackable target, Vector3 point, bool byHand)
+    /// <summary>
+    /// Casts as Cast does; byHand logs the cast.
+    /// </summary>
+    internal bool Cast(Attackable target, Vector3 point, bool byHand)
     {
         if (!IsReady() || !CanPay() || (owner != null && !owner.IsAlive()))
         {

@@ -76,4 +76,19 @@ public class SpellTests
         Match.Run(0.6f);
         Assert.False(other.Cast(target.attackable, target.transform.position));
     }
+
+    [Fact]
+    public void TheComputersHeroCastsTheSpellsItHasResearchedOnAnEnemyInRange()
+    {
+        Match.Start("EnemyRace=Nature");
+        Attackable hero = Match.Local.Enemy.Hero.attackable;
+        Monster unit = Match.Local.SpawnMonster(MonsterKind.Hammer);
+        unit.graphTraveler.Place(Match.Local.MobGraph, 30, 2, GraphDirection.Right);
+        unit.enabled = false;
+        hero.Energy = 150;
+        Match.Run(10.2f);
+
+        Assert.False(Match.Local.Enemy.IsSpellResearched(SpellKind.Earthquake));
+        Assert.Equal(unit.attackable.MaxHP - 190 * 100 / (100 + unit.attackable.config.Armor), unit.attackable.HP, 2);
+    }
 }
