@@ -153,6 +153,11 @@ public class Attackable : Script
         buffs.Died();
         The.Cells.Remove(this);
         player.OnDied(this);
+        SpellConfig deathSpell = monster != null ? MonstersSetup.GetMonsterConfig(monster.MonsterKind).DeathSpell : null;
+        if (deathSpell != null)
+        {
+            Spell.Make(deathSpell, player, null, player.transform).Cast(null, transform.position, true);
+        }
         if (building != null)
         {
             The.gameLogic.cameraScroller.Shake(0.5f, 1);

@@ -141,7 +141,8 @@ public class Spell : Script
     }
 
     /// <summary>
-    /// Casts as Cast does; byHand logs the cast.
+    /// Casts as Cast does; byHand logs the cast (a cast of the side alone, such as a death spell,
+    /// logs only whom it strikes).
     /// </summary>
     internal bool Cast(Attackable target, Vector3 point, bool byHand)
     {
@@ -163,7 +164,7 @@ public class Spell : Script
             }
         }
         player.Consume(config.CastCost);
-        if (byHand)
+        if (byHand && owner != null)
         {
             Debug.Log(owner.name + " of " + player.name + " casts " + config.SpellKind + " on " + target.name + " for " + config.CastCost);
         }

@@ -91,4 +91,19 @@ public class SpellTests
         Assert.False(Match.Local.Enemy.IsSpellResearched(SpellKind.Earthquake));
         Assert.Equal(unit.attackable.MaxHP - 190 * 100 / (100 + unit.attackable.config.Armor), unit.attackable.HP, 2);
     }
+
+    [Fact]
+    public void ADeathSpellStrikesTheEnemiesWithinItsRadiusWhereTheUnitDied()
+    {
+        Match.Start();
+        Monster copter = Match.Local.SpawnMonster(MonsterKind.SteamoCopter);
+        copter.graphTraveler.Place(Match.Local.MobGraph, 60, 2, GraphDirection.Right);
+        Monster near = EnemyAt(MonsterKind.Hammer, 61.5f);
+        Monster far = EnemyAt(MonsterKind.Hammer, 62.5f);
+
+        copter.attackable.Hit(copter.attackable.MaxHP * 10, DamageEffect.None, null, Match.Local.Enemy);
+
+        Assert.Equal(near.attackable.MaxHP - 100 * 100 / (100 + near.attackable.config.Armor), near.attackable.HP, 2);
+        Assert.Equal(far.attackable.MaxHP, far.attackable.HP);
+    }
 }
