@@ -153,6 +153,11 @@ public class Attackable : Script
         buffs.Died();
         The.Cells.Remove(this);
         player.OnDied(this);
+        SpellConfig deathSpell = monster != null ? MonstersSetup.GetMonsterConfig(monster.MonsterKind).DeathSpell : null;
+        if (deathSpell != null)
+        {
+            Spell.Make(deathSpell, player, null, player.transform).Cast(null, transform.position, true);
+        }
         if (building != null)
         {
             The.gameLogic.cameraScroller.Shake(0.5f, 1);
@@ -179,14 +184,16 @@ public class Attackable : Script
 
     /// <summary>
     /// Casts each spell that casts by itself on the nearest one it may strike, the manual target
-    /// first; tells whether an enemy was within reach of an attack.
+    /// first, and the hero of a side that the computer plays its hero spells too, logged as a cast
+    /// by hand; tells whether an enemy was within reach of an attack.
     /// </summary>
     public bool AutoCast(Attackable manualTarget)
     {
         bool engaged = false;
         foreach (Spell spell in spells)
         {
-            if (!spell.config.DefaultAttack && !spell.config.Automatic && building == null)
+            bool heroSpell = !spell.config.DefaultAttack && !spell.config.Automatic && building == null;
+            if (heroSpell && (player.skirmishAI == null || !IsHero()))
             {
                 continue;
             }
@@ -197,8 +204,8 @@ public class Attackable : Script
             {
                 continue;
             }
-            engaged |= spell.config.Kind == SpellTarget.OnEnemy;
-            spell.Cast(target, target.transform.position);
+            engaged |= !heroSpell && spell.config.Kind == SpellTarget.OnEnemy;
+            spell.Cast(target, target.transform.position, heroSpell);
         }
         return engaged;
     }

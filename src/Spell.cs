@@ -140,7 +140,11 @@ public class Spell : Script
         return true;
     }
 
-    private bool Cast(Attackable target, Vector3 point, bool byHand)
+    /// <summary>
+    /// Casts as Cast does; byHand logs the cast (a cast of the side alone, such as a death spell,
+    /// logs only whom it strikes).
+    /// </summary>
+    internal bool Cast(Attackable target, Vector3 point, bool byHand)
     {
         if (!IsReady() || !CanPay() || (owner != null && !owner.IsAlive()))
         {
@@ -160,7 +164,7 @@ public class Spell : Script
             }
         }
         player.Consume(config.CastCost);
-        if (byHand)
+        if (byHand && owner != null)
         {
             Debug.Log(owner.name + " of " + player.name + " casts " + config.SpellKind + " on " + target.name + " for " + config.CastCost);
         }
