@@ -226,8 +226,7 @@ public class Spell : Script
             if (radius > 0 && (a != target || direct <= 0))
             {
                 float full = splash > 0 ? splash : direct;
-                float edge = config.MinSplashDamage > 0 ? config.MinSplashDamage : full;
-                damage = Mathf.Lerp(full, edge, Mathf.Abs(a.transform.position.x - center.x) / radius);
+                damage = Mathf.Lerp(full, config.MinSplashDamage, Mathf.Abs(a.transform.position.x - center.x) / radius);
             }
             if (config.DamageKoef != null)
             {

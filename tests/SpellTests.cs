@@ -103,7 +103,8 @@ public class SpellTests
 
         copter.attackable.Hit(copter.attackable.MaxHP * 10, DamageEffect.None, null, Match.Local.Enemy);
 
-        Assert.Equal(near.attackable.MaxHP - 100 * 100 / (100 + near.attackable.config.Armor), near.attackable.HP, 2);
+        // The splash of 100 falls off to none at the radius of 2: a quarter of it at 1.5.
+        Assert.Equal(near.attackable.MaxHP - 25 * 100 / (100 + near.attackable.config.Armor), near.attackable.HP, 2);
         Assert.Equal(far.attackable.MaxHP, far.attackable.HP);
     }
 }
