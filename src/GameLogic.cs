@@ -140,6 +140,7 @@ public class GameLogic : Script
     {
         cameraScroller.ManualUpdate();
         gui.bottomPanel.ManualUpdate();
+        soundQueue.ManualUpdate();
         if (statusTimer.IsEnded() && !GameEnded)
         {
             statusTimer = new Timer(StatusInterval);

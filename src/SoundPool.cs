@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -17,12 +18,13 @@ public class SoundPool
     }
 
     /// <summary>
-    /// The clip for the language, or for the pool's first language where it has no clip in it.
+    /// The clip for the language, or for the pool's first language where it has no clip in it: a
+    /// blank clip of two seconds.
     /// </summary>
     public AudioClip GetClip(Language language)
     {
         Language spoken = languages.Contains(language) || languages.Count == 0 ? language : languages[0];
-        return new AudioClip { name = name + "_" + spoken };
+        return AudioClip.Create(name + "_" + spoken, 2 * 44100, 1, 44100, false);
     }
 }
 
@@ -32,6 +34,7 @@ public class SoundPool
 public class SoundQueue
 {
     private readonly AudioSource advisor;
+    private readonly List<KeyValuePair<int, AudioClip>> waiting = new List<KeyValuePair<int, AudioClip>>();
 
     public SoundQueue(AudioSource advisor)
     {
@@ -40,6 +43,22 @@ public class SoundQueue
 
     public void Add(SoundPool pool, Transform source, int priority)
     {
-        advisor.PlayOneShot(pool.GetClip(Session.CurrentLanguage));
+        waiting.Add(new KeyValuePair<int, AudioClip>(priority, pool.GetClip(Session.CurrentLanguage)));
+        ManualUpdate();
+    }
+
+    /// <summary>
+    /// Once the advisor is silent, says the waiting line of the highest priority, the first added
+    /// of those.
+    /// </summary>
+    public void ManualUpdate()
+    {
+        if (advisor.isPlaying || waiting.Count == 0)
+        {
+            return;
+        }
+        KeyValuePair<int, AudioClip> next = waiting.OrderByDescending(line => line.Key).First();
+        waiting.Remove(next);
+        advisor.PlayOneShot(next.Value);
     }
 }
