@@ -104,6 +104,11 @@ public class BuildingSpawn : Script
         player.Consume(config.ConstructionCost);
         Debug.Log(player.name + " builds " + config.BuildingKind + " on " + name + " for " + config.ConstructionCost);
         Place(config.BuildingKind, player, config.ConstructionTime);
+        // A building of the local side on a spawn of its HUD gets its upgrade button, whoever built it.
+        if (listener != null && player == The.Players.Local)
+        {
+            BottomPanelView.AddUpgradeButton(building);
+        }
         StatisticCollector.BuildingBuilt(config.BuildingKind, building.level, transform.position.x, building);
     }
 

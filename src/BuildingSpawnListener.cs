@@ -48,7 +48,6 @@ public class BuildingSpawnListener : Script
             return;
         }
         spawn.Build(role, player);
-        BottomPanelView.AddUpgradeButton(spawn.building);
     }
 
     /// <summary>
