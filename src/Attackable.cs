@@ -156,7 +156,10 @@ public class Attackable : Script
         SpellConfig deathSpell = monster != null ? MonstersSetup.GetMonsterConfig(monster.MonsterKind).DeathSpell : null;
         if (deathSpell != null)
         {
-            Spell.Make(deathSpell, player, null, player.transform).Cast(null, transform.position, true);
+            Spell strike = Spell.Make(deathSpell, player, null, player.transform);
+            strike.Cast(null, transform.position, true);
+            // The spell strikes once: it goes when it has struck.
+            Destroy(strike.gameObject, deathSpell.CastTime.GetValue(strike.level));
         }
         if (building != null)
         {
