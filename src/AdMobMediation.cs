@@ -114,9 +114,9 @@ public class AdMobMediation : MonoBehaviour
     /// </summary>
     private void ShowInterstitialAdWithMediator(int mediationInterval, ref int mediator)
     {
-        // _interstitialAd exists only if Init ran with interstitials enabled. While no ad is
-        // loaded, the event is not counted at all.
-        if( _interstitialAd.IsLoaded() )
+        // _interstitialAd exists only if Init ran with interstitials enabled. While there is none
+        // or no ad is loaded, the event is not counted at all.
+        if( _interstitialAd != null && _interstitialAd.IsLoaded() )
         {
             mediator++;
             if( mediator % mediationInterval == 0 )

@@ -43,6 +43,17 @@ public class AdsTests
     }
 
     [Fact]
+    public void WithInterstitialsOffAMatchsEndIsNotCounted()
+    {
+        Match.Start();
+        Object.DestroyImmediate(AdMobMediation.Instance);
+        new GameObject("Ads").AddComponent<AdMobMediation>().Init();
+        AdMobMediation.Instance.ShowInterstitialWithMatchMediator(true);
+
+        Assert.Equal(0, PlayerPrefs.GetInt(WinCount));
+    }
+
+    [Fact]
     public void AdvertisingIdIsAskedOfJavaUntilItIsKnownThenKept()
     {
         EngineHost.Reset();
