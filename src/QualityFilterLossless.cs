@@ -15,6 +15,10 @@ public class QualityFilterLossless : MonoBehaviour {
         CheckFilter();
     }
 
+    void OnDestroy() {
+        QualityDetection.QualityFilterLosslessList.Remove(this);
+    }
+
     public void CheckFilter() {
         Quality currentQuality = QualityDetection.GetQualityLevel();
         bool requiredActive = FitQuality(currentQuality);

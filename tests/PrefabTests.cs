@@ -53,5 +53,8 @@ public class PrefabTests
         PlayerPrefs.SetString("Quality", "VeryHigh");
         filter.CheckFilter();
         Assert.True(lossless.activeSelf);
+
+        Match.Start();
+        Assert.DoesNotContain(filter, QualityDetection.QualityFilterLosslessList);
     }
 }
