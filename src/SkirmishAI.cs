@@ -20,7 +20,7 @@ public class SkirmishAI : Script
     private List<BuildingSpawn> towerSpawns;
     private List<BuildingSpawn> rallySpawns;
     private List<MonsterKind> targetMonsters;
-    private List<MonsterKind> allMonsters;
+    private List<MonsterKind> allMonsters = new List<MonsterKind>();
 
     private float maxAllowedTier;
 
@@ -699,9 +699,9 @@ public class SkirmishAI : Script
         {
             goalSorter.Add(goal);
         }
-        // Sorts by descending priority. Sign keeps the comparer in -1..1 so small float
-        // differences are not truncated to 0 by the int cast.
-        goalSorter.Sort(((x, y) => (int)Mathf.Sign(this.goalPriority[y] - this.goalPriority[x])));
+        // Sorts by descending priority. CompareTo keeps small float differences, which an int
+        // cast would truncate to 0, and gives 0 for equal priorities.
+        goalSorter.Sort(((x, y) => this.goalPriority[y].CompareTo(this.goalPriority[x])));
 
         foreach (Goal goal in goalSorter)
         {
@@ -912,7 +912,7 @@ public class SkirmishAI : Script
         towerSpawns = new List<BuildingSpawn>();
         rallySpawns = new List<BuildingSpawn>();
         List<BuildingSpawn> slots = new List<BuildingSpawn>(The.gameLogic.buildingSpawns);
-        slots.Sort((x, y) => (int)Mathf.Sign(NearBase(x) - NearBase(y)));
+        slots.Sort((x, y) => NearBase(x).CompareTo(NearBase(y)));
         foreach (BuildingSpawn spawn in slots)
         {
             if (!spawn.IsAllowedToBuidSometimes(BuildingRole.CrystalGenerator, player) &&
@@ -1020,7 +1020,7 @@ public class SkirmishAI : Script
     private void ReserveResourceSlots()
     {
         List<BuildingSpawn> slots = new List<BuildingSpawn>(The.gameLogic.buildingSpawns);
-        slots.Sort((x, y) => (int)Mathf.Sign(NearBase(x) - NearBase(y)));
+        slots.Sort((x, y) => NearBase(x).CompareTo(NearBase(y)));
         resourceSpawns = new List<BuildingSpawn>(slots);
         List<BuildingSpawn> availableWoodSlots = new List<BuildingSpawn>();
         List<BuildingSpawn> availableCrystalsSlots = new List<BuildingSpawn>();
@@ -1402,7 +1402,7 @@ public class SkirmishAI : Script
             this.buildMonsters.Clear();
 
             List<MonsterKind> priorityQeie = new List<MonsterKind>(priority.Keys);
-            priorityQeie.Sort((x, y) => (int)Mathf.Sign(priority[y] - priority[x]));
+            priorityQeie.Sort((x, y) => priority[y].CompareTo(priority[x]));
             foreach (MonsterKind kind in priorityQeie)
             {
                 this.buildMonsters.Add(kind);

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class MatchTests
@@ -12,6 +14,20 @@ public class MatchTests
         Building built = Match.SpawnAt(SkirmishMap.Width - 16).building;
         Assert.Equal(BuildingKind.BloomingWood, built.buildingKind);
         Assert.Equal(Building.State.Construction, built.state);
+    }
+
+    [Fact]
+    public void AComputerThatBuildsNoUnitsByItselfStillWeighsThemWithoutFailing()
+    {
+        Match.Start();
+        var thrown = new List<string>();
+        System.Action<string, string, LogType> listen = (text, stack, type) => { if (type == LogType.Exception) thrown.Add(text); };
+        Debug.logMessage += listen;
+        Match.Local.gameObject.AddComponent<SkirmishAI>().ManualStart(Match.Local, new SkirmishConfig { DisableUnitAutoBuild = true });
+        Match.Run(1);
+        Debug.logMessage -= listen;
+
+        Assert.Empty(thrown);
     }
 
     [Fact]
