@@ -151,9 +151,8 @@ public class Artifact
     }
     
     public bool IsExpired() {
-        // An item with no expiry date counts as expired here, while CanExpire reports false for
-        // it.
-        return this.expireDate==null || this.expireDate<DateTime.UtcNow;
+        // An item with no expiry date never expires, as CanExpire reports.
+        return this.expireDate!=null && this.expireDate<DateTime.UtcNow;
     }
 
     public bool IsOwnedBy(SessionPlayer player) {

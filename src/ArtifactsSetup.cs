@@ -333,7 +333,7 @@ public static class ArtifactsSetup {
             }
         }},
         {ArtifactKind.RunedChapletOfStrength, new ArtifactsConfig {
-            Icon = "RunedChapletOofStrength", Race = Race.Nature, BuyPriceGold = new lfloat(2500, 2500, 0),
+            Icon = "RunedChapletOfStrength", Race = Race.Nature, BuyPriceGold = new lfloat(2500, 2500, 0),
             RandomWeight = new lfloat {
             	new Curve(1, 24, 0.4f, 0.01f),
             	new Curve(25, int.MaxValue, 10f, 0)

@@ -175,6 +175,10 @@ internal class FacebookPlugin : ProxyPaymentService
 			Hashtable hashtable2 = (Hashtable)JSON.JsonDecode(result.RawResult);
 			List<AbstractRequest> list = new List<AbstractRequest>();
 			ArrayList arrayList = (ArrayList)hashtable2["data"];
+			if (arrayList == null)
+			{
+				return;
+			}
 			foreach (Hashtable item in arrayList)
 			{
 				if (item.ContainsKey("installed"))

@@ -150,7 +150,7 @@ public class InputManager : Script
                 {
                     m.phase = TouchPhase.Began;
                     // A hotControl of 0 means no IMGUI control has taken the mouse.
-                    m.usage = ((GUIUtility.hotControl == 0) && !The.ui.IsOnGuiElement(m.position)) ? TouchUsage.Free : TouchUsage.GUI;
+                    m.usage = ((GUIUtility.hotControl == 0) && !The.ui.IsOnGuiElement(currentPosition)) ? TouchUsage.Free : TouchUsage.GUI;
                 }
                 else if (m.position == currentPosition)
                 {
