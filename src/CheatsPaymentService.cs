@@ -66,32 +66,31 @@ internal class CheatsPaymentService : StandalonePaymentService
 			{
 				return;
 			}
-			object obj = JsonObject.Deserialize(syncData);
-			if (obj is Error)
+			object parsed = JsonObject.Deserialize(syncData);
+			if (parsed is Error)
 			{
-				throw obj as Error;
+				throw parsed as Error;
 			}
-			if (obj != null && obj.GetType().IsArray)
+			if (parsed != null && parsed.GetType().IsArray)
 			{
-				object[] array = (object[])obj;
-				if (array.Length > 0)
+				object[] items = (object[])parsed;
+				if (items.Length > 0)
 				{
-					List<SyncFriend> list = new List<SyncFriend>();
-					object[] array2 = array;
-					for (int i = 0; i < array2.Length; i++)
+					List<SyncFriend> friends = new List<SyncFriend>();
+					for (int i = 0; i < items.Length; i++)
 					{
-						SyncFriend item = array2[i] as SyncFriend;
+						SyncFriend item = items[i] as SyncFriend;
 						if (item != null)
 						{
-							list.Add(item);
+							friends.Add(item);
 						}
 					}
-					List<AbstractRequest> list2 = new List<AbstractRequest>();
-					foreach (SyncFriend item2 in list)
+					List<AbstractRequest> requests = new List<AbstractRequest>();
+					foreach (SyncFriend friend in friends)
 					{
-						list2.Add(new SyncFriend(item2.uid, item2.name, item2.photo, item2.lastName));
+						requests.Add(new SyncFriend(friend.uid, friend.name, friend.photo, friend.lastName));
 					}
-					StartCoroutine(Session.IntegrationService.SendPostRequestArray(Session.IntegrationService.SyncFriendsRequest(list), list2, delegate(WWWRequest request)
+					StartCoroutine(Session.IntegrationService.SendPostRequestArray(Session.IntegrationService.SyncFriendsRequest(friends), requests, delegate(WWWRequest request)
 					{
 						Debug.Log(request.www.ResponseText());
 						GetFriendsResponse getFriendsResponse = WWWRequestEncoder.DecodeResponse<GetFriendsResponse>(request);

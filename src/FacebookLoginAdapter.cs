@@ -16,18 +16,18 @@ public class FacebookLoginAdapter : Script
 				callback(uid);
 				return;
 			}
-			string[] array = data.Split('|');
-			if (array.Length != 3)
+			string[] parts = data.Split('|');
+			if (parts.Length != 3)
 			{
 				callback(uid);
 				return;
 			}
-			string userId = array[0];
-			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			dictionary.Add("accessToken", array[1]);
-			dictionary.Add("auth", "FACEBOOK");
-			dictionary.Add("name", array[2]);
-			data = Convert.ToBase64String(Encoding.ASCII.GetBytes(JsonObject.Serialize(dictionary)));
+			string userId = parts[0];
+			Dictionary<string, string> authData = new Dictionary<string, string>();
+			authData.Add("accessToken", parts[1]);
+			authData.Add("auth", "FACEBOOK");
+			authData.Add("name", parts[2]);
+			data = Convert.ToBase64String(Encoding.ASCII.GetBytes(JsonObject.Serialize(authData)));
 			Debug.Log("Facebook auth data prepared");
 			if (Session.IntegrationService.CurrentAuth == null)
 			{

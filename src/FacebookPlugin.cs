@@ -52,13 +52,13 @@ internal class FacebookPlugin : ProxyPaymentService
 
 	public override void InviteFriends()
 	{
-		string text = Localization.Get("InvitationMessagesCount");
-		int result = 0;
-		int.TryParse(text, out result);
-		int num = UnityEngine.Random.Range(1, result + 1);
-		string text2 = Localization.Get("InviteRequestTextMessage" + num);
-		string title = Localization.Get("InviteRequestTextTitle" + num);
-		FB.AppRequest(text2, null, null, null, null, string.Empty, title, AppRequestCallback);
+		string messagesCount = Localization.Get("InvitationMessagesCount");
+		int count = 0;
+		int.TryParse(messagesCount, out count);
+		int messageNumber = UnityEngine.Random.Range(1, count + 1);
+		string message = Localization.Get("InviteRequestTextMessage" + messageNumber);
+		string title = Localization.Get("InviteRequestTextTitle" + messageNumber);
+		FB.AppRequest(message, null, null, null, null, string.Empty, title, AppRequestCallback);
 	}
 
 	public static void AppRequestCallback(IResult result)
@@ -95,12 +95,11 @@ internal class FacebookPlugin : ProxyPaymentService
 	private void FbInit()
 	{
 		Debug.Log("FB id:" + FB.AppId);
-		List<string> list = new List<string>();
-		list.Add("email");
-		list.Add("public_profile");
-		list.Add("user_friends");
-		list.Add("user_games_activity");
-		List<string> permissions = list;
+		List<string> permissions = new List<string>();
+		permissions.Add("email");
+		permissions.Add("public_profile");
+		permissions.Add("user_friends");
+		permissions.Add("user_games_activity");
 		FB.LogInWithReadPermissions(permissions, FacebookLoginCallback);
 	}
 
@@ -161,10 +160,10 @@ internal class FacebookPlugin : ProxyPaymentService
 			SetAuthorizationInfo(new AuthorizationInfo(uid, "FACEBOOK").Serialize());
 		}
 		Debug.Log("----------- userData:" + textData);
-		Hashtable hashtable = (Hashtable)JSON.JsonDecode(textData);
-		Debug.Log("----------- userData hashtable:" + hashtable);
-		Session.TrySetLanguage((string)hashtable["locale"], GetDefaultLanguage());
-		StartCoroutine(SendPostRequest(Session.IntegrationService.SyncMyInfoRequest((string)hashtable["name"], "https://graph.facebook.com/" + (string)hashtable["id"] + "/picture", (string)hashtable["gender"], 0, Session.CurrentLanguage.ToString()), delegate
+		Hashtable userData = (Hashtable)JSON.JsonDecode(textData);
+		Debug.Log("----------- userData hashtable:" + userData);
+		Session.TrySetLanguage((string)userData["locale"], GetDefaultLanguage());
+		StartCoroutine(SendPostRequest(Session.IntegrationService.SyncMyInfoRequest((string)userData["name"], "https://graph.facebook.com/" + (string)userData["id"] + "/picture", (string)userData["gender"], 0, Session.CurrentLanguage.ToString()), delegate
 		{
 			Debug.Log("Sync my info done");
 		}));
@@ -172,22 +171,22 @@ internal class FacebookPlugin : ProxyPaymentService
 		FB.API("/me/friends?fields=id,name,installed", HttpMethod.GET, delegate(IGraphResult result)
 		{
 			Debug.Log("Friends received:" + result.RawResult);
-			Hashtable hashtable2 = (Hashtable)JSON.JsonDecode(result.RawResult);
-			List<AbstractRequest> list = new List<AbstractRequest>();
-			ArrayList arrayList = (ArrayList)hashtable2["data"];
-			if (arrayList == null)
+			Hashtable friendsData = (Hashtable)JSON.JsonDecode(result.RawResult);
+			List<AbstractRequest> friends = new List<AbstractRequest>();
+			ArrayList friendRecords = (ArrayList)friendsData["data"];
+			if (friendRecords == null)
 			{
 				return;
 			}
-			foreach (Hashtable item in arrayList)
+			foreach (Hashtable record in friendRecords)
 			{
-				if (item.ContainsKey("installed"))
+				if (record.ContainsKey("installed"))
 				{
-					list.Add(new SyncFriend((string)item["id"], (string)item["name"], "https://graph.facebook.com/" + (string)item["id"] + "/picture", string.Empty));
+					friends.Add(new SyncFriend((string)record["id"], (string)record["name"], "https://graph.facebook.com/" + (string)record["id"] + "/picture", string.Empty));
 				}
 			}
-			Debug.Log("Will sync " + list.Count + " friends");
-			StartCoroutine(Session.IntegrationService.SendPostRequestArray(Session.IntegrationService.SyncFriendsRequest(null), list, delegate(WWWRequest request)
+			Debug.Log("Will sync " + friends.Count + " friends");
+			StartCoroutine(Session.IntegrationService.SendPostRequestArray(Session.IntegrationService.SyncFriendsRequest(null), friends, delegate(WWWRequest request)
 			{
 				Debug.Log("Sync my friends done");
 				GetFriendsResponse getFriendsResponse = WWWRequestEncoder.DecodeResponse<GetFriendsResponse>(request);
@@ -198,17 +197,17 @@ internal class FacebookPlugin : ProxyPaymentService
 			}));
 			if (Session.IntegrationService.CurrentAuth == null)
 			{
-				List<FriendInfo> list2 = new List<FriendInfo>();
-				foreach (SyncFriend item2 in list)
+				List<FriendInfo> friendInfos = new List<FriendInfo>();
+				foreach (SyncFriend friend in friends)
 				{
 					FriendInfo friendInfo = new FriendInfo();
-					friendInfo.uid = item2.uid;
-					friendInfo.name = item2.name;
-					friendInfo.lastName = item2.lastName;
-					friendInfo.photo = item2.photo;
-					list2.Add(friendInfo);
+					friendInfo.uid = friend.uid;
+					friendInfo.name = friend.name;
+					friendInfo.lastName = friend.lastName;
+					friendInfo.photo = friend.photo;
+					friendInfos.Add(friendInfo);
 				}
-				Session.IntegrationService.UpdateFriends(list2);
+				Session.IntegrationService.UpdateFriends(friendInfos);
 			}
 		});
 	}

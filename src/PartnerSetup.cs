@@ -1564,14 +1564,13 @@ public static class PartnerSetup
 		string absoluteURL = Application.absoluteURL;
 		// The empty piece between the two slashes after the scheme is kept, so rejoining with "/"
 		// restores both slashes.
-		string[] array = absoluteURL.Split('/');
-		string text = string.Empty;
-		for (int i = 0; i < array.Length - 1; i++)
+		string[] pieces = absoluteURL.Split('/');
+		string path = string.Empty;
+		for (int i = 0; i < pieces.Length - 1; i++)
 		{
-			string text2 = array[i];
-			text = text + text2 + "/";
+			path = path + pieces[i] + "/";
 		}
-		return text;
+		return path;
 	}
 
 	/// <summary>
