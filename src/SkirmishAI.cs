@@ -320,26 +320,25 @@ public class SkirmishAI : Script
             return result;
         }
 
-        result = ImproveResourcesBuildNew(goal, buildingRole, spawns);
-        return result;
+        return ImproveResourcesBuildNew(goal, buildingRole, spawns);
     }
 
     private ActionResult ImproveResourcesUpgrade(Goal goal, BuildingRole buildingRole, List<BuildingSpawn> spawns)
     {
-        List<BuildingSpawn> ss = new List<BuildingSpawn>();
+        List<BuildingSpawn> upgradable = new List<BuildingSpawn>();
         foreach (BuildingSpawn spawn in spawns)
         {
             if (CanUpgradeSometimes(spawn, buildingRole))
             {
-                ss.Add(spawn);
+                upgradable.Add(spawn);
             }
         }
 
         // The lowest level is upgraded first. Each unaffordable upgrade reserves its cost and the
         // loop moves on to the next.
-        ss.Sort((x, y) => x.building.level - y.building.level);
+        upgradable.Sort((x, y) => x.building.level - y.building.level);
         bool maySomeHow = false;
-        foreach (BuildingSpawn spawn in ss)
+        foreach (BuildingSpawn spawn in upgradable)
         {
             if (spawn.building.IsAllowedToUpgrade())
             {
@@ -587,10 +586,10 @@ public class SkirmishAI : Script
                     // A unit that cannot be bought now reserves its cost built with perc, which is
                     // 1 minus the cooldown fraction. Example: 0.25 gives 0.75.
                     float perc = 1.0f - player.UnitBuildContainer.GetUnitBuidSpell(monster).GetCooldownPercent();
-                    GameResources known = new GameResources(cost, perc);
-                    if (CanStashResources(known))
+                    GameResources scaledCost = new GameResources(cost, perc);
+                    if (CanStashResources(scaledCost))
                     {
-                        ReserveResources(goal, known);
+                        ReserveResources(goal, scaledCost);
                     }
                 }
             }
@@ -714,7 +713,7 @@ public class SkirmishAI : Script
 
             ActionResult result = ActionResult.Failed;
 
-            bool hq = this.player.GetQueue().Count > 0;
+            bool highPriority = this.player.GetQueue().Count > 0;
             switch (goal)
             {
                 case Goal.Spells:
@@ -773,7 +772,7 @@ public class SkirmishAI : Script
 
             // While the player's unit queue is non-empty, results leave priorities and failure
             // counts untouched, so queued builds do not zero a goal.
-            if (hq)
+            if (highPriority)
             {
                 continue;
             }
@@ -1105,11 +1104,11 @@ public class SkirmishAI : Script
             }
             if (best != null)
             {
-                GameResources mini = best.GetMaxIncome(player.GetBuildingKind(bestRole), player);
+                GameResources maxIncome = best.GetMaxIncome(player.GetBuildingKind(bestRole), player);
 
                 reservedSlots.Add(best, bestRole);
-                wood += mini[ResourceType.Wood];
-                crystals += mini[ResourceType.Crystal];
+                wood += maxIncome[ResourceType.Wood];
+                crystals += maxIncome[ResourceType.Crystal];
 
                 Log("Adding  " + bestRole + " " + wood + " / " + crystals + " delta = " + bestQDelta);
             }
@@ -1168,7 +1167,7 @@ public class SkirmishAI : Script
     {
         // The upper bound is the smaller of the config limit and MaxTier + 0.5. Example: config 4,
         // MaxTier 3 gives 3.5.
-        tier = Mathf.Clamp((tier), 1, Mathf.Min(config.MaxAllowedTier, player.MaxTier + 0.5f));
+        tier = Mathf.Clamp(tier, 1, Mathf.Min(config.MaxAllowedTier, player.MaxTier + 0.5f));
         if (Math.Abs(maxAllowedTier - tier) < 0.0001f && buildMonsters != null)
         {
             return; // Already set
@@ -1393,8 +1392,8 @@ public class SkirmishAI : Script
                 float resourceRatio = player.Resources[ResourceType.Crystal] / (float)player.Resources[ResourceType.Wood];
                 foreach (MonsterKind kind in allMonsters)
                 {
-                    GameResources w = player.GetMonsterBuyCost(kind);
-                    float ratio = w[ResourceType.Crystal] / (float)player.Resources[ResourceType.Wood];
+                    GameResources buyCost = player.GetMonsterBuyCost(kind);
+                    float ratio = buyCost[ResourceType.Crystal] / (float)player.Resources[ResourceType.Wood];
                     priority[kind] -= Mathf.Clamp01(Mathf.Abs(ratio - resourceRatio));
                 }
             }
@@ -1413,7 +1412,7 @@ public class SkirmishAI : Script
 
     private float GetSupportSatisfaction()
     {
-        float enemyPower = 0;
+        float frontlinePower = 0;
         float friendlyPower = 0;
 
         foreach (Attackable unit in The.Cells.GetAllUnits())
@@ -1428,18 +1427,18 @@ public class SkirmishAI : Script
                 }
                 else
                 {
-                    // The enemyPower sum here is the HP of friendly non-support ground units.
+                    // frontlinePower sums the HP of the friendly non-support ground units.
                     // Infinity is returned when there are none, so no boost is applied.
                     if (!unit.IsFlying())
                     {
                         // Flying units are not counted in support satisfaction for now
-                        enemyPower += unit.HP;
+                        frontlinePower += unit.HP;
                     }
                 }
             }
         }
 
-        return enemyPower > 0.0001f ? (friendlyPower / enemyPower) : float.PositiveInfinity;
+        return frontlinePower > 0.0001f ? (friendlyPower / frontlinePower) : float.PositiveInfinity;
     }
 
     private float GetAntiAirSatisfaction()
