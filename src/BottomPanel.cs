@@ -155,12 +155,12 @@ public class BottomPanel : BottomPanelVirtual {
             {
                 // buttonNum is not reset here, so slot parity continues from the spells above.
                 // Dictionary keys are treated as 1-based tiers.
-                AbilityButtonXml bspell=AddButtonToLeftPanel(keyValue.Key-1, buttonNum % 2, AbilityButtonPrefab);
-                bspell.spellKind = spell;
-                bspell.buttonType = AbilityButtonXml.ButtonType.Special;
+                AbilityButtonXml specialButton=AddButtonToLeftPanel(keyValue.Key-1, buttonNum % 2, AbilityButtonPrefab);
+                specialButton.spellKind = spell;
+                specialButton.buttonType = AbilityButtonXml.ButtonType.Special;
                 // cnt runs across both left and right special buttons, so every special button
                 // gets a distinct index in declaration order.
-                bspell.SetAbilityIndex(cnt);
+                specialButton.SetAbilityIndex(cnt);
                 buttonNum++;
                 cnt++;
             }
@@ -183,10 +183,10 @@ public class BottomPanel : BottomPanelVirtual {
         {
             foreach (SpellKind spell in keyValue.Value)
             {
-                var spellKind = AddButtonToCommonPanel(AbilityButtonPrefab);
-                spellKind.spellKind = spell;
-                spellKind.buttonType = AbilityButtonXml.ButtonType.Special;
-                spellKind.SetAbilityIndex(cnt);
+                var specialButton = AddButtonToCommonPanel(AbilityButtonPrefab);
+                specialButton.spellKind = spell;
+                specialButton.buttonType = AbilityButtonXml.ButtonType.Special;
+                specialButton.SetAbilityIndex(cnt);
                 buttonNum++;
                 cnt++;
             }
@@ -409,48 +409,48 @@ public class BottomPanel : BottomPanelVirtual {
         // Default hit box is 90×108 centred 8 units up. The outer tiers 0 and 3 widen it to 120
         // and shift it 15 units sideways, mirrored between sides. The lower row (1) moves it down
         // to -12 and makes it 115 high.
-        int offset = 0, btncutteronoffsety = 8, botncutteronwidth=90,botncutteronheight=108;
+        int colliderOffsetX = 0, colliderOffsetY = 8, colliderWidth=90,colliderHeight=108;
         if (right)
         {
             button.transform.localPosition = GameUIPanel.GetButtonPosition(tierNumber, buttonNumber, true);
             if (tierNumber == 0)
             {
-                offset = 15;
-                botncutteronwidth = 120;
+                colliderOffsetX = 15;
+                colliderWidth = 120;
             }
             if (tierNumber == 3)
             {
-                offset = -15;
-                botncutteronwidth = 120;
+                colliderOffsetX = -15;
+                colliderWidth = 120;
             }
             if (buttonNumber == 1)
             {
-                btncutteronoffsety = -12;
-                botncutteronheight = 115;
+                colliderOffsetY = -12;
+                colliderHeight = 115;
             }
-            button.transform.GetComponent<BoxCollider>().center = new Vector3(offset, btncutteronoffsety, 0);
-            button.transform.GetComponent<BoxCollider>().size = new Vector3(botncutteronwidth, botncutteronheight, 0);
+            button.transform.GetComponent<BoxCollider>().center = new Vector3(colliderOffsetX, colliderOffsetY, 0);
+            button.transform.GetComponent<BoxCollider>().size = new Vector3(colliderWidth, colliderHeight, 0);
         }
         else
         {
             button.transform.localPosition = GameUIPanel.GetButtonPosition(tierNumber, buttonNumber, false);
             if (tierNumber == 0)
             {
-                offset = -15;
-                botncutteronwidth = 120;
+                colliderOffsetX = -15;
+                colliderWidth = 120;
             }
             if (tierNumber == 3)
             {
-                offset = 15;
-                botncutteronwidth = 120;
+                colliderOffsetX = 15;
+                colliderWidth = 120;
             }
             if (buttonNumber == 1)
             {
-                btncutteronoffsety = -12;
-                botncutteronheight = 115;
+                colliderOffsetY = -12;
+                colliderHeight = 115;
             }
-            button.transform.GetComponent<BoxCollider>().center = new Vector3(offset, btncutteronoffsety, 0);
-            button.transform.GetComponent<BoxCollider>().size = new Vector3(botncutteronwidth, botncutteronheight, 0);
+            button.transform.GetComponent<BoxCollider>().center = new Vector3(colliderOffsetX, colliderOffsetY, 0);
+            button.transform.GetComponent<BoxCollider>().size = new Vector3(colliderWidth, colliderHeight, 0);
         }
     }
 
@@ -731,7 +731,7 @@ public class BottomPanel : BottomPanelVirtual {
         float panelHeight = BottomPanelHeight;
         // Scale at which the panel fits MinimumWidth UI units across. For example, 1920 px wide
         // with resizeKoef 1 gives 1.875, and 800 px gives 0.78.
-        float scaleByWidth = ((float)Screen.width / GuiBase.resizeKoef) / MinimumWidth;
+        float scaleByWidth = (Screen.width / GuiBase.resizeKoef) / MinimumWidth;
         float scaleByHeightPercent = (manualResolutionHeight / panelHeight) * DesiredHeightPercent;
 
         bottomPanelScale = Mathf.Min(scaleByWidth, scaleByHeightPercent);
@@ -1118,17 +1118,17 @@ public class BottomPanel : BottomPanelVirtual {
 
         // Leftover slide tweens are disabled so an unfinished cinematic slide cannot move the
         // panels again after they are placed.
-        var tp = bottomButtonPanelLeft.GetComponent<TweenPosition>();
-        if (tp != null) {
-             tp.enabled = false;
+        var leftTween = bottomButtonPanelLeft.GetComponent<TweenPosition>();
+        if (leftTween != null) {
+             leftTween.enabled = false;
         }
-        var tp2 = bottomButtonPanelRight.GetComponent<TweenPosition>();
-        if (tp2 != null) {
-             tp2.enabled = false;
+        var rightTween = bottomButtonPanelRight.GetComponent<TweenPosition>();
+        if (rightTween != null) {
+             rightTween.enabled = false;
         }
-        var tp3 = bottomButtonPanel.GetComponent<TweenPosition>();
-        if (tp3 != null) {
-             tp3.enabled = false;
+        var centerTween = bottomButtonPanel.GetComponent<TweenPosition>();
+        if (centerTween != null) {
+             centerTween.enabled = false;
         }
     }
 
