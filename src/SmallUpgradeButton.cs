@@ -190,8 +190,8 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
     public override void SetBuildingSpawn(BuildingSpawn buildingSpawn, Building building)
     {
         this.buildingSpawn = buildingSpawn;
-        // Without a building the button falls back to Barracks and the Unknown role, and Activate
-        // only pans the camera to the spawn.
+        // Without a building the button falls back to BuildingKind.None and the Unknown role, and
+        // Activate only pans the camera to the spawn.
         this.buildingKind = building == null ? BuildingKind.None : building.buildingKind;
         this.buildingRole = building == null ? BuildingRole.Unknown : building.buildingRole;
         this.building = building;
@@ -333,8 +333,8 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
                 {
                     enqued = false;
                 }
-                bool ret = this.building.StartUpgrade(false);
-                if (ret)
+                bool upgradeStarted = this.building.StartUpgrade(false);
+                if (upgradeStarted)
                 {
                     // Automatic starts come from the queue itself, so they leave the queued flag
                     // as it is.
@@ -447,15 +447,15 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
         GameUIPanel.SmallUpgradeButtonsRemove(this);
         if (buildingSpawn.listener != null && buildingSpawn.IsAllowedToBuidSometimes(buildingRole, The.Players.Local))
         {
-            var worldPos = transform.localPosition;
+            var screenPos = transform.localPosition;
 
             // Adding half the screen width and the full screen height turns the local position
             // into a screen point. For example, (-60, -135) on a 1280x720 screen becomes (580,
             // 585).
-            worldPos.x = GuiBase.ScreenWidthDiv2 + worldPos.x;
-            worldPos.y = GuiBase.screenHeight + worldPos.y;
+            screenPos.x = GuiBase.ScreenWidthDiv2 + screenPos.x;
+            screenPos.y = GuiBase.screenHeight + screenPos.y;
 
-            var worldPoint = The.gameLogic.gui.ScreenToWorldPoint(worldPos);
+            var worldPoint = The.gameLogic.gui.ScreenToWorldPoint(screenPos);
 
             // When the spawn can be built on again, the listener takes over at the button's world
             // point and the button is removed at once.
@@ -567,9 +567,9 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
     {
         SetBorderColor(resourceLacking);
 
-        foreach (ResourceType item in lackingRes)
+        foreach (ResourceType resourceType in lackingRes)
         {
-            switch (item)
+            switch (resourceType)
             {
                 case ResourceType.Crystal:
                     {
@@ -685,9 +685,9 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
 
             // A null attackable checks the whole cost. The per-resource checks below decide which
             // price is shown in red.
-            if (!The.Players.Local.Fits((Dictionary<ResourceType, int>)upgradeCost, (Attackable)null))
+            if (!The.Players.Local.Fits(upgradeCost, (Attackable)null))
             {
-                if (!The.Players.Local.Fits((Dictionary<ResourceType, int>)upgradeCost, ResourceType.Wood))
+                if (!The.Players.Local.Fits(upgradeCost, ResourceType.Wood))
                 {
                     colorWood = new UnityEngine.Color(1f, 0f, 0f);
                 }
@@ -696,7 +696,7 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
                     colorWood = UnityEngine.Color.white;
                 }
 
-                if (!The.Players.Local.Fits((Dictionary<ResourceType, int>)upgradeCost, ResourceType.Crystal))
+                if (!The.Players.Local.Fits(upgradeCost, ResourceType.Crystal))
                 {
                     colorCrystal = new UnityEngine.Color(1f, 0f, 0f);
                 }
@@ -713,7 +713,7 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
 
             // Affording the upgrade moves NoMoney back to Idle. Not affording it moves Idle to
             // NoMoney, so the next resource update can detect the change.
-            if (!The.Players.Local.Fits((Dictionary<ResourceType, int>)upgradeCost, (Attackable)null))
+            if (!The.Players.Local.Fits(upgradeCost, (Attackable)null))
             {
                 buttonState = ButtonState.NoMoney;
                 VisuallyDisableButton();
@@ -803,9 +803,9 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
         // crosses the 10% threshold, not on every call.
         if (checkResKoef && buildingCurrentLevelConfig != null)
         {
-            foreach (KeyValuePair<ResourceType, int> current in buildingCurrentLevelConfig.ResourceGenerationSpeed)
+            foreach (KeyValuePair<ResourceType, int> generationSpeed in buildingCurrentLevelConfig.ResourceGenerationSpeed)
             {
-                float koef = buildingSpawn.ResourceLeftKoef(current.Key);
+                float koef = buildingSpawn.ResourceLeftKoef(generationSpeed.Key);
                 if (koef < MinKoef)
                 {
                     if (!fewResources)
@@ -831,12 +831,12 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
         {
             if (buildingCurrentLevelConfig != null)
             {
-                foreach (KeyValuePair<ResourceType, int> current in buildingCurrentLevelConfig.ResourceGenerationSpeed)
+                foreach (KeyValuePair<ResourceType, int> generationSpeed in buildingCurrentLevelConfig.ResourceGenerationSpeed)
                 {
-                    ResleftIcon.spriteName = SdUtils.GetSpriteName(current.Key, "16");
+                    ResleftIcon.spriteName = SdUtils.GetSpriteName(generationSpeed.Key, "16");
                     // The remaining amount is cast to int, so fractions are truncated in the
                     // label.
-                    Resleft.text = ((int)buildingSpawn.ResourceLeft(current.Key)).ToString();
+                    Resleft.text = ((int)buildingSpawn.ResourceLeft(generationSpeed.Key)).ToString();
                     break;
                 }
             }
@@ -902,25 +902,25 @@ public class SmallUpgradeButton : SmallUpgradeButtonVirtual
     {
         // The button shrinks from 1.2x to normal size over one second while the border fades from
         // green to white.
-        var t = TweenScale.Begin(gameObject, 1.0f, UnityEngine.Vector3.one);
-        t.from = new UnityEngine.Vector3(1.2f, 1.2f, 1.2f);
-        t.method = UITweener.Method.BounceIn;
-        t.style = UITweener.Style.Once;
+        var tweenScale = TweenScale.Begin(gameObject, 1.0f, UnityEngine.Vector3.one);
+        tweenScale.from = new UnityEngine.Vector3(1.2f, 1.2f, 1.2f);
+        tweenScale.method = UITweener.Method.BounceIn;
+        tweenScale.style = UITweener.Style.Once;
 
         if (border != null)
         {
-            var a = TweenColor.Begin(border.gameObject, 1.0f, UnityEngine.Color.white);
-            a.from = new UnityEngine.Color(0.5f, 1f, 0.5f);
-            a.method = UITweener.Method.BounceIn;
-            a.style = UITweener.Style.Once;
+            var tweenColor = TweenColor.Begin(border.gameObject, 1.0f, UnityEngine.Color.white);
+            tweenColor.from = new UnityEngine.Color(0.5f, 1f, 0.5f);
+            tweenColor.method = UITweener.Method.BounceIn;
+            tweenColor.style = UITweener.Style.Once;
         }
 
         if (borderXml != null)
         {
-            var a = TweenColor.Begin(borderXml.gameObject, 1.0f, UnityEngine.Color.white);
-            a.from = new UnityEngine.Color(0.5f, 1f, 0.5f);
-            a.method = UITweener.Method.BounceIn;
-            a.style = UITweener.Style.Once;
+            var tweenColor = TweenColor.Begin(borderXml.gameObject, 1.0f, UnityEngine.Color.white);
+            tweenColor.from = new UnityEngine.Color(0.5f, 1f, 0.5f);
+            tweenColor.method = UITweener.Method.BounceIn;
+            tweenColor.style = UITweener.Style.Once;
         }
     }
 

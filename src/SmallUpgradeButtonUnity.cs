@@ -14,7 +14,7 @@ public class SmallUpgradeButtonUnity : SmallUpgradeButtonVirtual
 	public GameObject Level;
 	public GameObject Enqued;
 	public GameObject EnquedIndicator;
-	internal new Transform Price;
+	internal Transform Price;
 	public UnityEngine.UI.Image UIprogressUnity;
 	public UnityEngine.UI.Image LifeUnity;
 	public UnityEngine.UI.Image TextureUnity;
@@ -179,17 +179,17 @@ public class SmallUpgradeButtonUnity : SmallUpgradeButtonVirtual
 	/// The Unity text label wins; the "Price" transform is toggled only when PriceLabelUnity is
 	/// unassigned.
 	/// </summary>
-	private void SyncPriceLabel(bool b)
+	private void SyncPriceLabel(bool visible)
 	{
 		if (PriceLabelUnity != null)
 		{
-			NGUITools.SetActive(PriceLabelUnity.gameObject, b);
+			NGUITools.SetActive(PriceLabelUnity.gameObject, visible);
 		}
 		else
 		{
 			if (Price != null)
 			{
-				NGUITools.SetActive(Price.gameObject, b);
+				NGUITools.SetActive(Price.gameObject, visible);
 			}
 		}
 	}
@@ -483,11 +483,11 @@ public class SmallUpgradeButtonUnity : SmallUpgradeButtonVirtual
 			{
 				TweenColor.Begin(TextureUnity.gameObject, duration, new Color(1, 0, 0));
 			}
-			if ((LifeUnity!=null))
+			if (LifeUnity!=null)
 			{
 				TweenColor.Begin(LifeUnity.gameObject, duration, new Color(1, 0, 0));
 			}
-			if ((borderBGUnity))
+			if (borderBGUnity)
 			{
 				TweenColor.Begin(borderBGUnity.gameObject, duration, new Color(1, 0, 0));
 			}
@@ -786,9 +786,9 @@ public class SmallUpgradeButtonUnity : SmallUpgradeButtonVirtual
 		// NotifyBuildingStatusChange passes false, so this call does not re-enter it.
 		if (checkResKoef && buildingCurrentLevelConfig != null)
 		{
-			foreach (KeyValuePair<ResourceType, int> e in buildingCurrentLevelConfig.ResourceGenerationSpeed)
+			foreach (KeyValuePair<ResourceType, int> generationSpeed in buildingCurrentLevelConfig.ResourceGenerationSpeed)
 			{
-				float remainingKoef = buildingSpawn.ResourceLeftKoef(e.Key);
+				float remainingKoef = buildingSpawn.ResourceLeftKoef(generationSpeed.Key);
 				
 				if (remainingKoef < MinKoef)
 				{
@@ -816,12 +816,12 @@ public class SmallUpgradeButtonUnity : SmallUpgradeButtonVirtual
         {
             if (buildingCurrentLevelConfig != null)
             {
-                foreach (KeyValuePair<ResourceType, int> e in buildingCurrentLevelConfig.ResourceGenerationSpeed)
+                foreach (KeyValuePair<ResourceType, int> generationSpeed in buildingCurrentLevelConfig.ResourceGenerationSpeed)
                 {
                     if (ResleftUnity != null)
                     {
-                         ResleftIconUnity.SetSpriteName(SdUtils.GetSpriteName(e.Key, "16"));
-                         ResleftUnity.text = ((int)buildingSpawn.ResourceLeft(e.Key)).ToString();
+                         ResleftIconUnity.SetSpriteName(SdUtils.GetSpriteName(generationSpeed.Key, "16"));
+                         ResleftUnity.text = ((int)buildingSpawn.ResourceLeft(generationSpeed.Key)).ToString();
                     }
                     break;
                 }
