@@ -59,7 +59,7 @@ public class CameraScroller : Script
     private Vector2 velocity;
     private GraphDirection MonsterDirection;
     private Vector3 monsterOffset;
-    private int MonsterDirectionFloat;
+    private int MonsterDirectionSign;
     private float startGoBack;
     private float MonsterSpeed;
     public Vector2 cameraOffset;
@@ -320,10 +320,10 @@ public class CameraScroller : Script
 
             // Holds the previous x. If its side of the target differs from the new x, the step
             // overshot and the camera snaps onto the target.
-            float prevSign = current.x;
+            float prevX = current.x;
             current += velocity * deltaTime;
 
-            if (Mathf.Sign(prevSign - target.x) != Mathf.Sign(current.x - target.x))
+            if (Mathf.Sign(prevX - target.x) != Mathf.Sign(current.x - target.x))
             {
                 cameraKind = CameraKind.OnTarget;
                 velocity = Vector2.zero;
@@ -365,7 +365,7 @@ public class CameraScroller : Script
 
     /// <summary>
     /// Places the view ahead of the followed monster by a fraction of the half screen width
-    /// (orthographicSize * aspect). MonsterDirectionFloat stays 0 until a direction change is seen,
+    /// (orthographicSize * aspect). MonsterDirectionSign stays 0 until a direction change is seen,
     /// so the first offset is zero.
     /// </summary>
     private Vector2 GetWantTarget()
@@ -382,7 +382,7 @@ public class CameraScroller : Script
                 }
                 else
                 {
-                    MonsterDirectionFloat = MonsterDirection == GraphDirection.Left ? -1 : 1;
+                    MonsterDirectionSign = MonsterDirection == GraphDirection.Left ? -1 : 1;
                     cameraKind = CameraKind.MoveToTarget;
                     FlyVelocity = ForwardOffsetVelocity;
                     VelocityPower = ForwardOffsetVelocityPower;
@@ -393,15 +393,15 @@ public class CameraScroller : Script
             // smaller back offset of 0.20 and a slower fly are used.
             if (!FollowMonster.IsLookingToDefaultTarget() && (Time.time - startGoBack) > BackOffsetTime)
             {
-                MonsterDirectionFloat = MonsterDirection == GraphDirection.Left ? -1 : 1;
-                monsterOffset = new Vector3(BackOffset * The.camera.orthographicSize * The.camera.aspect * MonsterDirectionFloat, 0, 0);
+                MonsterDirectionSign = MonsterDirection == GraphDirection.Left ? -1 : 1;
+                monsterOffset = new Vector3(BackOffset * The.camera.orthographicSize * The.camera.aspect * MonsterDirectionSign, 0, 0);
                 cameraKind = CameraKind.MoveToTarget;
                 FlyVelocity = BackOffsetVelocity;
                 VelocityPower = BackOffsetVelocityPower;
             }
             else
             {
-                monsterOffset = new Vector3(ForwardOffset * The.camera.orthographicSize * The.camera.aspect * MonsterDirectionFloat, 0, 0);
+                monsterOffset = new Vector3(ForwardOffset * The.camera.orthographicSize * The.camera.aspect * MonsterDirectionSign, 0, 0);
             }
 
             Vector3 monsterPosition;
@@ -547,7 +547,7 @@ public class CameraScroller : Script
         var touches = The.gameLogic.inputManager.Touches;
         if (touches.Count == 2)
         {
-            if ((AllTouchesSuits(touches, x => x.usage == TouchUsage.Free || x.usage == TouchUsage.TwoFingerScroll || x.usage == TouchUsage.HeroMove)))
+            if (AllTouchesSuits(touches, x => x.usage == TouchUsage.Free || x.usage == TouchUsage.TwoFingerScroll || x.usage == TouchUsage.HeroMove))
             {
                 wasInputEvent = true;
                 var touch1 = touches[0];
