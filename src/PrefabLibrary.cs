@@ -15,7 +15,7 @@ public static class PrefabLibrary {
     /// </summary>
     static UnitPrefabConfig[] monsters = new UnitPrefabConfig[314];
     /// <summary>
-    /// Nothing shown here fills this table; it is only read, and cleared alongside the other two.
+    /// Nothing in the game fills this table; it is only read, and cleared alongside the other two.
     /// </summary>
     static UnitPrefabConfig[] monsters2D = new UnitPrefabConfig[314];
     static UnitPrefabConfig[] monsters3D = new UnitPrefabConfig[314];
@@ -132,8 +132,7 @@ public static class PrefabLibrary {
     }
 
     public static SpellConfig GetSpellConfig(SpellKind spellKind) {
-        var spellConfig = SpellsSetup.GetSpellConfig(spellKind);
-        return spellConfig;
+        return SpellsSetup.GetSpellConfig(spellKind);
     }
 
     public static BuildingPrefabConfig GetBuildingPrefabConfig(BuildingKind buildingKind) {
@@ -204,36 +203,36 @@ public static class PrefabLibrary {
     /// </summary>
     static void AddRaw(List<PrefabConfig> list) {
         foreach (var pc in list) {
-            var Spells2 = new HashSet<SpellKind>();
+            var seenSpells = new HashSet<SpellKind>();
             // Spell entries have no null check, so a null entry throws here.
             foreach (var x in pc.Spells) {
-                if (Spells2.Contains(x.SpellKind)) {
+                if (seenSpells.Contains(x.SpellKind)) {
                     Debug.Log("Spell already exists " + x.name + " " + x.SpellKind);
                     continue;
                 }
-                Spells2.Add(x.SpellKind);
+                seenSpells.Add(x.SpellKind);
                 spells[x.SpellKind] = x;
                 // Links the spell back to its config; the spell still registers even when it has
                 // no Spell component.
-                var d = x.GetComponent<Spell>();
-                if (d != null) {
-                    d.prefabConfig = x;
+                var spell = x.GetComponent<Spell>();
+                if (spell != null) {
+                    spell.prefabConfig = x;
                 } else {
                     Debug.LogError("No Spell in " + x);
                 }
             }
 
-            var Buildings2 = new HashSet<BuildingKind>();
+            var seenBuildings = new HashSet<BuildingKind>();
             foreach (var x in pc.Buildings) {
                 if (x == null) {
                     Debug.Log("Null building in " + pc);
                     continue;
                 }
-                if (Buildings2.Contains(x.BuildingKind)) {
+                if (seenBuildings.Contains(x.BuildingKind)) {
                     Debug.Log("Building already exists " + x.name + " " + x.BuildingKind + " in " + pc);
                     continue;
                 }
-                Buildings2.Add(x.BuildingKind);
+                seenBuildings.Add(x.BuildingKind);
                 buildings[x.BuildingKind] = x;
                 CheckComponent<Building>(x.gameObject);
                 CheckComponent<Attackable>(x.gameObject);
@@ -242,14 +241,14 @@ public static class PrefabLibrary {
                 CheckNetworkView(x.gameObject);
             }
 
-            var Monsters2 = new Dictionary<MonsterKind, UnitPrefabConfig>();
+            var seenMonsters = new Dictionary<MonsterKind, UnitPrefabConfig>();
             foreach (var x in pc.Monsters) {
                 if (x != null) {
-                    if (Monsters2.ContainsKey(x.MonsterKind)) {
-                        Debug.LogError("Duplicated " + x.MonsterKind + " " + x.name + " vs " + Monsters2[x.MonsterKind]);
+                    if (seenMonsters.ContainsKey(x.MonsterKind)) {
+                        Debug.LogError("Duplicated " + x.MonsterKind + " " + x.name + " vs " + seenMonsters[x.MonsterKind]);
                         continue;
                     }
-                    Monsters2.Add(x.MonsterKind, x);
+                    seenMonsters.Add(x.MonsterKind, x);
                     // A duplicate inside one config keeps the first entry, while a later config
                     // replaces the entry.
                     monsters[(int)x.MonsterKind] = x;
@@ -258,14 +257,14 @@ public static class PrefabLibrary {
                     Debug.LogError(pc + " No Monster prefab in level + " + Application.loadedLevel);
                 }
             }
-            var Monsters3D2 = new Dictionary<MonsterKind, UnitPrefabConfig>();
+            var seenMonsters3D = new Dictionary<MonsterKind, UnitPrefabConfig>();
             foreach (var x in pc.Monsters3D) {
                 if (x != null) {
-                    if (Monsters3D2.ContainsKey(x.MonsterKind)) {
-                        Debug.LogError("Duplicated " + x.MonsterKind + " in 3D " + x.name + " vs " + Monsters3D2[x.MonsterKind]);
+                    if (seenMonsters3D.ContainsKey(x.MonsterKind)) {
+                        Debug.LogError("Duplicated " + x.MonsterKind + " in 3D " + x.name + " vs " + seenMonsters3D[x.MonsterKind]);
                         continue;
                     }
-                    Monsters3D2.Add(x.MonsterKind, x);
+                    seenMonsters3D.Add(x.MonsterKind, x);
                     monsters3D[(int)x.MonsterKind] = x;
                     CheckMonster(x);
                 } else {
@@ -273,14 +272,14 @@ public static class PrefabLibrary {
                 }
             }
 
-            var damageEffects2 = new HashSet<DamageEffect>();
+            var seenDamageEffects = new HashSet<DamageEffect>();
             // A null damage-effect entry throws, because there is no null check.
             foreach (var x in pc.DamageEffects) {
-                if (damageEffects2.Contains(x.DamageEffect)) {
+                if (seenDamageEffects.Contains(x.DamageEffect)) {
                     Debug.Log("Damage effect already exists " + x.name + " " + x.DamageEffect);
                     continue;
                 }
-                damageEffects2.Add(x.DamageEffect);
+                seenDamageEffects.Add(x.DamageEffect);
                 damageEffects[x.DamageEffect] = x;
             }
 
@@ -336,9 +335,9 @@ public static class PrefabLibrary {
         if (ai != null) {
             ai.enabled = false;
         }
-        var a = x.GetComponent<Animator>();
-        if (a != null) {
-            a.applyRootMotion = false;
+        var animator = x.GetComponent<Animator>();
+        if (animator != null) {
+            animator.applyRootMotion = false;
         }
     }
     public static void AddMusic(MusicConfig musicConfig) {
