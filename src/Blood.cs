@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Hit effect that bursts every child particle system, scaled by hp, and briefly shows the
+/// Hit effect that bursts every child particle system, scaled by damage, and briefly shows the
 /// PoisonSmoke child if the prefab has one.
 /// </summary>
 public class Blood : DamageEffectPrefab {
@@ -23,7 +23,7 @@ public class Blood : DamageEffectPrefab {
 		}
 	}
 
-	public override void Make( Transform target, float hp )
+	public override void Make( Transform target, float damage )
 	{
 		if( smoke != null )
 		{
@@ -35,9 +35,9 @@ public class Blood : DamageEffectPrefab {
 		{
 			if( emitter != null ) 
 			{
-				// One particle per 20 hp, clamped to 1..5: hp 10 gives 1, hp 70 gives 3, hp 200
-				// gives 5.
-				emitter.Emit( Mathf.Clamp((int) (hp/20f), 1, 5) );
+				// One particle per 20 damage, clamped to 1..5: damage 10 gives 1, damage 70 gives
+				// 3, damage 200 gives 5.
+				emitter.Emit( Mathf.Clamp((int) (damage/20f), 1, 5) );
 			}				
 		}
 	}

@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for hit effects. Make plays the effect at a transform, and hp is the value a subclass may
-/// scale by.
+/// Base for hit effects. Make plays the effect at a transform, and damage is the value a
+/// subclass may scale by.
 /// </summary>
 public abstract class DamageEffectPrefab : Script {
 
 	public DamageEffect DamageEffect;
 
-	public abstract void Make( Transform position, float hp );
+	public abstract void Make( Transform target, float damage );
 
 }

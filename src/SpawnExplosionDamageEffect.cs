@@ -4,9 +4,9 @@ public class SpawnExplosionDamageEffect : DamageEffectPrefab {
 	
 	public Transform explosion;
 	
-	public override void Make(Transform position, float hp)
+	public override void Make(Transform target, float damage)
 	{
 		// Spawns a new unrotated explosion at the target's position on every call.
-		Transform.Instantiate( explosion, position.position, Quaternion.identity );
+		Transform.Instantiate( explosion, target.position, Quaternion.identity );
 	}
 }
