@@ -84,11 +84,11 @@ public class Artifact
         artifact.ArtifactKind = ArtifactKind.None;
         try
         {
-            var tempStr = source.GetString("ArtifactKind");
-            tempStr = Utils.DecodeEncodedNonAsciiCharacters(tempStr);
-            if (tempStr != string.Empty)
+            var kindText = source.GetString("ArtifactKind");
+            kindText = Utils.DecodeEncodedNonAsciiCharacters(kindText);
+            if (kindText != string.Empty)
             {
-                artifact.ArtifactKind = (ArtifactKind)Enum.Parse(typeof(ArtifactKind), tempStr);
+                artifact.ArtifactKind = (ArtifactKind)Enum.Parse(typeof(ArtifactKind), kindText);
             }
         }
         catch (Exception e)

@@ -11,17 +11,17 @@ public class BuffContainer {
     public void Add(Buff value)
     {
         buffs.Add(value);
-        List<Buff> buffTypes;
+        List<Buff> buffsOfType;
         if(!buffIndex.ContainsKey(value.type))
         {
-            buffTypes = new List<Buff>();
-            buffIndex[value.type] = buffTypes;
+            buffsOfType = new List<Buff>();
+            buffIndex[value.type] = buffsOfType;
         }
         else
         {
-            buffTypes = buffIndex[value.type];
+            buffsOfType = buffIndex[value.type];
         }
-        buffTypes.Add(value);
+        buffsOfType.Add(value);
     }
 
     public bool HasBuff(BuffType type)
@@ -106,9 +106,9 @@ public class BuffContainer {
     public void RemoveBuff(Buff buff)
     {
         buffs.Remove(buff);
-        List<Buff> buffTypes = buffIndex[buff.type];
-        buffTypes.Remove(buff);
-        if(buffTypes.Count == 0)
+        List<Buff> buffsOfType = buffIndex[buff.type];
+        buffsOfType.Remove(buff);
+        if(buffsOfType.Count == 0)
         {
             buffIndex.Remove(buff.type);
         }

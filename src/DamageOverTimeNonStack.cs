@@ -22,10 +22,10 @@ public class DamageOverTimeNonStack : Buff {
         {
             Buff original = owner.buffs.GetFirstBuff(type);
             original.expireTime = Time.time + duration;
-            DamageOverTimeNonStack originalHot = original as DamageOverTimeNonStack;
-            if(originalHot != null && originalHot.damageOverTimePerSecond < damagePerSecond)
-                originalHot.damageOverTimePerSecond = damagePerSecond;
-            Log(owner, type, "renewed until " + original.expireTime + " s" + (originalHot != null ? ", " + originalHot.damageOverTimePerSecond + " a second" : ""));
+            DamageOverTimeNonStack originalDot = original as DamageOverTimeNonStack;
+            if(originalDot != null && originalDot.damageOverTimePerSecond < damagePerSecond)
+                originalDot.damageOverTimePerSecond = damagePerSecond;
+            Log(owner, type, "renewed until " + original.expireTime + " s" + (originalDot != null ? ", " + originalDot.damageOverTimePerSecond + " a second" : ""));
             return false;
         }
         Transform origin = NetworkLogic.NetworkInstantiate(prefab.transform);

@@ -184,10 +184,10 @@ class LevelFinish : GameStat
     /// <summary>
     /// The enums are stored by name. timeSpent is passed through as given.
     /// </summary>
-    public LevelFinish(DifficultyLevel difficultyLevel, FinishState isWinner, float timespent) : base("level_finish")
+    public LevelFinish(DifficultyLevel difficultyLevel, FinishState state, float timespent) : base("level_finish")
     {
         difficulty = difficultyLevel.ToString();
-        finishState = isWinner.ToString();
+        finishState = state.ToString();
         timeSpent = timespent;
     }
 }

@@ -83,9 +83,9 @@ public class InputManager : Script
                 unusedTouches.Add(kvp.Key);
             }
         }
-        foreach (var item in unusedTouches)
+        foreach (var fingerId in unusedTouches)
         {
-            touchMap.Remove(item);
+            touchMap.Remove(fingerId);
         }
 
         // Mouse buttons count only when no finger is down and the button is not idle (Canceled).

@@ -53,12 +53,12 @@ class UmengStatisticReporter : AbstractStatisticReporter
     public static Dictionary<string, string> ConvertObjectToHashTable(object myObject)
     {
         var hashTable = new Dictionary<string, string>();
-        var properties = myObject.GetType().GetFields();
-        foreach (var property in properties)
+        var fields = myObject.GetType().GetFields();
+        foreach (var field in fields)
         {
-            var obj = property.GetValue(myObject);
-            if (obj != null)
-            hashTable.Add(property.Name, obj.ToString());
+            var value = field.GetValue(myObject);
+            if (value != null)
+            hashTable.Add(field.Name, value.ToString());
         }
         return hashTable;
     }
