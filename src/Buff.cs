@@ -87,7 +87,7 @@ public abstract class Buff : Script {
         NetworkView networkView = NetworkView.Find(id);
         if (networkView != null)
         {
-            Attackable attackable = (Attackable)networkView.GetComponent<Attackable>();
+            Attackable attackable = networkView.GetComponent<Attackable>();
             FollowOwner(transform, attackable);
             OnNetworkStart(attackable);
 

@@ -866,7 +866,7 @@ internal static class BuildingsSetup
 		if (BuildingKinds[race].TryGetValue(buildingRole, out buildingKind))
 			return buildingKind;
 
-		Debug.LogError(("No BuildingKinds for race: " + race + " role: " + buildingRole));
+		Debug.LogError("No BuildingKinds for race: " + race + " role: " + buildingRole);
 		// A race with no building for the role yields BuildingKind.None. Passing that on to
 		// GetBuildingConfig logs an error and returns null.
 		return BuildingKind.None;
@@ -927,8 +927,6 @@ internal static class BuildingsSetup
 	/// </summary>
 	public static int GetMaxLevel(BuildingKind buildingKind)
 	{
-		var maxLevel = Buildings[buildingKind].MaxLevel;
-
-		return maxLevel;
+		return Buildings[buildingKind].MaxLevel;
 	}
 }

@@ -5,9 +5,7 @@ using System.Collections.Generic;
 /// Every entry below sets Race = Race.Nature, so a search by race finds these spells under Nature,
 /// not under a value matching the class name. Each SpellKind appears only once in this list.
 /// </summary>
-public class
-
-    ElfSpells
+public class ElfSpells
 {
     /// <summary>
     /// List order is not prerequisite order. BallLightning comes before RootGrenade and Tornado,

@@ -3748,9 +3748,9 @@ public static class MonstersSetup
     }
 
     /// <summary>
-    /// Max level for a kind, or 1 with a logged error when the kind is absent. Only Elf, AlienHero,
-    /// AlienHeroEnemy and Atara set MaxLevel (85); every other kind returns the MonsterConfig
-    /// default.
+    /// Max level for a kind, or 1 with a logged error when the kind is absent. Only the heroes set
+    /// MaxLevel (85): Elf, AlienHero, AlienHeroEnemy, Atara, and SteamHero and SteamHeroEnemy
+    /// through AbstractSteamHero; every other kind returns the MonsterConfig default.
     /// </summary>
     public static int GetMaxLevel(MonsterKind monsterKind)
     {

@@ -221,7 +221,7 @@ public static class ShareFunctions {
             itemName = ItemType.premium_account.ToString();
             shareActionType = ShareActionTypes.BuyVip;
         } else {
-            jsonVar.Add("rubies", ((int)price.baseRubies + (int)price.bonusRubies).ToString());
+            jsonVar.Add("rubies", (price.baseRubies + price.bonusRubies).ToString());
         }
 
         var imageUrl = GetImageFolder() + "Items/" + itemName + ".png";

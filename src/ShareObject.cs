@@ -410,9 +410,7 @@ public class ShareObject {
             ogBuilder.Append("&item=" + itemType);
         }
 
-        var jsonData = ogBuilder.ToString();
-
-        return jsonData;
+        return ogBuilder.ToString();
     }
 
     public string GetOgUrl() {
